@@ -1,0 +1,620 @@
+using ApprenticeCore;
+using UnityEngine;
+using ApprenticeCore.Marvin;
+using System.Collections;
+using System.Collections.Generic;
+
+public partial class MainGame : MonoBehaviour
+{
+	public IList<object> getNextdXdY(int odX, int odY, int dX, int dY, bool newPath)
+	{
+		if (newPath)
+		{
+			if (((dX == 0) && (dY == -1)))
+			{
+				return new List<object>
+				{
+				1, -1, false
+				};
+			}
+			else
+				if (((dX == 1) && (dY == -1)))
+			{
+				return new List<object>
+				{
+				1, 0, false
+				};
+			}
+			else
+				if (((dX == 1) && (dY == 0)))
+			{
+				return new List<object>
+				{
+				1, 1, false
+				};
+			}
+			else
+				if (((dX == 1) && (dY == 1)))
+			{
+				return new List<object>
+				{
+				0, 1, false
+				};
+			}
+			else
+				if (((dX == 0) && (dY == 1)))
+			{
+				return new List<object>
+				{
+				-1, 1, false
+				};
+			}
+			else
+				if (((dX == -1) && (dY == 1)))
+			{
+				return new List<object>
+				{
+				-1, 0, false
+				};
+			}
+			else
+				if (((dX == -1) && (dY == 0)))
+			{
+				return new List<object>
+				{
+				-1, -1, false
+				};
+			}
+			else
+				if (((dX == -1) && (dY == -1)))
+			{
+				return new List<object>
+				{
+				0, -1, false
+				};
+			}
+		}
+		else
+		{
+			if (((((odX == 0) && (odY == -1)) && (dX == 0)) && (dY == -1)))
+			{
+				return new List<object>
+				{
+				-1, -1, false
+				};
+			}
+			else
+				if (((((odX == 0) && (odY == -1)) && (dX == -1)) && (dY == -1)))
+			{
+				return new List<object>
+				{
+				1, -1, false
+				};
+			}
+			else
+				if (((((odX == 0) && (odY == -1)) && (dX == 1)) && (dY == -1)))
+			{
+				return new List<object>
+				{
+				-1, 0, false
+				};
+			}
+			else
+				if (((((odX == 0) && (odY == -1)) && (dX == -1)) && (dY == 0)))
+			{
+				return new List<object>
+				{
+				1, 0, false
+				};
+			}
+			else
+				if (((((odX == 0) && (odY == -1)) && (dX == 1)) && (dY == 0)))
+			{
+				return new List<object>
+				{
+				0, 1, true
+				};
+			}
+			else
+				if (((((odX == 1) && (odY == -1)) && (dX == 1)) && (dY == -1)))
+			{
+				return new List<object>
+				{
+				0, -1, false
+				};
+			}
+			else
+				if (((((odX == 1) && (odY == -1)) && (dX == 0)) && (dY == -1)))
+			{
+				return new List<object>
+				{
+				1, 0, false
+				};
+			}
+			else
+				if (((((odX == 1) && (odY == -1)) && (dX == 1)) && (dY == 0)))
+			{
+				return new List<object>
+				{
+				-1, -1, false
+				};
+			}
+			else
+				if (((((odX == 1) && (odY == -1)) && (dX == -1)) && (dY == -1)))
+			{
+				return new List<object>
+				{
+				1, 1, false
+				};
+			}
+			else
+				if (((((odX == 1) && (odY == -1)) && (dX == 1)) && (dY == 1)))
+			{
+				return new List<object>
+				{
+				-1, 1, true
+				};
+			}
+			else
+				if (((((odX == 1) && (odY == 0)) && (dX == 1)) && (dY == 0)))
+			{
+				return new List<object>
+				{
+				1, -1, false
+				};
+			}
+			else
+				if (((((odX == 1) && (odY == 0)) && (dX == 1)) && (dY == -1)))
+			{
+				return new List<object>
+				{
+				1, 1, false
+				};
+			}
+			else
+				if (((((odX == 1) && (odY == 0)) && (dX == 1)) && (dY == 1)))
+			{
+				return new List<object>
+				{
+				0, -1, false
+				};
+			}
+			else
+				if (((((odX == 1) && (odY == 0)) && (dX == 0)) && (dY == -1)))
+			{
+				return new List<object>
+				{
+				0, 1, false
+				};
+			}
+			else
+				if (((((odX == 1) && (odY == 0)) && (dX == 0)) && (dY == 1)))
+			{
+				return new List<object>
+				{
+				-1, 0, true
+				};
+			}
+			else
+				if (((((odX == 1) && (odY == 1)) && (dX == 1)) && (dY == 1)))
+			{
+				return new List<object>
+				{
+				1, 0, false
+				};
+			}
+			else
+				if (((((odX == 1) && (odY == 1)) && (dX == 1)) && (dY == 0)))
+			{
+				return new List<object>
+				{
+				0, 1, false
+				};
+			}
+			else
+				if (((((odX == 1) && (odY == 1)) && (dX == 0)) && (dY == 1)))
+			{
+				return new List<object>
+				{
+				1, -1, false
+				};
+			}
+			else
+				if (((((odX == 1) && (odY == 1)) && (dX == 1)) && (dY == -1)))
+			{
+				return new List<object>
+				{
+				1, 1, false
+				};
+			}
+			else
+				if (((((odX == 1) && (odY == 1)) && (dX == -1)) && (dY == 1)))
+			{
+				return new List<object>
+				{
+				1, -1, true
+				};
+			}
+			else
+				if (((((odX == 0) && (odY == 1)) && (dX == 0)) && (dY == 1)))
+			{
+				return new List<object>
+				{
+				1, 1, false
+				};
+			}
+			else
+				if (((((odX == 0) && (odY == 1)) && (dX == 1)) && (dY == 1)))
+			{
+				return new List<object>
+				{
+				-1, 1, false
+				};
+			}
+			else
+				if (((((odX == 0) && (odY == 1)) && (dX == -1)) && (dY == 1)))
+			{
+				return new List<object>
+				{
+				1, 0, false
+				};
+			}
+			else
+				if (((((odX == 0) && (odY == 1)) && (dX == 1)) && (dY == 0)))
+			{
+				return new List<object>
+				{
+				-1, 0, false
+				};
+			}
+			else
+				if (((((odX == 0) && (odY == 1)) && (dX == -1)) && (dY == 0)))
+			{
+				return new List<object>
+				{
+				0, -1, true
+				};
+			}
+			else
+				if (((((odX == -1) && (odY == 1)) && (dX == -1)) && (dY == 1)))
+			{
+				return new List<object>
+				{
+				0, 1, false
+				};
+			}
+			else
+				if (((((odX == -1) && (odY == 1)) && (dX == 0)) && (dY == 1)))
+			{
+				return new List<object>
+				{
+				-1, 0, false
+				};
+			}
+			else
+				if (((((odX == -1) && (odY == 1)) && (dX == -1)) && (dY == 0)))
+			{
+				return new List<object>
+				{
+				1, 1, false
+				};
+			}
+			else
+				if (((((odX == -1) && (odY == 1)) && (dX == 1)) && (dY == 1)))
+			{
+				return new List<object>
+				{
+				-1, -1, false
+				};
+			}
+			else
+				if (((((odX == -1) && (odY == 1)) && (dX == -1)) && (dY == -1)))
+			{
+				return new List<object>
+				{
+				1, -1, true
+				};
+			}
+			else
+				if (((((odX == -1) && (odY == 0)) && (dX == -1)) && (dY == 0)))
+			{
+				return new List<object>
+				{
+				-1, 1, false
+				};
+			}
+			else
+				if (((((odX == -1) && (odY == 0)) && (dX == -1)) && (dY == 1)))
+			{
+				return new List<object>
+				{
+				-1, -1, false
+				};
+			}
+			else
+				if (((((odX == -1) && (odY == 0)) && (dX == -1)) && (dY == -1)))
+			{
+				return new List<object>
+				{
+				0, 1, false
+				};
+			}
+			else
+				if (((((odX == -1) && (odY == 0)) && (dX == 0)) && (dY == 1)))
+			{
+				return new List<object>
+				{
+				0, -1, false
+				};
+			}
+			else
+				if (((((odX == -1) && (odY == 0)) && (dX == 0)) && (dY == -1)))
+			{
+				return new List<object>
+				{
+				1, 0, true
+				};
+			}
+			else
+				if (((((odX == -1) && (odY == -1)) && (dX == -1)) && (dY == -1)))
+			{
+				return new List<object>
+				{
+				-1, 0, false
+				};
+			}
+			else
+				if (((((odX == -1) && (odY == -1)) && (dX == -1)) && (dY == 0)))
+			{
+				return new List<object>
+				{
+				0, -1, false
+				};
+			}
+			else
+				if (((((odX == -1) && (odY == -1)) && (dX == 0)) && (dY == -1)))
+			{
+				return new List<object>
+				{
+				-1, 1, false
+				};
+			}
+			else
+				if (((((odX == -1) && (odY == -1)) && (dX == -1)) && (dY == 1)))
+			{
+				return new List<object>
+				{
+				1, -1, false
+				};
+			}
+			else
+				if (((((odX == -1) && (odY == -1)) && (dX == 1)) && (dY == -1)))
+			{
+				return new List<object>
+				{
+				1, 1, true
+				};
+			}
+		}
+		throw new System.Exception("Unreachable code reached: getNextdXdY");
+	}
+	
+	public void makeAllTempWalls()
+	{
+		tempWallList = new List<IList<int>>();
+		for (int i = 0; i < Globals.LDlevelHeight; i++)
+		{
+			int tmpy = ((Globals.LDlevelHeight - i) * Globals.tileH) - 15;
+			for (int j = 0; j < Globals.nrTilesH; j++)
+			{
+				int tmpx = Globals.tileH + (j * Globals.tileH);
+				int tmpt = (i * Globals.nrTilesH) + j;
+				int tmpi = Globals.LDitems[tmpt];
+				bool tmpMakeWall = false;
+				int tmpWallHeight = 0;
+				if (Globals.LDtower == 1)
+				{
+					if (((tmpi >= 21) && (tmpi <= 24)))
+					{
+						tmpMakeWall = true;
+						tmpWallHeight = 54 + Constant.hHeight;
+					}
+					else
+						if (((tmpi == 32)))
+					{
+						tmpMakeWall = true;
+						tmpWallHeight = 60 + Constant.hHeight;
+					}
+				}
+				if (tmpMakeWall)
+				{
+					int tmpjc = tmpy - (Globals.tileH / 2);
+					int tmpjj = tmpx;
+					int tmpjh = tmpjc + tmpWallHeight;
+					IList<int> tmpe = new List<int>();
+					tmpe.Add((tmpjj - 1));
+					tmpe.Add(tmpjc);
+					tmpe.Add(tmpjh);
+					tmpe.Add(1);
+					tempWallList.Add(tmpe);
+					tmpe = new List<int>();
+					tmpe.Add((tmpjj + Globals.tileH + 1));
+					tmpe.Add(tmpjc);
+					tmpe.Add(tmpjh);
+					tmpe.Add(-1);
+					tempWallList.Add(tmpe);
+				}
+			}
+		}
+	}
+	
+	public void makeAllObstacles()
+	{
+		for (int i = 0; i < Globals.LDlevelHeight; i++)
+		{
+			int tmpy = ((Globals.LDlevelHeight - i) * Globals.tileH) - 15;
+			for (int j = 0; j < Globals.nrTilesH; j++)
+			{
+				int tmpx = Globals.tileH + (j * Globals.tileH);
+				int tmpt = (i * Globals.nrTilesH) + j;
+				int tmpi = Globals.LDitems[tmpt];
+				if (Globals.LDtower == 1)
+				{
+					if (((tmpi >= 21) && (tmpi <= 24)))
+					{
+						int tmpW1X = 9 + tmpx;
+						int tmpW1Y = 54 + tmpy;
+						int tmpW2X = tmpW1X + 11;
+						int tmpW2Y = tmpW1Y;
+						int tmpDir = 0;
+						platformList.Add(new List<int>
+						{
+						tmpW1X, tmpW1Y, tmpW2X, tmpW2Y, tmpDir
+						});
+					}
+				}
+			}
+		}
+	}
+	
+	public void findMarvinStart()
+	{
+		Globals.flagPositions = new List<IList<int>>();
+		int tmpCounter = -1;
+		if (Globals.LDtower == 2)
+		{
+			for (int i = 0; i < Globals.LDlevelHeight; i++)
+			{
+				for (int j = 0; j < Globals.nrTilesH; j++)
+				{
+					int tmpt = (i * Globals.nrTilesH) + j;
+					int tmpi = Globals.LDitems[tmpt];
+					if (((((tmpi == 1) || (tmpi == 2)) || (tmpi == 29))))
+					{
+						tmpCounter++;
+						Globals.flagPositions.Add(new List<int>
+						{
+						j, i
+						});
+						if ((Globals.activeFlagID == tmpCounter))
+						{
+							Move.locX = (decimal)(Globals.tileH + (j * Globals.tileH));
+							Move.locY = (decimal)(((Globals.LDlevelHeight - i + 1) * Globals.tileH) - 15);
+						}
+					}
+				}
+			}
+		}
+		else
+		{
+			for (int i = Globals.LDlevelHeight - 1; i >= 0; i--)
+			{
+				for (int j = 0; j < Globals.nrTilesH; j++)
+				{
+					int tmpt = (i * Globals.nrTilesH) + j;
+					int tmpi = Globals.LDitems[tmpt];
+					if (((((tmpi == 1) || (tmpi == 2)) || (tmpi == 29))))
+					{
+						tmpCounter++;
+						Globals.flagPositions.Add(new List<int>
+						{
+						j, i
+						});
+						if ((Globals.activeFlagID == tmpCounter))
+						{
+							Move.locX = (decimal)(Globals.tileH + (j * Globals.tileH));
+							Move.locY = (decimal)(((Globals.LDlevelHeight - i + 1) * Globals.tileH) - 15);
+						}
+					}
+				}
+			}
+		}
+	}
+	
+	public void initStatusbar()
+	{
+		StatusBar.keys = new List<int>
+		{
+		0, 0, 0, 0
+		};
+		StatusBar.nrSeconds = Globals.LDtimeLimit;
+	}
+	
+	public void doBossActions()
+	{
+		if (((Globals.LDtower < 7) && (Globals.LDstage == 4)))
+		{
+			IList<int> tmpHidx = new List<int>();
+			IList<int> tmpPy0 = new List<int>();
+			IList<int> tmpPy1 = new List<int>();
+			IList<int> tmpPx0 = new List<int>();
+			IList<int> tmpPx1 = new List<int>();
+			IList<int> tmpWallx0 = new List<int>();
+			IList<int> tmpWallx1 = new List<int>();
+			IList<int> tmpWally0 = new List<int>();
+			IList<int> tmpWally1 = new List<int>();
+			if (Globals.LDtower == 1)
+			{
+				dctSprite[80].SetMember(950, 1 + Globals.LDtower);
+				tmpHidx = new List<int>
+				{
+				20, 78, 78, 78, 239
+				};
+				tmpPy0 = new List<int>
+				{
+				25, 50, 87, 124, 62
+				};
+				tmpPy1 = new List<int>
+				{
+				340, 236, 260, 260, 324
+				};
+				tmpPx0 = new List<int>
+				{
+				25, 50, 87, 124, 62
+				};
+				tmpPx1 = new List<int>
+				{
+				1, 1, 1, 1, 1
+				};
+			}
+			dctSprite[80].SetVisibility(true);
+			dctSprite[80].SetBlend(100);
+			if ((platformList.Count == 1))
+			{
+				{
+					var tmpl1 = tmpHidx.Count;
+					for (int tmpi = 0; tmpi < tmpl1; tmpi++)
+					{
+						int tmpj = tmpHidx[tmpi];
+						int tmpk = tmpPy0[tmpi];
+						int tmpr = tmpPy1[tmpi];
+						int tmpbx = tmpPx0[tmpi];
+						int tmpby = tmpPx1[tmpi];
+						platformList.Add(new List<int>
+						{
+						tmpj, tmpk, tmpr, tmpbx, tmpby
+						});
+					}
+				}
+				{
+					var tmpl1 = tmpWallx0.Count;
+					for (int tmpi = 0; tmpi < tmpl1; tmpi++)
+					{
+						int tmpl = tmpWallx0[tmpi];
+						int tmpn = tmpWallx1[tmpi];
+						int tmpm = tmpWally0[tmpi];
+						int tmpo = tmpWally1[tmpi];
+						wallList.Add(new List<int>
+						{
+						tmpl, tmpn, tmpm, tmpo
+						});
+					}
+				}
+			}
+		}
+	}
+	
+	public void InitFrameStageComplete()
+	{ }
+
+}
