@@ -47,7 +47,6 @@ public partial class MainGame : MonoBehaviour
 
 	public int mAI_tempWallNumber;
 
-	public Dictionary<int, DirectorObject> dctSprite;
 
 	public void animateMarvin()
 	{

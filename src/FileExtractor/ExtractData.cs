@@ -25,10 +25,10 @@ public partial class ExtractData{
 		//Obtenemos todas las CLUT de la textura
 		//CLUT's del sprite
 		byte[] clutSpriteData = Functions.GetNBytes(fileData, dataBlocks[0][0]+120, 1536);
-		IList<IList<int[]>> CLUTSprite = Parser.DataBlockToColorTables(clutSpriteData, 128, false);
-		IList<IList<int[]>> CLUTImages = Parser.DataBlockToColorTables(clutSpriteData, 256, false);
+		IList<Dictionary<int, byte[]>> CLUTSprite = Parser.DataBlockToColorTables(clutSpriteData, 128, false);
+		IList<Dictionary<int, byte[]>> CLUTImages = Parser.DataBlockToColorTables(clutSpriteData, 256, false);
 		//CLUT's de la pantalla de selección de niveles (mundo actual)
-		IList<IList<int[]>> CLUTSelectWorld = Parser.DataBlockToColorTables(Functions.GetNBytes(fileData, dataBlocks[0][0]+120+384, 768), 256, false);
+		IList<Dictionary<int, byte[]>> CLUTSelectWorld = Parser.DataBlockToColorTables(Functions.GetNBytes(fileData, dataBlocks[0][0]+120+384, 768), 256, false);
 		
 		//Index 0 all block. Posición inicial para iterar y obtener los bloques de datos
 		int index = 0;

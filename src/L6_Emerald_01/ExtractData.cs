@@ -4,7 +4,7 @@ using UnityEngine;
 
 
 namespace FileExtractor{
-	public class ExtractData
+	public partial class ExtractData
 	{
 		public static IList<Asset> L6_em(string fileName, byte[] fileData)
 		{

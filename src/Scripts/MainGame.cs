@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using ApprenticeCore;
-using ApprenticeCore.Marvin;
+using static ApprenticeCore.Marvin;
 using UnityEngine;
 
 public partial class MainGame : MonoBehaviour
@@ -683,7 +683,7 @@ public partial class MainGame : MonoBehaviour
                 decimal pointLeftX = Move.locX + (decimal) Attack.length;
                 decimal pointRightX = Move.locX + 20 + (decimal) Attack.length + 10;
                 decimal bothYs = activeItem.offsetY;
-                WallDetectionResult result = detectWalls(pointLeftX, bothYs, pointRightX, bothYs, 0, 0, 0, -1);
+                Feeler result = detectWalls(pointLeftX, bothYs, pointRightX, bothYs, 0, 0, 0, -1);
                 if (result.hasHitWall)
                 {
                     Anim.direction = -1;
@@ -723,7 +723,7 @@ public partial class MainGame : MonoBehaviour
                 decimal pointLeftX = Move.locX - (decimal) Attack.length;
                 decimal pointRightX = Move.locX - 20 - (decimal) Attack.length - 10;
                 decimal bothYs = activeItem.offsetY;
-                WallDetectionResult result = detectWalls(pointLeftX, bothYs, pointRightX, bothYs, 0, 0, 0, 1);
+                Feeler result = detectWalls(pointLeftX, bothYs, pointRightX, bothYs, 0, 0, 0, 1);
                 if (result.hasHitWall)
                 {
                     Anim.direction = -1;

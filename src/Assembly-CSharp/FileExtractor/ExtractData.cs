@@ -3,7 +3,7 @@ using UnityEngine;
 
 namespace FileExtractor
 {
-  public class ExtractData
+  public partial class ExtractData
   {
     public static IList<Asset> Level2(string fileName, byte[] fileData, byte[] fileData2)
     {
@@ -37,8 +37,8 @@ namespace FileExtractor
           length += 2048 - length % 2048;
         num += length;
       }
-      IList<IList<Dictionary<int, byte[]>>> empty1 = Parser.DataBlockToColorTables(Functions.GetNBytes(fileData, list1[0][0] + 120, 768), 128, false);
-      IList<IList<Dictionary<int, byte[]>>> empty2 = Parser.DataBlockToColorTables(Functions.GetNBytes(fileData2, list2[0][0] + 120, 768), 128, false);
+      IList<Dictionary<int, byte[]>> empty1 = Parser.DataBlockToColorTables(Functions.GetNBytes(fileData, list1[0][0] + 120, 768), 128, false);
+      IList<Dictionary<int, byte[]>> empty2 = Parser.DataBlockToColorTables(Functions.GetNBytes(fileData2, list2[0][0] + 120, 768), 128, false);
       int offset3 = 0;
       int length1 = 960 * 7;
       byte[] nbytes1 = Functions.GetNBytes(fileData, list1[1][0] + offset3, length1);

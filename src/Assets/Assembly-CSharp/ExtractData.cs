@@ -5,7 +5,7 @@ using UnityEngine.Audio;
 
 namespace FileExtractor
 {
-    public class ExtractData
+    public partial class ExtractData
     {
         // EM_10.BIN:L1_em
         public static IList<Asset> L1_em(string fileName, byte[] fileData)

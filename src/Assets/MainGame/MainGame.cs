@@ -1,6 +1,6 @@
 using ApprenticeCore;
 using UnityEngine;
-using ApprenticeCore.Marvin;
+using static ApprenticeCore.Marvin;
 using System.Collections;
 using System.Collections.Generic;
 

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using ApprenticeCore;
-using ApprenticeCore.Marvin;
+using static ApprenticeCore.Marvin;
 
 public partial class MainGame : MonoBehaviour
 {

@@ -31,7 +31,7 @@ namespace FileExtractor {
 						
 			// Section 1
 			byte[] clutData = Functions.GetNBytes(fileData, sectionRef[0][0] + 120, 768);
-			IList<IList<Color32>> clutLib1 = Parser.DataBlockToColorTables(clutData, 128, false);
+			IList<Dictionary<int, byte[]>> clutLib1 = Parser.DataBlockToColorTables(clutData, 128, false);
 			Parser.DataBlockToColorTables(clutData, 256, false);
 			
 			//Profile Img

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 using ApprenticeCore;
-using ApprenticeCore.Constants;
+using static ApprenticeCore.Constants;
 
 public partial class MainGame : MonoBehaviour
 {

@@ -5,7 +5,7 @@ using UnityEngine.UI;
 
 namespace FileExtractor
 {
-	public class ExtractData
+	public partial class ExtractData
 	{
 		public static IList<Asset> L5_em(string fileName, byte[] fileData)
 		{

@@ -4,7 +4,7 @@ using UnityEngine.UI;
 
 namespace FileExtractor
 {
-	public class ExtractData
+	public partial class ExtractData
 	{
 		public static IList<Asset> Treas(string fileName, byte[] fileData, byte[] fileData2)
 		{

@@ -3,7 +3,7 @@ using UnityEngine;
 
 namespace FileExtractor
 {
-	public class ExtractData
+	public partial class ExtractData
 	{
 		public static IList<Asset> Go_gfx(string fileName, byte[] fileData)
 		{

@@ -3,7 +3,7 @@ using UnityEngine;
 
 namespace FileExtractor
 {
-	public class ExtractData
+	public partial class ExtractData
 	{
 		public static IList<Asset> Intro5(string fileName, byte[] fileData)
 		{
@@ -29,7 +29,7 @@ namespace FileExtractor
 				offset += dataOffset;
 			}
 
-			IList<IList<byte[]>> paletes = Parser.DataBlockToColorTables(Functions.GetNBytes(fileData, imagesOffsets[0][0] + 120, 256 * 3 * 2), 128, false);
+			IList<Dictionary<int, byte[]>> paletes = Parser.DataBlockToColorTables(Functions.GetNBytes(fileData, imagesOffsets[0][0] + 120, 256 * 3 * 2), 128, false);
 
 			//returning bitmap
 			int lastPos = 280;
@@ -204,7 +204,7 @@ namespace FileExtractor
 				offset += dataOffset;
 			}
 
-			IList<IList<byte[]>> paletes = Parser.DataBlockToColorTables(Functions.GetNBytes(fileData, imagesOffsets[0][0] + 120, 6 * 128 * 3), 128, false);
+			IList<Dictionary<int, byte[]>> paletes = Parser.DataBlockToColorTables(Functions.GetNBytes(fileData, imagesOffsets[0][0] + 120, 6 * 128 * 3), 128, false);
 
 			//returning bitmap
 			int lastPos = 360;

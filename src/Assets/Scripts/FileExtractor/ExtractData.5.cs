@@ -7,7 +7,7 @@ using System.Collections.Generic;
 /// <summary>
 /// Provides methods to extract asset from games files.
 /// </summary>
-public class ExtractData
+public partial class ExtractData
 {
 
 /// <summary>

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 
 namespace FileExtractor
 {
-  public class ExtractData
+  public partial class ExtractData
   {
     public static IList<Asset> Cr_gfx(string fileName, byte[] fileData)
     {

@@ -15,7 +15,7 @@ public class ImgResize
 		Bottom = 0;
 		Left = 0;
 	}
-	public ImgResize(int top, int right, int bottom, int left) {
+	public ImgResize(int top, int right, int bottom = 0, int left = 0) {
 		Top = top;
 		Right = right;
 		Bottom = bottom;

@@ -3,7 +3,7 @@ using UnityEngine;
 
 namespace FileExtractor
 {
-    public class ExtractData
+    public partial class ExtractData
     {
         public static IList<Asset> L2_em(string fileName, byte[] fileData)
         {

@@ -27,6 +27,11 @@ namespace ApprenticeCore
             public static int Credits = 20;
         }
 
+        public static class SpriteCastNr
+        {
+            public static int PortraitAlpha = 755; // the fade channel, shown with member (26, 1)
+        }
+
         public static class Keys
         {
             public static KeyCode ButtonOne = KeyCode.Alpha1;

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using ApprenticeCore;
-using ApprenticeCore.Constants;
+using static ApprenticeCore.Constants;
 using UnityEngine;
 
 public class GameIntro : MonoBehaviour

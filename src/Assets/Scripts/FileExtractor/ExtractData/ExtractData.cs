@@ -3,7 +3,7 @@ using UnityEngine;
 
 namespace FileExtractor
 {
-    public class ExtractData
+    public partial class ExtractData
     {
         public static IList<Asset> Int_gfx(string fileName, byte[] fileData)
         {

@@ -4,7 +4,7 @@ using System.Linq;
 
 namespace FileExtractor
 {
-    public class ExtractData
+    public partial class ExtractData
     {
         public static IList<Asset> Invaders(string fileName, byte[] fileData, byte[] fileData2)
         {

@@ -8,7 +8,7 @@ namespace FileExtractor
     /// <summary>
     /// Summary description for ExtractData.
     /// </summary>
-    public class ExtractData
+    public partial class ExtractData
     {
         public static IList<Asset> Level1(string fileName, byte[] fileData)
         {

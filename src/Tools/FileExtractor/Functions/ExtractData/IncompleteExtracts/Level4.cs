@@ -51,9 +51,9 @@ namespace FileExtractor
 
 
             byte[] palettes = Functions.GetNBytes(fileData, innerFileInfo[0][0] + 120, 768*2);
-            IList<IList<int[]>> clut = Parser.DataBlockToColorTables(palettes, 128, false);
-            IList<IList<int[]>> clhd = Parser.DataBlockToColorTables(palettes, 256, false);
-            IList<IList<int[]>> clone = Parser.DataBlockToColorTables(Functions.GetNBytes(fileData2, innerFileInfo2[0][0] + 120, 768), 128, false);
+            IList<Dictionary<int, byte[]>> clut = Parser.DataBlockToColorTables(palettes, 128, false);
+            IList<Dictionary<int, byte[]>> clhd = Parser.DataBlockToColorTables(palettes, 256, false);
+            IList<Dictionary<int, byte[]>> clone = Parser.DataBlockToColorTables(Functions.GetNBytes(fileData2, innerFileInfo2[0][0] + 120, 768), 128, false);
 
 
             int WinStartB3i0, WinLenB3i0;

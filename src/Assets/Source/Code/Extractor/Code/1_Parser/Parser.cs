@@ -149,7 +149,7 @@ namespace FileExtractor
 
         #region Level 3 parsing
 
-        public static IList<Dictionary<int, byte[]>> DataBlockToColorTables(byte[] clutData, int nrColors, bool indexed)
+        public static IList<Dictionary<int, byte[]>> DataBlockToColorTables(byte[] clutData, int nrColors, bool indexed = false)
         {
             var cluts = new List<Dictionary<int, byte[]>>();
 
