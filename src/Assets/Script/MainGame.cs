@@ -381,6 +381,7 @@ public partial class MainGame : MonoBehaviour
                 int tileNr = Globals.LDtiles[levelLoc];
                 if (tileNr > 0)
                 {
+                    tileNr = tileNr - 1;
                     for (int insideLoop = 0; insideLoop < Globals.TDstartX[tileNr].Count; insideLoop++)
                     {
                         if (Globals.TDplatCeil[tileNr][insideLoop] == 2 ||

@@ -520,7 +520,7 @@ public partial class MainGame : MonoBehaviour
                 dctSprite[712].SetBlend(100);
                 dctSprite[712].SetVisibility(true);
                 dctSprite[712].SetMember(80, 1);
-                dctSprite[712].SetLoc(Globals.movieHeight / 2, timesUpLocY);
+                dctSprite[712].SetLoc(Globals.movieWidth / 2, timesUpLocY);
             }
 
             if (frameProgress > 60)

@@ -518,7 +518,7 @@ public partial class MainGame : MonoBehaviour {
 			if (addNew) {
 				Globals.LDitemsActiveMobile.Add(activeItem);
 				if (Globals.LDtower == 1 && itemNr == 826) {
-					ApprenticeCore.Marvin.Protection.angel = Globals.LDitemsActiveMobile.Count();
+					ApprenticeCore.Marvin.Protection.angel = Globals.LDitemsActiveMobile.Count() - 1;
 				}
 			}
 		}

@@ -28,6 +28,7 @@ public class Initialize: MonoBehaviour {
         int LDtower = ApprenticeCore.Globals.LDtower;
         int LDstage = ApprenticeCore.Globals.LDstage;
         bool playSFX = ApprenticeCore.Globals.playSFX;
+        bool invincible = ApprenticeCore.Globals.invincible;
 
         ApprenticeCore.Functions.ClearGlobals();
 
@@ -114,6 +115,7 @@ public class Initialize: MonoBehaviour {
         ApprenticeCore.StatusBar.MAGIC = new List<int> { 0, 0, 0, 0, 0 };
         ApprenticeCore.StatusBar.coins = 0;
         ApprenticeCore.Globals.playSFX = playSFX;
+        ApprenticeCore.Globals.invincible = invincible;
     }
 
 
