@@ -19,7 +19,7 @@ namespace Apprentice.Tests
             Program.DiscIsScrambled = false;
             IList<string> errors = new List<string>();
             MethodInfo extractSingleFile = typeof(Program).GetMethod("ExtractSingleFile", BindingFlags.NonPublic | BindingFlags.Static);
-            TOC toc = Functions.GetFileTable(image, ref errors);
+            TOC toc = FileExtractor.Functions.GetFileTable(image, ref errors);
             foreach (TocDir dir in toc.Directories)
             {
                 for (int i = 2; i < dir.Files.Count; i++) // 0 and 1 are "." and ".."
