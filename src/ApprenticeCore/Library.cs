@@ -68,7 +68,7 @@ namespace ApprenticeCore
                 }
                 else
                 {
-                    Members(library)[place[1] > 0 ? place[1] + sprite : MapMember(fileName, sprite)] = asset;
+                    Members(library)[fileName.StartsWith("map") ? MapMember(fileName, sprite) : place[1] + sprite] = asset;
                     sprite++;
                 }
             }
@@ -116,7 +116,7 @@ namespace ApprenticeCore
             return members;
         }
 
-        // { library, first sprite member (0: MapMember), first sound member, text member }; null: not kept.
+        // { library, first sprite member, first sound member, text member }; null: not kept.
         private static int[] Place(string fileName)
         {
             switch (fileName)
