@@ -23,10 +23,10 @@ namespace FileExtractor
           length += 2048 - length % 2048;
         offset2 += length;
       }
-      Parser.ArrayToInt(Functions.GetNBytes(fileData2, 0, 2));
+      int count2 = Parser.ArrayToInt(Functions.GetNBytes(fileData2, 0, 2));
       IList<IList<int>> list2 = (IList<IList<int>>) new List<IList<int>>();
       int num = 2048;
-      for (int index = 0; index < offset1; ++index)
+      for (int index = 0; index < count2; ++index)
       {
         int length = Parser.ArrayToInt(Functions.GetNBytes(fileData2, index * 4 + 2, 4));
         IList<int> objList = (IList<int>) new List<int>();

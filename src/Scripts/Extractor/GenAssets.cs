@@ -26,7 +26,7 @@ namespace FileExtractor
 			int numEntries2 = Parser.ArrayToInt(Functions.GetNBytes(fileData2, 0, 2));
 			IList<IList<int>> addresses2 = new List<IList<int>>();
 			addr = 2048;
-			for (int i = 0; i < numEntries; i++)
+			for (int i = 0; i < numEntries2; i++)
 			{
 				int len = Parser.ArrayToInt(Functions.GetNBytes(fileData2, (i * 4) + 2, 4));
 				IList<int> addrs = new List<int>();

@@ -31,7 +31,7 @@ namespace FileExtractor
 			int entries2 = Parser.ArrayToInt(Functions.GetNBytes(fileData2, 0, 2));
 			IList<IList<int>> sizes2 = new List<IList<int>>();
 			startIndex = 2048;
-			for (int i = 0; i < entries; i++)
+			for (int i = 0; i < entries2; i++)
 			{
 				int size = Parser.ArrayToInt(Functions.GetNBytes(fileData2, i * 4 + 2, 4));
 				IList<int> sizeItem = new List<int>();

@@ -35,7 +35,7 @@ namespace FileExtractor
             IList<IList<int>> fileList2 = new List<IList<int>>();
             nextFileAddress = 2048;
 
-            for (int i = 0; i < fileCount; i++)
+            for (int i = 0; i < fileCount2; i++)
             {
                 int fileLength = Parser.ArrayToInt(Functions.GetNBytes(fileData2, (i * 4) + 2, 4));
 
@@ -281,6 +281,7 @@ namespace FileExtractor
                             var startValues = Functions.GenerateYUVStartValues("grey", height);
                             foreach (var frame in Decode.DYUV(chunk2, width, height, startValues, "DYUV.bmp"))
                                 assets.Add(frame);
+                            chunkIndex2 = 0;
                         }
                     }
                 }
