@@ -125,5 +125,26 @@ namespace Apprentice.Tests
             Assert.Equal("", Library.GetTextFromLib(241, 16));
             Assert.Contains("platCeil", Library.GetTextFromLib(251, 1));
         }
+
+        [Fact]
+        public void FilesOfEachKindGoThroughTheExtractorIntoTheirMembers()
+        {
+            List<DiscImage.File> files = new List<DiscImage.File> { TestDisc.TreasFile(), TestDisc.TrackFile("track2.cda"), TestDisc.FactoryFile() };
+            while (files.Count < 12)
+            {
+                files.Add(TestDisc.TableFile("filler" + files.Count + ".dat"));
+            }
+            files.Add(TestDisc.TableFile("table.dat")); // the directory's file 14
+            Assert.Empty(TestDisc.Load(files.ToArray()));
+
+            Sprite abbey = Library.GetSpriteFromLibMem(9, 1);
+            Assert.Equal(360, abbey.rect.width); // 384 less 12 a side
+            Assert.Equal(new Color32(255, 0, 0, 255), abbey.texture.GetPixels32()[0]);
+            Assert.Equal(12, Library.GetSpriteFromLibMem(9, 2).rect.width);
+            Assert.Equal(18, AssetLibrary.dctAssets[9].Count);
+            Assert.Equal(588, Library.GetSound(115).samples);
+            Assert.Equal(384, Library.GetSpriteFromLibMem(14, 51).rect.width);
+            Assert.Equal(37800, Library.GetSound(124).frequency);
+        }
     }
 }

@@ -1,3 +1,6 @@
+using System.Collections.Generic;
+using System.Linq;
+
 namespace Apprentice.Tests
 {
     public static partial class TestDisc
@@ -22,6 +25,50 @@ namespace Apprentice.Tests
             {
                 DiscImage.BigEndian(values[i], 2).CopyTo(layout, offset + 2 * i);
             }
+        }
+
+        /// <summary>
+        /// treas1.dat: the abbey (384x220 of colour 1, red), the 17 small pictures, and its colour table. ExtractSingleFile
+        /// hands it the directory's file 14 as a second table: put TableFile 13th on the disc.
+        /// </summary>
+        public static DiscImage.File TreasFile()
+        {
+            byte[] abbey = Enumerable.Repeat((byte)1, 384 * 220).ToArray();
+            byte[] table = new byte[384];
+            table[3] = 255;
+            return DiscImage.DataFile("treas1.dat", DiscImage.Dat(abbey, table, new byte[10 * 204 + 4 * 1972 + 2 * 2210 + 126]));
+        }
+
+        public static DiscImage.File TableFile(string name)
+        {
+            return DiscImage.DataFile(name, DiscImage.Dat(new byte[0x78 + 0x300]));
+        }
+
+        /// <summary>A track of CD audio: PCM, 44.1 kHz stereo, one sector (588 samples).</summary>
+        public static DiscImage.File TrackFile(string name)
+        {
+            return DiscImage.DataFile(name, new byte[2048]);
+        }
+
+        /// <summary>
+        /// factory.rtf: one ADPCM sound sector (37.8 kHz mono), the film's 25 lead sectors, then its first picture:
+        /// two sectors of RL7, every line colour 1 to its end.
+        /// </summary>
+        public static DiscImage.File FactoryFile()
+        {
+            List<DiscImage.Sector> sectors = new List<DiscImage.Sector> { new DiscImage.Sector(DiscImage.Audio, 0, new byte[2324]) };
+            for (int i = 0; i < 25; i++)
+            {
+                sectors.Add(new DiscImage.Sector(DiscImage.Data, 0, new byte[2048]));
+            }
+            byte[] picture = new byte[2 * 2048];
+            for (int line = 0; line < 280; line++)
+            {
+                picture[2 * line] = 0x81;
+            }
+            sectors.Add(new DiscImage.Sector(DiscImage.Data, 0, picture.Take(2048).ToArray()));
+            sectors.Add(new DiscImage.Sector(DiscImage.Data, 0, picture.Skip(2048).ToArray()));
+            return DiscImage.SectorFile("factory.rtf", sectors);
         }
     }
 }
