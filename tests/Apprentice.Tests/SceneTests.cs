@@ -102,6 +102,8 @@ namespace Apprentice.Tests
             Assert.Empty(TestDisc.Load(TestDisc.GoGfx(), TestDisc.TrackFile("track21.cda")));
             IList<string> run = Player.Run("S17GameOver", 400, null);
             Assert.Contains("frame 0: play track21.cda", run);
+            Assert.Same(Library.GetSpriteFromLibMem(13, 224), Shown("Sprite2"));
+            Assert.Equal(384, Shown("Sprite2").rect.width); // the background, after the 223 sprites
             Assert.Same(Library.GetSpriteFromLibMem(13, 158), Shown("Sprite4"));
             Assert.Same(Library.GetSpriteFromLibMem(13, 151), Shown("Sprite5"));
             run = Player.Run("S17GameOver", 1100, null);

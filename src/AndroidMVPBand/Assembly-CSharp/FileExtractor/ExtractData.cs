@@ -226,7 +226,6 @@ namespace FileExtractor
 			IList<Asset> batch3Assets = Decode.CompiledSprite("batch 3 - {0}.bmp", batch3Data, colorTables, batch3PaletteIndexes, batch3Actions);
 			Sprite background = Decode.CLUT(backgroundData, 384, 220, colorTables[1]);
 			IList<Asset> assets = new List<Asset>();
-			assets.Add(new Asset("img1_1.bmp", background));
 			foreach (Asset item in batch2Assets)
 			{
 				assets.Add(item);
@@ -235,6 +234,7 @@ namespace FileExtractor
 			{
 				assets.Add(item2);
 			}
+			assets.Add(new Asset("img1_1.bmp", background));
 			return assets;
 		}
 
