@@ -66,8 +66,9 @@ namespace Apprentice.Tests
         }
 
         /// <summary>
-        /// tit_gfx.dat: colour tables; two pictures and 39 routines (32 sprites); a picture and 29 routines (12 sprites):
-        /// members 1-3 the pictures, 4-47 the sprites. Its third colour table is the directory's file 14: see WithTable.
+        /// tit_gfx.dat: colour tables; two pictures and 39 routines (32 sprites); a picture and 29 routines (12 sprites,
+        /// one past the extractor's 11 resizes: the menu shows member 47 too): members 1-3 the pictures, 4-47 the
+        /// sprites. Its third colour table is the directory's file 14: see WithTable.
         /// </summary>
         public static DiscImage.File TitGfx()
         {
