@@ -14,7 +14,8 @@ namespace Apprentice.Tests
     {
         public static IList<string> Load(params DiscImage.File[] files)
         {
-            string image = DiscImage.Write(Path.Combine(Directory.CreateTempSubdirectory().FullName, "disc.bin"), files);
+            string folder = Directory.CreateTempSubdirectory().FullName;
+            string image = DiscImage.Write(Path.Combine(folder, "disc.bin"), files);
             Program.DiscOffset = -1;
             Program.DiscIsScrambled = false;
             IList<string> errors = new List<string>();
@@ -31,6 +32,7 @@ namespace Apprentice.Tests
                     Library.Store(file.B34, assets);
                 }
             }
+            Directory.Delete(folder, true);
             return errors;
         }
     }
