@@ -612,7 +612,7 @@ public partial class MainGame : MonoBehaviour
 			{
 				if (Marvin.Protection.angel > 0)
 				{
-					ActiveItem activeItem = Globals.LDitemsActiveMobile[Marvin.Protection.angel];
+					ActiveItem activeItem = Globals.LDitemsActiveMobile[Marvin.Protection.angel - 1];
 					if (Globals.LDtower == 1)
 					{
 						activeItem.activeNr = 834;
@@ -647,7 +647,7 @@ public partial class MainGame : MonoBehaviour
 						Debug.Log("hurtMarvin: TODO");
 					}
 					activeItem.frameDelay = 2;
-					Globals.LDitemsActiveMobile[Marvin.Protection.angel] = activeItem;
+					Globals.LDitemsActiveMobile[Marvin.Protection.angel - 1] = activeItem;
 					Marvin.Protection.angel = 0;
 					Marvin.Protection.hit = 100;
 				}

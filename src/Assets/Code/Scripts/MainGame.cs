@@ -512,13 +512,13 @@ public partial class MainGame : MonoBehaviour {
 				Globals.LDitemsActiveMobile[locLeegID] = activeItem;
 				addNew = false;
 				if (Globals.LDtower == 1 && itemNr == 826) {
-					ApprenticeCore.Marvin.Protection.angel = locLeegID;
+					ApprenticeCore.Marvin.Protection.angel = locLeegID + 1;
 				}
 			}
 			if (addNew) {
 				Globals.LDitemsActiveMobile.Add(activeItem);
 				if (Globals.LDtower == 1 && itemNr == 826) {
-					ApprenticeCore.Marvin.Protection.angel = Globals.LDitemsActiveMobile.Count() - 1;
+					ApprenticeCore.Marvin.Protection.angel = Globals.LDitemsActiveMobile.Count();
 				}
 			}
 		}
