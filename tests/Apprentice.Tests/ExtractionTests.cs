@@ -28,7 +28,6 @@ namespace Apprentice.Tests
             TocFile file = toc.Directories[0].Files.Single(f => f.B34 == "hi_gfx.dat");
             byte[] data = Functions.GetSubFile(image, file, ref errors);
             IList<Asset> assets = Functions.ExtractAssets(image, data, "hi_gfx.dat", null, ref errors);
-            Directory.Delete(Path.GetDirectoryName(image), true);
 
             Assert.Empty(errors);
             Assert.Equal(new[] { "img1_1.bmp", "batch 1 - 0.bmp" }, assets.Select(a => a.FileName));
