@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using System.Linq;
 
 namespace Apprentice.Tests
@@ -53,7 +52,8 @@ namespace Apprentice.Tests
         }
 
         /// <summary>intro1.dat: colour tables; two 320x191 pictures, each followed by compiled sprites (with the
-        /// routines the sprite lists skip, 81 sprites: members 113-193 after the pictures' 111 and 112).</summary>
+        /// routines the sprite lists skip, 81 sprites: members 113-193 after the pictures' 111 and 112; 16x16, as the
+        /// 43rd loses 11 rows and 12 columns).</summary>
         public static DiscImage.File IntroFile()
         {
             byte[] picture = new byte[0xEEC0];
@@ -73,7 +73,8 @@ namespace Apprentice.Tests
         }
 
         /// <summary>level1.dat: colour tables, the pictures at their places, the compiled sprite batches empty but the
-        /// last of sub-file 2, whose door needs 67 sprites (83 routines), and 42 sounds.</summary>
+        /// last of sub-file 2, whose door needs 67 sprites (83 routines; 24x24, as the 65th loses 22 columns), and
+        /// 42 sounds.</summary>
         public static DiscImage.File LevelFile()
         {
             return DiscImage.DataFile("level1.dat", DiscImage.Dat(new byte[120 + 768], new byte[320 * 21],
