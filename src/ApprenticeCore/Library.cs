@@ -110,7 +110,7 @@ namespace ApprenticeCore
             Dictionary<int, Asset> members;
             if (!AssetLibrary.dctAssets.TryGetValue(library, out members))
             {
-                members = library == 1 ? OwnCast() : new Dictionary<int, Asset>();
+                members = library == 1 ? OwnCast() : library == 10 ? BossStages() : new Dictionary<int, Asset>();
                 AssetLibrary.dctAssets[library] = members;
             }
             return members;
@@ -205,15 +205,25 @@ namespace ApprenticeCore
                 cast[member] = new Asset(name, member == 26 ? Blank(384, 280, name) : Blank(16, 16, name));
             }
             // The tile data that parseTileData reads (text member 250 + tower) for the towers that can be played.
-            string tiles;
-            using (Stream stream = typeof(Library).Assembly.GetManifestResourceStream("TileData.txt"))
-            using (StreamReader reader = new StreamReader(stream))
-            {
-                tiles = reader.ReadToEnd();
-            }
+            string tiles = Resource("TileData.txt");
             cast[251] = new Asset("tiles1.txt", tiles);
             cast[257] = new Asset("tiles7.txt", tiles);
             return cast;
+        }
+
+        // The level text of the boss stage of the tower that can be played (1), which no map file gives.
+        private static Dictionary<int, Asset> BossStages()
+        {
+            return new Dictionary<int, Asset> { { 60 + 10 * 1 + 4, new Asset("map1_4.txt", Resource("BossLevel1.txt")) } };
+        }
+
+        private static string Resource(string name)
+        {
+            using (Stream stream = typeof(Library).Assembly.GetManifestResourceStream(name))
+            using (StreamReader reader = new StreamReader(stream))
+            {
+                return reader.ReadToEnd();
+            }
         }
 
         private static Sprite Blank(int width, int height, string name)

@@ -24,8 +24,6 @@ namespace Apprentice.Tests
             ApprenticeCore.Functions.ClearGlobals();
             Globals.activeFlagID = -1;
             Assert.Empty(TestDisc.Load(TestDisc.Game()));
-            // the boss's level text is on no disc file (see TestDisc.BossText)
-            Library.Store("map1_4.dat", new List<Asset> { new Asset("map1_4.txt", TestDisc.BossText()) });
         }
 
         private static IList<string> Play(int tower, int stage, int lives, string scene, int frames, params string[] keys)

@@ -34,16 +34,6 @@ namespace Apprentice.Tests
             };
         }
 
-        /// <summary>The boss stage's level text (library 10, member 74), which no disc file holds: 14 rows, the boss
-        /// (item 61) on row 9, no flag.</summary>
-        public static string BossText()
-        {
-            int[] items = new int[16 * 14];
-            items[16 * 9 + 10] = Boss;
-            return string.Format("background = [{0}];\r\ntiles = [{1}];\r\nitems = [{2}];\r\n",
-                string.Join(",", new int[6 * 14]), string.Join(",", new int[16 * 14]), string.Join(",", items));
-        }
-
         private static int[] Row(int row, params int[] values)
         {
             int[] layout = new int[3200];
