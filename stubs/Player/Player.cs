@@ -151,15 +151,10 @@ public class Player
                 }
 
                 PlayerHooks.SetKeys(HeldAt(holds, frame));
-                bool loaded = false;
                 if (next != null)
                 {
                     script = LoadScene(next, frame, print);
                     next = null;
-                    loaded = true;
-                }
-                if (loaded)
-                {
                     Call(script, "Start", frame, print);
                 }
                 Call(script, "FixedUpdate", frame, print);
