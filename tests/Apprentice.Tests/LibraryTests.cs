@@ -129,13 +129,7 @@ namespace Apprentice.Tests
         [Fact]
         public void FilesOfEachKindGoThroughTheExtractorIntoTheirMembers()
         {
-            List<DiscImage.File> files = new List<DiscImage.File> { TestDisc.TreasFile(), TestDisc.TrackFile("track2.cda"), TestDisc.FactoryFile() };
-            while (files.Count < 12)
-            {
-                files.Add(TestDisc.TableFile("filler" + files.Count + ".dat"));
-            }
-            files.Add(TestDisc.TableFile("table.dat")); // the directory's file 14
-            Assert.Empty(TestDisc.Load(files.ToArray()));
+            Assert.Empty(TestDisc.Load(TestDisc.WithTable(TestDisc.TreasFile(), TestDisc.TrackFile("track2.cda"), TestDisc.Factory())));
 
             Sprite abbey = Library.GetSpriteFromLibMem(9, 1);
             Assert.Equal(360, abbey.rect.width); // 384 less 12 a side

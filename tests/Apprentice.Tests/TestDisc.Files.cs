@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using System.Linq;
 
 namespace Apprentice.Tests
@@ -48,27 +47,6 @@ namespace Apprentice.Tests
         public static DiscImage.File TrackFile(string name)
         {
             return DiscImage.DataFile(name, new byte[2048]);
-        }
-
-        /// <summary>
-        /// factory.rtf: one ADPCM sound sector (37.8 kHz mono), the film's 25 lead sectors, then its first picture:
-        /// two sectors of RL7, every line colour 1 to its end.
-        /// </summary>
-        public static DiscImage.File FactoryFile()
-        {
-            List<DiscImage.Sector> sectors = new List<DiscImage.Sector> { new DiscImage.Sector(DiscImage.Audio, 0, new byte[2324]) };
-            for (int i = 0; i < 25; i++)
-            {
-                sectors.Add(new DiscImage.Sector(DiscImage.Data, 0, new byte[2048]));
-            }
-            byte[] picture = new byte[2 * 2048];
-            for (int line = 0; line < 280; line++)
-            {
-                picture[2 * line] = 0x81;
-            }
-            sectors.Add(new DiscImage.Sector(DiscImage.Data, 0, picture.Take(2048).ToArray()));
-            sectors.Add(new DiscImage.Sector(DiscImage.Data, 0, picture.Skip(2048).ToArray()));
-            return DiscImage.SectorFile("factory.rtf", sectors);
         }
     }
 }

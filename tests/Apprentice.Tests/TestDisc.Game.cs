@@ -48,7 +48,7 @@ namespace Apprentice.Tests
         {
             byte[] picture = new byte[0xEEC0];
             return DiscImage.DataFile("intro1.dat", DiscImage.Dat(new byte[0x78 + 0x900],
-                Concat(new byte[0x22C], picture, Routines(75, 16, 16)), Concat(new byte[0x1E8], picture, Routines(71, 16, 16))));
+                Join(new byte[0x22C], picture, Routines(75, 16, 16)), Join(new byte[0x1E8], picture, Routines(71, 16, 16))));
         }
 
         /// <summary>map1_S.dat: the layout (as MapFile), then the map, stage and tower names, the selections and the
@@ -59,7 +59,7 @@ namespace Apprentice.Tests
             Put(layout, 2 * 1200, tiles);
             Put(layout, 2 * 4400, items);
             byte[] pictures = new byte[0x14A00 + 3 * 0x61C + 0xA8 * 17 + 0x38];
-            return DiscImage.DataFile("map1_" + stage + ".dat", DiscImage.Dat(layout, Concat(pictures, Routines(8, 10, 20)), new byte[768]));
+            return DiscImage.DataFile("map1_" + stage + ".dat", DiscImage.Dat(layout, Join(pictures, Routines(8, 10, 20)), new byte[768]));
         }
 
         /// <summary>level1.dat: colour tables, the pictures at their places, the compiled sprite batches empty but the
@@ -68,7 +68,7 @@ namespace Apprentice.Tests
         public static DiscImage.File LevelFile()
         {
             return DiscImage.DataFile("level1.dat", DiscImage.Dat(new byte[120 + 768], new byte[320 * 21],
-                Concat(new byte[181150], Routines(83, 24, 24)), new byte[176780], Sounds(42)));
+                Join(new byte[181150], Routines(83, 24, 24)), new byte[176780], Sounds(42)));
         }
 
         /// <summary>l1_em.dat: the boss's sprite batches empty, its 360x220 background (member 950), colour tables and
@@ -89,7 +89,7 @@ namespace Apprentice.Tests
         /// returns (RTS), so the sprite it yields is width x height.</summary>
         private static byte[] Routines(int count, int width, int height)
         {
-            byte[] routine = Concat(new byte[] { 0x11, 0x7C, 0, 1 }, DiscImage.BigEndian((height - 1) * 384 + width - 1, 2), new byte[] { 0x4E, 0x75 });
+            byte[] routine = Join(new byte[] { 0x11, 0x7C, 0, 1 }, DiscImage.BigEndian((height - 1) * 384 + width - 1, 2), new byte[] { 0x4E, 0x75 });
             return Enumerable.Repeat(routine, count).SelectMany(r => r).ToArray();
         }
 
@@ -97,11 +97,6 @@ namespace Apprentice.Tests
         private static byte[] Sounds(int count)
         {
             return DiscImage.Dat(Enumerable.Repeat(new byte[128], count).ToArray());
-        }
-
-        private static byte[] Concat(params byte[][] parts)
-        {
-            return parts.SelectMany(p => p).ToArray();
         }
     }
 }

@@ -115,11 +115,8 @@ namespace Apprentice.Tests
         /// <summary>Routines that each draw a 100x50 sprite (move.b #1,18915(a0): x 99, y 49; rts), 0 up to size.</summary>
         private static byte[] Routines(int count, int size = 0)
         {
-            byte[] code = new byte[Math.Max(size, 8 * count)];
-            for (int i = 0; i < count; i++)
-            {
-                new byte[] { 0x11, 0x7C, 0, 1, 0x49, 0xE3, 0x4E, 0x75 }.CopyTo(code, 8 * i);
-            }
+            byte[] code = Routines(count, 100, 50);
+            Array.Resize(ref code, Math.Max(size, code.Length));
             return code;
         }
 
