@@ -201,6 +201,7 @@ namespace Apprentice.Tests
             Assert.True(wall.hasHitWall);
             Assert.Equal(180, wall.endX);
             Assert.False(game.detectWalls(165, 70, 175, 70, 9, -15, 0, -1).hasHitWall); // above it
+            Assert.False(game.detectWalls(165, 40, 175, 240, 9, -15, 0, -1).hasHitWall); // rising steeply, over its top
         }
 
         [Fact]

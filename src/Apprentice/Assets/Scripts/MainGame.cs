@@ -321,7 +321,7 @@ public partial class MainGame : MonoBehaviour {
 					decimal aMarvin = (sEndY - sStartY) / (sEndX - sStartX); // y = aMarvin*x+b ==> a = rico
 					Yintersection = sStartY + aMarvin * (wallX0 - sStartX);
 					gotoWall = (Yintersection >= Math.Min(wallY0, wallY1) && Yintersection <= Math.Max(wallY0, wallY1));	//this is for a line only
-					hasHitWall = true;
+					hasHitWall = hasHitWall || gotoWall;
 				} else {
 					gotoWall = false;
 				}
