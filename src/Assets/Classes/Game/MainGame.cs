@@ -585,6 +585,8 @@ public partial class MainGame : MonoBehaviour
 			{
 				activeItem.offsetX = activeItem.location[0] * Globals.tileH;
 				activeItem.offsetY = (Globals.LDlevelHeight - activeItem.location[1]) * Globals.tileH;
+				activeItem.parameters = new List<object>();
+				activeItem.parameters.Add(0);
 			}
 			// only show first 25 frames
 			activeItem.parameters[0] = Parser.ParseInt(activeItem.parameters[0]) + 1;
