@@ -205,6 +205,22 @@ namespace Apprentice.Tests
         }
 
         [Fact]
+        public void PlatformPathFollowsItsTurnsAndRunsBackFromItsEnd()
+        {
+            // tower 1: a start (19, heading right) at column 2 of row 10, the path (15) right, down-right twice, down-left
+            Globals.LDtower = 1;
+            Globals.LDlevelHeight = 20;
+            Globals.LDitems = new int[16 * 20];
+            Globals.LDitems[16 * 10 + 2] = 19;
+            foreach (int tile in new[] { 16 * 10 + 3, 16 * 11 + 4, 16 * 12 + 5, 16 * 13 + 4 }) Globals.LDitems[tile] = 15;
+            MainGame game = new MainGame();
+            game.makeAllMovingPlatforms();
+            IList<string> points = game.movingPlatformPointsList.Single().Select(p => p[0] + "," + (20 - p[1])).ToList();
+            Assert.Equal("2,10 3,10 4,11 5,12 4,13", string.Join(" ", points.Take(5)));
+            Assert.Equal("2,10", points.Last());
+        }
+
+        [Fact]
         public void ItemsArePickedUpWhereMarvinTouchesThem()
         {
             Play(1, 2, 3, "S06Initialize", Playing + 2, SkipMap);

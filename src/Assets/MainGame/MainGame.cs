@@ -224,7 +224,7 @@ public partial class MainGame : MonoBehaviour
 			{
 				return new List<object>
 				{
-				1, 1, false
+				-1, 1, false
 				};
 			}
 			else
@@ -232,7 +232,7 @@ public partial class MainGame : MonoBehaviour
 			{
 				return new List<object>
 				{
-				1, -1, true
+				-1, -1, true
 				};
 			}
 			else
