@@ -14,13 +14,15 @@ namespace Apprentice.Tests
             string folder = Directory.CreateTempSubdirectory().FullName;
             string before = Environment.CurrentDirectory;
             KeyCode two = Constants.Keys.ButtonTwo;
+            KeyCode three = Constants.Keys.ButtonThree;
             try
             {
-                File.WriteAllText(Path.Combine(folder, "keys.ini"), "ButtonOne = Space\nButtonTwo = NoSuchKey\n");
+                File.WriteAllText(Path.Combine(folder, "keys.ini"), "ButtonOne = Space\nButtonTwo = NoSuchKey\n// ButtonThree = Space\n");
                 Environment.CurrentDirectory = folder;
                 Functions.ReadIniFiles();
                 Assert.Equal(KeyCode.Space, Constants.Keys.ButtonOne);
                 Assert.Equal(two, Constants.Keys.ButtonTwo);
+                Assert.Equal(three, Constants.Keys.ButtonThree); // its line is commented out
             }
             finally
             {

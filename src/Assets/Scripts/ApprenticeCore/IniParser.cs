@@ -94,7 +94,7 @@ public class Ini {
 				{
 			       pos = line.IndexOf("="); 
 			       comment = line.IndexOf("//");
-			       if (pos > 0) {
+			       if (pos > 0 && (comment == -1 || comment > pos)) {
 			           string k = line.Substring(0, pos);
 			           string v;
 			           string c;
