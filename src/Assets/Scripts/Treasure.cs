@@ -239,7 +239,7 @@ public class Treasure : MonoBehaviour {
 			if (frameCount >= 60 && frameCount <= 75)
 			{
 				dctSprite[2].SetVisibility(true);
-				dctSprite[2].SetBlend((frameCount - 60) / 2);
+				dctSprite[2].SetBlend((frameCount - 60) * 100 / 15);
 			}
 
 			// remaining coins and time shiould slide in
