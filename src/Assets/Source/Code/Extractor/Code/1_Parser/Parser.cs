@@ -392,9 +392,9 @@ namespace FileExtractor
         public static string ParseCodingDataStringToOutputFormat(string codingDataString)
         {
             var items = codingDataString.Split(';');
-            var bitsPerSample = (1 + ParseInteger(codingDataString[5])) * 4;
-            var sampleFrequency = (2 - ParseInteger(codingDataString[6])) * 18.9;
-            var channels = ParseInteger(codingDataString[7]) == 1 ? "stereo" : "mono";
+            var bitsPerSample = (1 + ParseInteger(items[5])) * 4;
+            var sampleFrequency = (2 - ParseInteger(items[6])) * 18.9;
+            var channels = ParseInteger(items[7]) == 1 ? "stereo" : "mono";
             var numberOfSectors = ParseInteger(items[8]);
             var fileSize = ParseInteger(items[9]);
 
