@@ -31,7 +31,7 @@ public partial class MainGame : MonoBehaviour {
 			parameters = new List<object>();
 			parameters.Add(0);
 			parameters.Add(0);
-			parameters.Add(rand.Next(1, 9) / 2m * (rand.Next(0, 1) * 2 - 1));
+			parameters.Add(rand.Next(1, 9) / 2m * (rand.Next(0, 2) * 2 - 1));
 			parameters.Add(rand.Next(5, 13));
 			parameters.Add(0);
 			int tempTileX = (int)(locX / Globals.tileH);
