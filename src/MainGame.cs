@@ -370,6 +370,8 @@ public partial class MainGame : MonoBehaviour
 				right = activeItem.offsetX + (decimal)(activeItem.width / 2) + (decimal)colNr + (decimal)Marvin.Constant.hWidth;
 				rightTop = activeItem.offsetY + (decimal)rowNr + (decimal)Marvin.Constant.hHeight;
 				rightBottom = activeItem.offsetY + (decimal)rowNr - (decimal)Marvin.Constant.hHeight;
+				itemX = activeItem.offsetX + (decimal)colNr;
+				itemY = activeItem.offsetY + (decimal)rowNr;
 			}
 			else
 			{
@@ -383,9 +385,9 @@ public partial class MainGame : MonoBehaviour
 			}
 			decimal locX = Marvin.Move.locX;
 			decimal locY = Marvin.Move.locY;
-			decimal topSlope = (rightTop - leftTop) / (right - left);
+			decimal topSlope = (right == left) ? 0m : (rightTop - leftTop) / (right - left);
 			decimal topEdgeY = leftTop + (locX - left) * topSlope;
-			decimal bottomSlope = (rightBottom - leftBottom) / (right - left);
+			decimal bottomSlope = (right == left) ? 0m : (rightBottom - leftBottom) / (right - left);
 			decimal bottomEdgeY = leftBottom + (locX - left) * bottomSlope;
 			touch = locX >= left && locX <= right && locY <= topEdgeY && locY >= bottomEdgeY;
 		}
@@ -399,6 +401,8 @@ public partial class MainGame : MonoBehaviour
 				right = activeItem.offsetX + (decimal)(activeItem.width / 2) + (decimal)colNr + (decimal)Marvin.Constant.hWidth;
 				rightTop = activeItem.offsetY + (decimal)(activeItem.height / 2) + (decimal)rowNr + (decimal)Marvin.Constant.hHeight;
 				rightBottom = activeItem.offsetY - (decimal)(activeItem.height / 2) + (decimal)rowNr - (decimal)Marvin.Constant.hHeight;
+				itemX = activeItem.offsetX + (decimal)colNr;
+				itemY = activeItem.offsetY + (decimal)rowNr;
 			}
 			else
 			{
@@ -412,9 +416,9 @@ public partial class MainGame : MonoBehaviour
 			}
 			decimal locX = Marvin.Move.locX;
 			decimal locY = Marvin.Move.locY;
-			decimal topSlope = (rightTop - leftTop) / (right - left);
+			decimal topSlope = (right == left) ? 0m : (rightTop - leftTop) / (right - left);
 			decimal topEdgeY = leftTop + (locX - left) * topSlope;
-			decimal bottomSlope = (rightBottom - leftBottom) / (right - left);
+			decimal bottomSlope = (right == left) ? 0m : (rightBottom - leftBottom) / (right - left);
 			decimal bottomEdgeY = leftBottom + (locX - left) * bottomSlope;
 			touch = locX >= left && locX <= right && locY <= topEdgeY && locY >= bottomEdgeY;
 		}
