@@ -373,7 +373,7 @@ namespace FileExtractor
             seq43SpriteResize.Add(new ImgResize(0,0,2,0));
             seq43SpriteResize.Add(new ImgResize(0,0,2,0)); // 22
             
-            for(int i = 22; i <= 27; i++) seq43SpriteResize.Add(new ImgResize()); // 23-27
+            for(int i = 23; i <= 27; i++) seq43SpriteResize.Add(new ImgResize()); // 23-27
 
             seq43SpriteResize.Add(new ImgResize(0,0,0,-2)); // 28
             seq43SpriteResize.Add(new ImgResize(-14,0,0,-15));
