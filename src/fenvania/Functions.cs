@@ -96,6 +96,7 @@ namespace FileExtractor
 		
 		public static byte[] GetSubFile(string fileIn, TocFile tocFile, ref IList<string> lstErrors) {
 			int nrSectorsToRead =  tocFile.B15 / 2048 + ((tocFile.B15 % 2048) > 0 ? 1 : 0);
+			int startSectorNr = tocFile.B07;
 
 			if (Program.DiscIsSplit && tocFile.B34.Contains(".cda")) {
 				string trackNr = tocFile.B34.Replace("track", "");
@@ -103,11 +104,11 @@ namespace FileExtractor
 				trackNr = (Parser.ParseInteger(trackNr) - 1).ToString();
 				if (trackNr.Length == 1) { trackNr = "0" + trackNr; }
 				fileIn = fileIn.Replace("00", trackNr);
-				tocFile.B07 = 0 - Program.DiscOffset;
+				startSectorNr = 0;
 				UnityEngine.Debug.Log(String.Format("trackNr: '{0}' fileIn:'{1}'", trackNr, fileIn));
 			}
 			
-			return ReadFromDisc(fileIn, tocFile.B07, nrSectorsToRead, ref lstErrors);
+			return ReadFromDisc(fileIn, startSectorNr, nrSectorsToRead, ref lstErrors);
 		}
 		
 		public static byte[] GetSectorsData(byte[] sectorsData) {

@@ -42,5 +42,32 @@ namespace Apprentice.Tests
             Assert.Equal(Colour(6), DecodeTests.Pixel(sprite, 1, 0));
             Directory.Delete(Path.GetDirectoryName(image), true);
         }
+
+        [Fact]
+        public void SplitDiscReadsACdTrackFromTheTracksOwnFile()
+        {
+            // the rip's files (Track 00 the data, Track 02 the disc's track 3) start 8 bytes before their first sector
+            string folder = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "apprentice-split")).FullName;
+            string image = DiscImage.Write(Path.Combine(folder, "disc (Track 00).bin"), new[] { TestDisc.TrackFile("track3.cda") });
+            byte[] offset = new byte[8];
+            byte[] audio = Enumerable.Range(0, 2352).Select(i => (byte)i).ToArray();
+            File.WriteAllBytes(image, offset.Concat(File.ReadAllBytes(image)).ToArray());
+            File.WriteAllBytes(image.Replace("00", "02"), offset.Concat(audio).ToArray());
+            Program.DiscOffset = -1;
+            Program.DiscIsScrambled = false;
+            Program.DiscIsSplit = true;
+            try
+            {
+                IList<string> errors = new List<string>();
+                TocFile track = Functions.GetFileTable(image, ref errors).Directories[0].Files.Single(f => f.B34 == "track3.cda");
+                Assert.Equal(audio, Functions.GetSubFile(image, track, ref errors));
+                Assert.Empty(errors);
+            }
+            finally
+            {
+                Program.DiscIsSplit = false;
+                Directory.Delete(folder, true);
+            }
+        }
     }
 }
