@@ -1057,7 +1057,7 @@ public partial class MainGame : MonoBehaviour {
 			int exc = -5;
 			int speed = 6;
 			if(activeItem.offsetX == 0 && activeItem.offsetY == 0){
-				activeItem.offsetX = ((activeItem.location[0] + 1) * tileH) + 10;;
+				activeItem.offsetX = ((activeItem.location[0] + 1) * tileH) + 10;
 				activeItem.offsetY = ((decimal)LDlevelHeight - activeItem.location[1]) * tileH + 5;
 				activeItem.parameters[2] = activeItem.offsetX;
 			}
@@ -1183,13 +1183,13 @@ public partial class MainGame : MonoBehaviour {
 			if(activeItem.offsetX == -trX && activeItem.offsetY == -trY){
 				activeItem.parameters[1] = 0;
 				activeItem.parameters[2] = 1;
-				activeItem.offsetX = (decimal)movingPlatformPointsList[listNr][Parser.ParseInt(activeItem.parameters[1])][0] * tileH;;
-				activeItem.offsetY = (decimal)movingPlatformPointsList[listNr][Parser.ParseInt(activeItem.parameters[1])][1] * tileH;;
+				activeItem.offsetX = (decimal)movingPlatformPointsList[listNr][Parser.ParseInt(activeItem.parameters[1])][0] * tileH;
+				activeItem.offsetY = (decimal)movingPlatformPointsList[listNr][Parser.ParseInt(activeItem.parameters[1])][1] * tileH;
 			}
-			decimal currX = (decimal)movingPlatformPointsList[listNr][Parser.ParseInt(activeItem.parameters[1])][0] * tileH;;
-			decimal currY = (decimal)movingPlatformPointsList[listNr][Parser.ParseInt(activeItem.parameters[1])][1] * tileH;;
-			decimal targX = (decimal)movingPlatformPointsList[listNr][Parser.ParseInt(activeItem.parameters[2])][0] * tileH;;
-			decimal targY = (decimal)movingPlatformPointsList[listNr][Parser.ParseInt(activeItem.parameters[2])][1] * tileH;;
+			decimal currX = (decimal)movingPlatformPointsList[listNr][Parser.ParseInt(activeItem.parameters[1])][0] * tileH;
+			decimal currY = (decimal)movingPlatformPointsList[listNr][Parser.ParseInt(activeItem.parameters[1])][1] * tileH;
+			decimal targX = (decimal)movingPlatformPointsList[listNr][Parser.ParseInt(activeItem.parameters[2])][0] * tileH;
+			decimal targY = (decimal)movingPlatformPointsList[listNr][Parser.ParseInt(activeItem.parameters[2])][1] * tileH;
 			if(Math.Abs(activeItem.offsetX - targX) < .1M && Math.Abs(activeItem.offsetY - targY) < .1M){
 				activeItem.parameters[1] = Parser.ParseInt(activeItem.parameters[2]);
 				if(movingPlatformPointsList[listNr].Count - 1 == Parser.ParseInt(activeItem.parameters[1])){
@@ -1198,10 +1198,10 @@ public partial class MainGame : MonoBehaviour {
 				} else {
 					activeItem.parameters[2] = Parser.ParseInt(activeItem.parameters[2]) + 1;
 				}
-				currX = (decimal)movingPlatformPointsList[listNr][Parser.ParseInt(activeItem.parameters[1])][0] * tileH;;
-				currY = (decimal)movingPlatformPointsList[listNr][Parser.ParseInt(activeItem.parameters[1])][1] * tileH;;
-				targX = (decimal)movingPlatformPointsList[listNr][Parser.ParseInt(activeItem.parameters[2])][0] * tileH;;
-				targY = (decimal)movingPlatformPointsList[listNr][Parser.ParseInt(activeItem.parameters[2])][1] * tileH;;
+				currX = (decimal)movingPlatformPointsList[listNr][Parser.ParseInt(activeItem.parameters[1])][0] * tileH;
+				currY = (decimal)movingPlatformPointsList[listNr][Parser.ParseInt(activeItem.parameters[1])][1] * tileH;
+				targX = (decimal)movingPlatformPointsList[listNr][Parser.ParseInt(activeItem.parameters[2])][0] * tileH;
+				targY = (decimal)movingPlatformPointsList[listNr][Parser.ParseInt(activeItem.parameters[2])][1] * tileH;
 			}
 			decimal speedX;
 			decimal speedY;
@@ -1525,8 +1525,8 @@ public partial class MainGame : MonoBehaviour {
 			if(activeItem.offsetX == 0 && activeItem.offsetY == 0){
 				activeItem.offsetX = activeItem.location[0] * tileH - 2;
 				activeItem.offsetY = ((decimal)LDlevelHeight - activeItem.location[1]) * tileH + 6;
-				decimal offsetX = activeItem.offsetX;;
-				decimal offsetY = activeItem.offsetY;;
+				decimal offsetX = activeItem.offsetX;
+				decimal offsetY = activeItem.offsetY;
 				decimal endX = offsetX;
 				decimal endY = offsetY - 30;
 				Feeler wall = detectPlatforms(offsetX, offsetY, endX, endY, -40, false, activeItem.height);
@@ -1805,7 +1805,7 @@ public partial class MainGame : MonoBehaviour {
 			if((string)activeItem.parameters[0] == "initial"){
 				//INIT BOSS
 				activeItem.offsetX = activeItem.location[0] * tileH;
-				activeItem.offsetY = ((decimal)LDlevelHeight - activeItem.location[1]) * tileH + 6;;
+				activeItem.offsetY = ((decimal)LDlevelHeight - activeItem.location[1]) * tileH + 6;
 				decimal exX = activeItem.offsetX + 2;
 				decimal exY = activeItem.offsetY - 7;
 				activeItem = null;
