@@ -66,7 +66,7 @@ public partial class MainGame : MonoBehaviour {
 					sx = -8;
 					d = 1;
 				}
-				Feeler wall = detectWalls(offsetX, offsetY, endX, endY, sx, 0, (decimal)Parser.ParseDecimal(activeItem.parameters[3]), d);
+				Feeler wall = detectWalls(offsetX, offsetY, endX, endY, sx, 0, Parser.ParseDecimal(activeItem.parameters[3]), d);
 				if(wall.hasHitWall){
 					endX = wall.endX - sx;
 					activeItem.parameters[2] = -Parser.ParseInt(activeItem.parameters[2]);
@@ -218,7 +218,7 @@ public partial class MainGame : MonoBehaviour {
 		} else if(activeNr >= 748 && activeNr <= 751){
 			if(activeItem.offsetX == 0 && activeItem.offsetY == 0){
 				activeItem.offsetX = (activeItem.location[0] * tileH) + (25);
-				activeItem.offsetY = ((decimal)LDlevelHeight - activeItem.location[1] + 1) * tileH - 8;
+				activeItem.offsetY = (LDlevelHeight - activeItem.location[1] + 1) * tileH - 8;
 			}
 			Dictionary<string, object> touch = MarvinTouch(activeItem, 0, 0, "direction", "square");
 			if((string)touch["direction"] == "left" || (string)touch["direction"] == "right"){
@@ -256,17 +256,17 @@ public partial class MainGame : MonoBehaviour {
 			if(activeItem.offsetX == 0 && activeItem.offsetY == 0){
 				if(Parser.ParseInt(activeItem.parameters[0]) == -1){
 					activeItem.offsetX = (activeItem.location[0] * tileH) + (14);
-					activeItem.offsetY = ((decimal)LDlevelHeight - activeItem.location[1]) * tileH - 8;
+					activeItem.offsetY = (LDlevelHeight - activeItem.location[1]) * tileH - 8;
 				} else {
 					activeItem.offsetX = (activeItem.location[0] * tileH) + (14);
-					activeItem.offsetY = ((decimal)LDlevelHeight - activeItem.location[1] + 1) * tileH - 8;
+					activeItem.offsetY = (LDlevelHeight - activeItem.location[1] + 1) * tileH - 8;
 				}
 			}
 		// arrow
 		} else if(activeNr >= 753 && activeNr <= 756){
 			if(activeItem.offsetX == 0 && activeItem.offsetY == 0){
 				activeItem.offsetX = ((int)activeItem.location[0] + 1.5M) * tileH + 10;
-				activeItem.offsetY = ((decimal)LDlevelHeight - activeItem.location[1]) * tileH + 2;
+				activeItem.offsetY = (LDlevelHeight - activeItem.location[1]) * tileH + 2;
 				activeNr = activeItem.activeNr = 753;
 				activeItem.parameters[2] = Parser.ParseInt(activeItem.parameters[0]);
 				activeItem.parameters[3] = Parser.ParseInt(activeItem.parameters[0]);
@@ -311,7 +311,7 @@ public partial class MainGame : MonoBehaviour {
 		} else if(activeNr >= 768 && activeNr <= 771){
 			if(activeItem.offsetX == 0 && activeItem.offsetY == 0){
 				activeItem.offsetX = (activeItem.location[0] + 1.5M) * tileH - 10;
-				activeItem.offsetY = ((decimal)LDlevelHeight - activeItem.location[1]) * tileH + 2;
+				activeItem.offsetY = (LDlevelHeight - activeItem.location[1]) * tileH + 2;
 				activeNr = activeItem.activeNr = 768;
 				activeItem.parameters[2] = Parser.ParseInt(activeItem.parameters[0]);
 				activeItem.parameters[3] = Parser.ParseInt(activeItem.parameters[0]);
@@ -585,7 +585,7 @@ public partial class MainGame : MonoBehaviour {
 			if(activeItem.offsetX == 0 && activeItem.offsetY == 0){
 				// starting from the right
 				activeItem.offsetX = (activeItem.location[0] + 1) * tileH;
-				activeItem.offsetY = ((decimal)LDlevelHeight - activeItem.location[1]) * tileH + 9;
+				activeItem.offsetY = (LDlevelHeight - activeItem.location[1]) * tileH + 9;
 				activeItem.activeNr = 857;
 				activeItem.parameters[0] = -1;
 				activeNr = 857;
@@ -672,7 +672,7 @@ public partial class MainGame : MonoBehaviour {
 				tof = -20;
 				dir = 1;
 			}
-			Feeler wall = detectWalls(offsetX, offsetY, endX, endY, (int)tof, 0, (decimal)Parser.ParseDecimal(activeItem.parameters[4]), dir);
+			Feeler wall = detectWalls(offsetX, offsetY, endX, endY, (int)tof, 0, Parser.ParseDecimal(activeItem.parameters[4]), dir);
 			if(wall.hasHitWall){
 				endX = wall.endX - tof;
 				// reverse direction (type 3)
@@ -708,7 +708,7 @@ public partial class MainGame : MonoBehaviour {
 		// fuzzy bee
 		} else if(activeNr >= 863 && activeNr <= 872){
 			decimal height = 6;
-			activeItem.offsetY = ((decimal)LDlevelHeight - activeItem.location[1]) * tileH + height;
+			activeItem.offsetY = (LDlevelHeight - activeItem.location[1]) * tileH + height;
 			if(!Parser.ParseBool(activeItem.parameters[1])){
 				 activeItem.offsetX = (activeItem.location[0] + 1) * tileH;
 			}
@@ -815,7 +815,7 @@ public partial class MainGame : MonoBehaviour {
 		// punitron
 		} else if(activeNr >= 873 && activeNr <= 882){
 			decimal height = 6;
-			activeItem.offsetY = ((decimal)LDlevelHeight - activeItem.location[1]) * tileH + height;
+			activeItem.offsetY = (LDlevelHeight - activeItem.location[1]) * tileH + height;
 			if(!Parser.ParseBool(activeItem.parameters[1])){
 				activeItem.offsetX = (activeItem.location[0] * tileH) + (activeItem.width / 2);
 			}
@@ -861,7 +861,7 @@ public partial class MainGame : MonoBehaviour {
 				} else {
 					decimal offsetX = activeItem.offsetX;
 					decimal offsetY = activeItem.offsetY;
-					decimal endX = offsetX + activeItem.width / 2 + (decimal)i_spdPlyns;
+					decimal endX = offsetX + activeItem.width / 2 + i_spdPlyns;
 					decimal endY = offsetY - 30;
 					Feeler floor = detectPlatforms(offsetX, offsetY, endX, endY, -30, false, 0);
 					bool noGround = false;
@@ -984,7 +984,7 @@ public partial class MainGame : MonoBehaviour {
 				activeItem.height = 39;
 			}
 			activeItem.offsetX = activeItem.offsetX + (1.5M + activeItem.location[0]) * tileH - 1;
-			activeItem.offsetY = activeItem.offsetY + ((decimal)LDlevelHeight - activeItem.location[1]) * tileH - 5;
+			activeItem.offsetY = activeItem.offsetY + (LDlevelHeight - activeItem.location[1]) * tileH - 5;
 			if(activeItem.activeNr >= 885 && activeItem.activeNr <= 888 && (bool)MarvinTouch(activeItem, 0, 0, "touch", "square")["touch"]){
 				hurtMarvin("melt");
 			}
@@ -1047,7 +1047,7 @@ public partial class MainGame : MonoBehaviour {
 				activeItem.height = 39;
 			}
 			activeItem.offsetX = activeItem.offsetX + (1.5M + activeItem.location[0]) * tileH - 1;
-			activeItem.offsetY = activeItem.offsetY + ((decimal)LDlevelHeight - activeItem.location[1]) * tileH - 5;
+			activeItem.offsetY = activeItem.offsetY + (LDlevelHeight - activeItem.location[1]) * tileH - 5;
 			if(activeItem.activeNr >= 891 && activeItem.activeNr <= 894 && (bool)MarvinTouch(activeItem, colNr, rowNr, "touch", "square")["touch"]){
 				hurtMarvin("melt");
 			}
@@ -1058,7 +1058,7 @@ public partial class MainGame : MonoBehaviour {
 			int speed = 6;
 			if(activeItem.offsetX == 0 && activeItem.offsetY == 0){
 				activeItem.offsetX = ((activeItem.location[0] + 1) * tileH) + 10;
-				activeItem.offsetY = ((decimal)LDlevelHeight - activeItem.location[1]) * tileH + 5;
+				activeItem.offsetY = (LDlevelHeight - activeItem.location[1]) * tileH + 5;
 				activeItem.parameters[2] = activeItem.offsetX;
 			}
 			if(activeNr == 898){
@@ -1073,12 +1073,12 @@ public partial class MainGame : MonoBehaviour {
 					activeItem.frameDelay = speed;
 				}
 			} else if(activeNr == 895){
-				if(activeItem.offsetX == (decimal)(exc + Parser.ParseInt(activeItem.parameters[2]))){
+				if(activeItem.offsetX == (exc + Parser.ParseInt(activeItem.parameters[2]))){
 					activeItem.offsetX = activeItem.offsetX + exc;
-				} else if(activeItem.offsetX < (decimal)(i_spd + Parser.ParseInt(activeItem.parameters[2]))){
+				} else if(activeItem.offsetX < (i_spd + Parser.ParseInt(activeItem.parameters[2]))){
 					activeItem.offsetX = activeItem.offsetX - i_spd;
-				} else if(activeItem.offsetX == (decimal)(i_spd + Parser.ParseInt(activeItem.parameters[2]))){
-					activeItem.offsetX = (decimal)Parser.ParseInt(activeItem.parameters[2]);
+				} else if(activeItem.offsetX == (i_spd + Parser.ParseInt(activeItem.parameters[2]))){
+					activeItem.offsetX = Parser.ParseInt(activeItem.parameters[2]);
 					activeItem.frameDelay = 0;
 				} else {
 					activeItem.parameters[3] = Parser.ParseInt(activeItem.parameters[3]) + 1;
@@ -1119,7 +1119,7 @@ public partial class MainGame : MonoBehaviour {
 			int speed = 6;
 			if(activeItem.offsetX == 0 && activeItem.offsetY == 0){
 				activeItem.offsetX = 3 + (activeItem.location[0] + 1) * tileH;
-				activeItem.offsetY = 4 + ((decimal)LDlevelHeight - activeItem.location[1]) * tileH;
+				activeItem.offsetY = 4 + (LDlevelHeight - activeItem.location[1]) * tileH;
 				activeItem.parameters[2] = activeItem.offsetX;
 			}
 			if(activeNr == 902){
@@ -1134,12 +1134,12 @@ public partial class MainGame : MonoBehaviour {
 					activeItem.frameDelay = speed;
 				}
 			} else if(activeNr == 899){
-				if(activeItem.offsetX == (decimal)(rev + Parser.ParseInt(activeItem.parameters[2]))){
+				if(activeItem.offsetX == (rev + Parser.ParseInt(activeItem.parameters[2]))){
 					activeItem.offsetX = activeItem.offsetX + rev;
-				} else if(activeItem.offsetX > (decimal)(i_spd + Parser.ParseInt(activeItem.parameters[2]))){
+				} else if(activeItem.offsetX > (i_spd + Parser.ParseInt(activeItem.parameters[2]))){
 					activeItem.offsetX = activeItem.offsetX - i_spd;
-				} else if(activeItem.offsetX == (decimal)(i_spd + Parser.ParseInt(activeItem.parameters[2]))){
-					activeItem.offsetX = (decimal)Parser.ParseInt(activeItem.parameters[2]);
+				} else if(activeItem.offsetX == (i_spd + Parser.ParseInt(activeItem.parameters[2]))){
+					activeItem.offsetX = Parser.ParseInt(activeItem.parameters[2]);
 					activeItem.frameDelay = 0;
 				} else {
 					activeItem.parameters[3] = Parser.ParseInt(activeItem.parameters[3]) + 1;
@@ -1276,7 +1276,7 @@ public partial class MainGame : MonoBehaviour {
 					// did Marvin cross the flashpoint?
 					decimal offsetX = activeItem.offsetX + activeItem.width / 4;
 					decimal offsetY = activeItem.offsetY;
-					decimal endX = offsetX + (decimal)trX;
+					decimal endX = offsetX + trX;
 					decimal endY = offsetY;
 					Feeler wall = detectWalls(offsetX, offsetY, endX, endY, 0, 0, 0, -1);
 					if(wall.hasHitWall){
@@ -1284,7 +1284,7 @@ public partial class MainGame : MonoBehaviour {
 						activeItem.frameDelay = 2;
 					// continue flash
 					} else {
-						activeItem.offsetX = activeItem.offsetX + (decimal)trX;
+						activeItem.offsetX = activeItem.offsetX + trX;
 					}
 				}
 			}
@@ -1342,7 +1342,7 @@ public partial class MainGame : MonoBehaviour {
 				} else {					
 					decimal offsetX = activeItem.offsetX - activeItem.width / 4;
 					decimal offsetY = activeItem.offsetY;
-					decimal endX = offsetX + (decimal)trX;
+					decimal endX = offsetX + trX;
 					decimal endY = offsetY;
 					Feeler wall = detectWalls(offsetX, offsetY, endX, endY, 0, 0, 0, 1);
 					if(wall.hasHitWall){
@@ -1350,14 +1350,14 @@ public partial class MainGame : MonoBehaviour {
 						activeItem.frameDelay = 2;
 					// continue flash
 					} else {
-						activeItem.offsetX = activeItem.offsetX + (decimal)trX;
+						activeItem.offsetX = activeItem.offsetX + trX;
 					}
 				}
 			}
 		// gun upgrade
 		} else if(activeNr >= 930 && activeNr <= 939){
 			activeItem.offsetX = (activeItem.location[0] + 1) * tileH + 10;
-			activeItem.offsetY = ((decimal)LDlevelHeight - activeItem.location[1]) * tileH + 15;
+			activeItem.offsetY = (LDlevelHeight - activeItem.location[1]) * tileH + 15;
 			if(Parser.ParseInt(activeItem.parameters[1]) == 0){
 				if(Parser.ParseInt(activeItem.parameters[2]) == 0){
 					activeItem.frameDelay = 0;
@@ -1457,7 +1457,7 @@ public partial class MainGame : MonoBehaviour {
 		} else if(activeNr >= 942 && activeNr <= 946){
 			if(activeItem.parameters == null){
 				activeItem.offsetX = activeItem.location[0] * tileH;
-				activeItem.offsetY = ((decimal)LDlevelHeight - activeItem.location[1]) * tileH;
+				activeItem.offsetY = (LDlevelHeight - activeItem.location[1]) * tileH;
 				activeItem.parameters = new List<object>{0};
 			}
 			activeItem.parameters[0] = Parser.ParseInt(activeItem.parameters[0]) + 1;
@@ -1469,7 +1469,7 @@ public partial class MainGame : MonoBehaviour {
 		} else if(activeNr >= 947 && activeNr <= 948){
 			if(activeItem.parameters == null){
 				activeItem.offsetX = activeItem.location[0] * tileH;
-				activeItem.offsetY = ((decimal)LDlevelHeight - activeItem.location[1]) * tileH;
+				activeItem.offsetY = (LDlevelHeight - activeItem.location[1]) * tileH;
 				activeItem.parameters = new List<object>{0};
 			}
 			activeItem.parameters[0] = Parser.ParseInt(activeItem.parameters[0]) + 1;
@@ -1524,7 +1524,7 @@ public partial class MainGame : MonoBehaviour {
 		} else if(activeNr >= 952 && activeNr <= 961){
 			if(activeItem.offsetX == 0 && activeItem.offsetY == 0){
 				activeItem.offsetX = activeItem.location[0] * tileH - 2;
-				activeItem.offsetY = ((decimal)LDlevelHeight - activeItem.location[1]) * tileH + 6;
+				activeItem.offsetY = (LDlevelHeight - activeItem.location[1]) * tileH + 6;
 				decimal offsetX = activeItem.offsetX;
 				decimal offsetY = activeItem.offsetY;
 				decimal endX = offsetX;
@@ -1554,10 +1554,10 @@ public partial class MainGame : MonoBehaviour {
 						if(rand.Next(1, 50) > 25){
 							activeItem.parameters[0] = "flap";
 							activeItem.activeNr = 962;
-							activeItem.offsetY = activeItem.offsetY - (int)(activeItem.height / 2);
+							activeItem.offsetY = activeItem.offsetY - (activeItem.height / 2);
 							activeItem.width = 69;
 							activeItem.height = 41;
-							activeItem.offsetY = activeItem.offsetY + (int)(activeItem.height / 2);
+							activeItem.offsetY = activeItem.offsetY + (activeItem.height / 2);
 							activeItem.height = 35;
 							activeItem.parameters[1] = -1;
 						} else {
@@ -1566,10 +1566,10 @@ public partial class MainGame : MonoBehaviour {
 							activeItem.parameters[5] = -1;
 							activeItem.parameters[6] = true;
 							activeItem.parameters[7] = 1;
-							activeItem.offsetY = activeItem.offsetY - (int)(activeItem.height / 2);
+							activeItem.offsetY = activeItem.offsetY - (activeItem.height / 2);
 							activeItem.width = 33;
 							activeItem.height = 32;
-							activeItem.offsetY = activeItem.offsetY + (int)(activeItem.height / 2);
+							activeItem.offsetY = activeItem.offsetY + (activeItem.height / 2);
 							activeItem.parameters[1] = -1;
 						}
 					} else {
@@ -1625,7 +1625,7 @@ public partial class MainGame : MonoBehaviour {
 				decimal offsetY = activeItem.offsetY;
 				decimal endX = offsetX + dist;
 				decimal endY = offsetY - activeItem.height;
-				Feeler wall = detectPlatforms(offsetX, offsetY, endX, endY, -(int)activeItem.height, false, 0);
+				Feeler wall = detectPlatforms(offsetX, offsetY, endX, endY, -activeItem.height, false, 0);
 				if(!wall.hitPlatform){
 					dist = -dist;
 					activeItem.parameters[1] = -Parser.ParseInt(activeItem.parameters[1]);
@@ -1638,10 +1638,10 @@ public partial class MainGame : MonoBehaviour {
 					activeItem.parameters[0] = "fall";
 					activeItem.activeNr = 961;
 					activeItem.height = 41;
-					activeItem.offsetY = activeItem.offsetY - (int)(activeItem.height / 2);
+					activeItem.offsetY = activeItem.offsetY - (activeItem.height / 2);
 					activeItem.width = 37;
 					activeItem.height = 37;
-					activeItem.offsetY = activeItem.offsetY + (int)(activeItem.height / 2);
+					activeItem.offsetY = activeItem.offsetY + (activeItem.height / 2);
 				}
 			}
 			activeItem.offsetX = activeItem.offsetX + dist;
@@ -1759,10 +1759,10 @@ public partial class MainGame : MonoBehaviour {
 					activeItem.parameters[5] = 0;
 					activeItem.parameters[6] = false;
 					activeItem.activeNr = 961;
-					activeItem.offsetY = activeItem.offsetY - (int)(activeItem.height / 2);
+					activeItem.offsetY = activeItem.offsetY - (activeItem.height / 2);
 					activeItem.width = 37;
 					activeItem.height = 37;
-					activeItem.offsetY = activeItem.offsetY + (int)(activeItem.height / 2);
+					activeItem.offsetY = activeItem.offsetY + (activeItem.height / 2);
 				}
 			}
 			switch(activeItem.activeNr){
@@ -1805,7 +1805,7 @@ public partial class MainGame : MonoBehaviour {
 			if((string)activeItem.parameters[0] == "initial"){
 				//INIT BOSS
 				activeItem.offsetX = activeItem.location[0] * tileH;
-				activeItem.offsetY = ((decimal)LDlevelHeight - activeItem.location[1]) * tileH + 6;
+				activeItem.offsetY = (LDlevelHeight - activeItem.location[1]) * tileH + 6;
 				decimal exX = activeItem.offsetX + 2;
 				decimal exY = activeItem.offsetY - 7;
 				activeItem = null;
@@ -2269,7 +2269,7 @@ public partial class MainGame : MonoBehaviour {
 			if(bossData.nrParts == 4){
 				int preTimer = 3; // all before cycle
 				int nrFrames = 10; // frames between move
-				int step = (int)(levelFrameCount / nrFrames); // divider
+				int step = levelFrameCount / nrFrames; // divider
 				int baseOver = step % ((preTimer - 1) * 2);
 				step = Math.Min(baseOver, preTimer - 1) - Math.Max(baseOver - (preTimer - 1), 0) % (preTimer - 1);
 				bossData.pos.chest[0] = bossData.posOrig.chest[0];
@@ -2334,10 +2334,10 @@ public partial class MainGame : MonoBehaviour {
 			}
 			// sword hurt
 			if(bossData.nrParts == 2){
-				createActiveItem(activeItem.offsetX - (int)(activeItem.width * 3 /  8), activeItem.offsetY + (int)(activeItem.height * 3 / 8), 789);
-				createActiveItem(activeItem.offsetX - (int)(activeItem.width /  8), activeItem.offsetY + (int)(activeItem.height / 8), 789);
-				createActiveItem(activeItem.offsetX + (int)(activeItem.width /  8), activeItem.offsetY - (int)(activeItem.height / 8), 789);
-				createActiveItem(activeItem.offsetX + (int)(activeItem.width * 3 /  8), activeItem.offsetY - (int)(activeItem.height * 3 / 8), 789);
+				createActiveItem(activeItem.offsetX - (activeItem.width * 3 /  8), activeItem.offsetY + (activeItem.height * 3 / 8), 789);
+				createActiveItem(activeItem.offsetX - (activeItem.width /  8), activeItem.offsetY + (activeItem.height / 8), 789);
+				createActiveItem(activeItem.offsetX + (activeItem.width /  8), activeItem.offsetY - (activeItem.height / 8), 789);
+				createActiveItem(activeItem.offsetX + (activeItem.width * 3 /  8), activeItem.offsetY - (activeItem.height * 3 / 8), 789);
 				bossData.partFC = -1;
 				activeItem = null;
 				addPoints(1000);
