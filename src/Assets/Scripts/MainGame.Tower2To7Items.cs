@@ -34,8 +34,8 @@ public ActiveItem createActiveItem_T2(decimal locX, decimal locY, int itemNr)
             height = 14;
             offsetX = locX + 15;
             offsetY = locY - 6;
-            colNr = (int)(locX / (decimal)ApprenticeCore.Globals.tileH);
-            rowNr = (int)(locY / (decimal)ApprenticeCore.Globals.tileH);
+            colNr = (int)(locX / ApprenticeCore.Globals.tileH);
+            rowNr = (int)(locY / ApprenticeCore.Globals.tileH);
             location = new List<decimal> { colNr, rowNr };
         }
         else if (itemNr == 632)
@@ -48,8 +48,8 @@ public ActiveItem createActiveItem_T2(decimal locX, decimal locY, int itemNr)
             height = 14;
             offsetX = locX - 15;
             offsetY = locY - 6;
-            colNr = (int)(locX / (decimal)ApprenticeCore.Globals.tileH);
-            rowNr = (int)(locY / (decimal)ApprenticeCore.Globals.tileH);
+            colNr = (int)(locX / ApprenticeCore.Globals.tileH);
+            rowNr = (int)(locY / ApprenticeCore.Globals.tileH);
             location = new List<decimal> { colNr, rowNr };
         }
         else if (itemNr == 714)
@@ -62,8 +62,8 @@ public ActiveItem createActiveItem_T2(decimal locX, decimal locY, int itemNr)
             height = 17;
             offsetX = locX;
             offsetY = locY;
-            colNr = (int)(locX / (decimal)ApprenticeCore.Globals.tileH);
-            rowNr = (int)(locY / (decimal)ApprenticeCore.Globals.tileH);
+            colNr = (int)(locX / ApprenticeCore.Globals.tileH);
+            rowNr = (int)(locY / ApprenticeCore.Globals.tileH);
             location = new List<decimal> { colNr, rowNr };
         }
         else if (itemNr == 878)
@@ -77,8 +77,8 @@ public ActiveItem createActiveItem_T2(decimal locX, decimal locY, int itemNr)
             offsetX = locX;
             offsetY = locY;
             parameters = new List<object>() { 2, 1, 1, locX, locY };
-            colNr = (int)(locX / (decimal)ApprenticeCore.Globals.tileH);
-            rowNr = (int)(locY / (decimal)ApprenticeCore.Globals.tileH);
+            colNr = (int)(locX / ApprenticeCore.Globals.tileH);
+            rowNr = (int)(locY / ApprenticeCore.Globals.tileH);
             location = new List<decimal> { colNr, rowNr };
         }
         else if (itemNr >= 907 && itemNr <= 911)
@@ -89,8 +89,8 @@ public ActiveItem createActiveItem_T2(decimal locX, decimal locY, int itemNr)
 			frameDelay = 0;
             width = 23;
             height = 13;
-            offsetX = (locX + 1) * (decimal)ApprenticeCore.Globals.tileH + 15;
-            offsetY = ((decimal)ApprenticeCore.Globals.LDlevelHeight - locY) * (decimal)ApprenticeCore.Globals.tileH + 5;
+            offsetX = (locX + 1) * ApprenticeCore.Globals.tileH + 15;
+            offsetY = (ApprenticeCore.Globals.LDlevelHeight - locY) * ApprenticeCore.Globals.tileH + 5;
 			parameters = new List<object>() { 0 };
             colNr = (int)locX;
             rowNr = (int)locY;
@@ -104,8 +104,8 @@ public ActiveItem createActiveItem_T2(decimal locX, decimal locY, int itemNr)
             frameDelay = 0;
             width = 22;
             height = 13;
-            offsetX = (locX + 1) * (decimal)ApprenticeCore.Globals.tileH + 15;
-            offsetY = ((decimal)ApprenticeCore.Globals.LDlevelHeight - locY) * (decimal)ApprenticeCore.Globals.tileH + 5;
+            offsetX = (locX + 1) * ApprenticeCore.Globals.tileH + 15;
+            offsetY = (ApprenticeCore.Globals.LDlevelHeight - locY) * ApprenticeCore.Globals.tileH + 5;
             parameters = new List<object>() { 0 };
             colNr = (int)locX;
             rowNr = (int)locY;
@@ -122,8 +122,8 @@ public ActiveItem createActiveItem_T2(decimal locX, decimal locY, int itemNr)
             offsetX = locX;
             offsetY = locY + rand.Next(1,4)*10 - 20;
             parameters = new List<object>() { "single" };
-            colNr = (int)(locX / (decimal)ApprenticeCore.Globals.tileH);
-            rowNr = (int)(locY / (decimal)ApprenticeCore.Globals.tileH);
+            colNr = (int)(locX / ApprenticeCore.Globals.tileH);
+            rowNr = (int)(locY / ApprenticeCore.Globals.tileH);
             location = new List<decimal> { colNr, rowNr };
         }
         else if (itemNr == 931)
@@ -137,8 +137,8 @@ public ActiveItem createActiveItem_T2(decimal locX, decimal locY, int itemNr)
             offsetX = locX;
             offsetY = locY - 23;
             parameters = new List<object>() { 0 };
-            colNr = (int)(locX / (decimal)ApprenticeCore.Globals.tileH);
-            rowNr = (int)(locY / (decimal)ApprenticeCore.Globals.tileH);
+            colNr = (int)(locX / ApprenticeCore.Globals.tileH);
+            rowNr = (int)(locY / ApprenticeCore.Globals.tileH);
             location = new List<decimal> { colNr, rowNr };
         }
         else { Debug.Log("createActiveItem_T2: " + itemNr); }
@@ -371,8 +371,8 @@ public ActiveItem createActiveItem_T3(decimal locX, decimal locY, int itemNr)
             offsetX = locX;
             offsetY = locY;
             parameters = new List<object>() { "single" };
-            colNr = (int)(locX / (decimal)ApprenticeCore.Globals.tileH);
-            rowNr = (int)(locY / (decimal)ApprenticeCore.Globals.tileH);
+            colNr = (int)(locX / ApprenticeCore.Globals.tileH);
+            rowNr = (int)(locY / ApprenticeCore.Globals.tileH);
             location = new List<decimal> { colNr, rowNr };
         }
         else if (itemNr >= 683 && itemNr <= 687)
@@ -383,8 +383,8 @@ public ActiveItem createActiveItem_T3(decimal locX, decimal locY, int itemNr)
             frameDelay = 0;
             width = 23;
             height = 13;
-            offsetX = (locX + 1) * (decimal)ApprenticeCore.Globals.tileH + 15;
-            offsetY = ((decimal)ApprenticeCore.Globals.LDlevelHeight - locY) * (decimal)ApprenticeCore.Globals.tileH + 5;
+            offsetX = (locX + 1) * ApprenticeCore.Globals.tileH + 15;
+            offsetY = (ApprenticeCore.Globals.LDlevelHeight - locY) * ApprenticeCore.Globals.tileH + 5;
             parameters = new List<object>() { 0 };
             colNr = (int)locX;
             rowNr = (int)locY;
