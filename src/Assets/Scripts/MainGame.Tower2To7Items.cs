@@ -242,7 +242,6 @@ public ActiveItem createActiveItem_T3(decimal locX, decimal locY, int itemNr)
         int height = 0;
         IList<object> parameters = new List<object>();
         IList<decimal> location = new List<decimal> { colNr, rowNr };
-        int nr;
         switch (itemNr)
         {
             case 1: case 2:
@@ -262,17 +261,14 @@ public ActiveItem createActiveItem_T3(decimal locX, decimal locY, int itemNr)
                 parameters.Add(0);
                 break;
             case 6:
-                nr = rand.Next(0, 8) + 654;
-                activeNr = nr; frameDelay = 0; offsetX = 5; width = 30; height = 30;
+                activeNr = rand.Next(0, 8) + 654; frameDelay = 0; offsetX = 5; width = 30; height = 30;
                 parameters.Add(rand.Next(1, 40));
                 break;
             case 7:
-                nr = rowNr % 8 + 646;
-                activeNr = nr; frameDelay = 2; width = 17; height = 16;
+                activeNr = rowNr % 8 + 646; frameDelay = 2; width = 17; height = 16;
                 break;
             case 16: case 17: case 18: case 19:
-                nr = rand.Next(0, 3) + 704;
-                activeNr = nr;
+                activeNr = rand.Next(0, 3) + 704;
 				mobile = true;
 				frameDelay = 0;
 				mAI_pathNumber++;
@@ -283,28 +279,23 @@ public ActiveItem createActiveItem_T3(decimal locX, decimal locY, int itemNr)
                 parameters.Add(1);
                 break;
             case 20:
-                nr = 663;
-                activeNr = nr; frameDelay = 1; offsetX = 2; width = 24; height = 24;
+                activeNr = 663; frameDelay = 1; offsetX = 2; width = 24; height = 24;
                 parameters.Add(rand.Next(1, 40));
                 break;
             case 21:
-                nr = 664;
-                activeNr = nr; frameDelay = 1; offsetX = 2; width = 24; height = 24;
+                activeNr = 664; frameDelay = 1; offsetX = 2; width = 24; height = 24;
                 parameters.Add(rand.Next(1, 40));
                 break;
             case 22:
-                nr = 665;
-                activeNr = nr; frameDelay = 0; offsetX = 2; width = 24; height = 24;
+                activeNr = 665; frameDelay = 0; offsetX = 2; width = 24; height = 24;
                 parameters.Add(rand.Next(1, 40));
                 break;
             case 23:
-                nr = 666;
-                activeNr = nr; frameDelay = 1; offsetX = 2; width = 24; height = 24;
+                activeNr = 666; frameDelay = 1; offsetX = 2; width = 24; height = 24;
                 parameters.Add(rand.Next(1, 40));
                 break;
             case 24:
-                nr = 667;
-                activeNr = nr; frameDelay = 1; offsetX = 2; width = 24; height = 24;
+                activeNr = 667; frameDelay = 1; offsetX = 2; width = 24; height = 24;
                 parameters.Add(rand.Next(1, 40));
                 break;
 
