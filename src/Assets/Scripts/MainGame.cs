@@ -57,7 +57,7 @@ public partial class MainGame : MonoBehaviour
         //======================================
         //Move game screen also for boss-stages.
         //======================================
-        scrollY = ((int)Marvin.Move.locY) - ((int)(Globals.movieHeight / 2)) + 13 + 30;
+        scrollY = ((int)Marvin.Move.locY) - (Globals.movieHeight / 2) + 13 + 30;
         scrollY = Math.Max(0, Math.Min(scrollY, (Globals.LDlevelHeight - 12) * Globals.tileH));
         //Tower 1-6 Stage 4 == Boss_stage
         if (Globals.LDtower < 7 && Globals.LDstage == 4)
@@ -664,7 +664,7 @@ public partial class MainGame : MonoBehaviour
             //======================================
             //Move game screen also for boss-stages.
             //======================================
-            scrollY = ((int)Marvin.Move.locY) - ((int)(Globals.movieHeight / 2)) + 13 + 30;
+            scrollY = ((int)Marvin.Move.locY) - (Globals.movieHeight / 2) + 13 + 30;
             scrollY = Math.Max(0, Math.Min(scrollY, (Globals.LDlevelHeight - 12) * Globals.tileH));
             //Tower 1-6 Stage 4 == Boss_stage
             if (Globals.LDtower < 7 && Globals.LDstage == 4)
