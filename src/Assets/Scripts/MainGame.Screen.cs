@@ -338,7 +338,7 @@ public partial class MainGame : MonoBehaviour {
 						dctSprite[sprNum].SetVisibility(false);
 						sprNum = sprNum + 211;
 					}
-					dctSprite[sprNum].SetLocX((Globals.tileH * ((decimal)i + (new decimal(15, 0, 0, false, 1)))) + item.offsetX + 12);
+					dctSprite[sprNum].SetLocX((Globals.tileH * (i + (new decimal(15, 0, 0, false, 1)))) + item.offsetX + 12);
 					dctSprite[sprNum].SetLocY(Globals.gameTop + 15 - (Globals.tileH * j) - (scrollY % Globals.tileH) - item.offsetY);
 					if (item.activeNr > 0) {
 						dctSprite[sprNum].SetVisibility(true);
