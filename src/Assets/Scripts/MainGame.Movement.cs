@@ -315,7 +315,7 @@ public partial class MainGame : MonoBehaviour {
 				}
 				decimal Yintersection;
 				Yintersection = 0;
-				bool gotoWall = ((sCameFrom == -cSide) && (((wallX0LS | wallX0EQS) && (wallX1EQS | wallX1RS)) || ((wallX0EQS | wallX0RS) && (wallX1LS | wallX1EQS))) && (wallY0IR | wallY1IR)) && ((decimal)cSide == wallFacing);
+				bool gotoWall = ((sCameFrom == -cSide) && (((wallX0LS | wallX0EQS) && (wallX1EQS | wallX1RS)) || ((wallX0EQS | wallX0RS) && (wallX1LS | wallX1EQS))) && (wallY0IR | wallY1IR)) && (cSide == wallFacing);
 				bool sWallComesFrom;
 				if(gotoWall && sEndX != sStartX) {
 					decimal aMarvin = (sEndY - sStartY) / (sEndX - sStartX); // y = aMarvin*x+b ==> a = rico
