@@ -241,9 +241,9 @@ public partial class MainGame : MonoBehaviour
 				int lastRow = firstRow + Globals.nrTilesV + 1;
 				int topY = Math.Max(1, scrollY - Globals.tileH);
 				int bottomY = topY + Globals.nrTilesV * Globals.tileH;
-				bool afterFirstRow = activeItem.location[1] >= (decimal)firstRow;
-				bool beforeLastRow = activeItem.location[1] <= (decimal)lastRow;
-				bool insideY = activeItem.offsetY > (decimal)topY && activeItem.offsetY < (decimal)bottomY;
+				bool afterFirstRow = activeItem.location[1] >= firstRow;
+				bool beforeLastRow = activeItem.location[1] <= lastRow;
+				bool insideY = activeItem.offsetY > topY && activeItem.offsetY < bottomY;
 				while (mobileIndex >= 0 && !(afterFirstRow && beforeLastRow) && !insideY)
 				{
 					if (activeItem != null)
@@ -268,9 +268,9 @@ public partial class MainGame : MonoBehaviour
 					lastRow = firstRow + Globals.nrTilesV + 1;
 					topY = Math.Max(1, scrollY - Globals.tileH);
 					bottomY = topY + Globals.nrTilesV * Globals.tileH;
-					afterFirstRow = activeItem.location[1] >= (decimal)firstRow;
-					beforeLastRow = activeItem.location[1] <= (decimal)lastRow;
-					insideY = activeItem.offsetY > (decimal)topY && activeItem.offsetY < (decimal)bottomY;
+					afterFirstRow = activeItem.location[1] >= firstRow;
+					beforeLastRow = activeItem.location[1] <= lastRow;
+					insideY = activeItem.offsetY > topY && activeItem.offsetY < bottomY;
 				}
 				if (activeItem != null && mobileIndex >= 0)
 				{
@@ -344,19 +344,19 @@ public partial class MainGame : MonoBehaviour
 		decimal rightBottom = 0m;
 		if (shape == "square")
 		{
-			decimal minX = Marvin.Move.locX - (decimal)Marvin.Constant.hWidth - (decimal)(activeItem.width / 2);
-			decimal minY = Marvin.Move.locY - (decimal)Marvin.Constant.hHeight - (decimal)(activeItem.height / 2);
-			decimal maxX = Marvin.Move.locX + (decimal)Marvin.Constant.hWidth + (decimal)(activeItem.width / 2);
-			decimal maxY = Marvin.Move.locY + (decimal)Marvin.Constant.hHeight + (decimal)(activeItem.height / 2);
+			decimal minX = Marvin.Move.locX - Marvin.Constant.hWidth - (activeItem.width / 2);
+			decimal minY = Marvin.Move.locY - Marvin.Constant.hHeight - (activeItem.height / 2);
+			decimal maxX = Marvin.Move.locX + Marvin.Constant.hWidth + (activeItem.width / 2);
+			decimal maxY = Marvin.Move.locY + Marvin.Constant.hHeight + (activeItem.height / 2);
 			if (activeItem.mobile)
 			{
-				itemX = activeItem.offsetX + (decimal)colNr;
-				itemY = activeItem.offsetY + (decimal)rowNr;
+				itemX = activeItem.offsetX + colNr;
+				itemY = activeItem.offsetY + rowNr;
 			}
 			else
 			{
-				itemX = activeItem.offsetX + (decimal)Globals.tileH * ((decimal)colNr + 1.5m);
-				itemY = 0m - activeItem.offsetY + (decimal)Globals.tileH * ((decimal)(Globals.nrTilesV - rowNr) - 0.5m) + (decimal)scrollY - (decimal)(scrollY % Globals.tileH) - 15m;
+				itemX = activeItem.offsetX + Globals.tileH * (colNr + 1.5m);
+				itemY = 0m - activeItem.offsetY + Globals.tileH * ((Globals.nrTilesV - rowNr) - 0.5m) + scrollY - (scrollY % Globals.tileH) - 15m;
 			}
 			touch = itemX >= minX && itemX <= maxX && itemY >= minY && itemY <= maxY;
 		}
@@ -364,14 +364,14 @@ public partial class MainGame : MonoBehaviour
 		{
 			if (activeItem.mobile)
 			{
-				left = activeItem.offsetX - (decimal)(activeItem.width / 2) + (decimal)colNr - (decimal)Marvin.Constant.hWidth;
-				leftTop = activeItem.offsetY + (decimal)(activeItem.height / 2) + (decimal)rowNr + (decimal)Marvin.Constant.hHeight;
-				leftBottom = activeItem.offsetY - (decimal)(activeItem.height / 2) + (decimal)rowNr - (decimal)Marvin.Constant.hHeight;
-				right = activeItem.offsetX + (decimal)(activeItem.width / 2) + (decimal)colNr + (decimal)Marvin.Constant.hWidth;
-				rightTop = activeItem.offsetY + (decimal)rowNr + (decimal)Marvin.Constant.hHeight;
-				rightBottom = activeItem.offsetY + (decimal)rowNr - (decimal)Marvin.Constant.hHeight;
-				itemX = activeItem.offsetX + (decimal)colNr;
-				itemY = activeItem.offsetY + (decimal)rowNr;
+				left = activeItem.offsetX - (activeItem.width / 2) + colNr - Marvin.Constant.hWidth;
+				leftTop = activeItem.offsetY + (activeItem.height / 2) + rowNr + Marvin.Constant.hHeight;
+				leftBottom = activeItem.offsetY - (activeItem.height / 2) + rowNr - Marvin.Constant.hHeight;
+				right = activeItem.offsetX + (activeItem.width / 2) + colNr + Marvin.Constant.hWidth;
+				rightTop = activeItem.offsetY + rowNr + Marvin.Constant.hHeight;
+				rightBottom = activeItem.offsetY + rowNr - Marvin.Constant.hHeight;
+				itemX = activeItem.offsetX + colNr;
+				itemY = activeItem.offsetY + rowNr;
 			}
 			else
 			{
@@ -395,14 +395,14 @@ public partial class MainGame : MonoBehaviour
 		{
 			if (activeItem.mobile)
 			{
-				left = activeItem.offsetX - (decimal)(activeItem.width / 2) + (decimal)colNr - (decimal)Marvin.Constant.hWidth;
-				leftTop = activeItem.offsetY + (decimal)rowNr + (decimal)Marvin.Constant.hHeight;
-				leftBottom = activeItem.offsetY + (decimal)rowNr - (decimal)Marvin.Constant.hHeight;
-				right = activeItem.offsetX + (decimal)(activeItem.width / 2) + (decimal)colNr + (decimal)Marvin.Constant.hWidth;
-				rightTop = activeItem.offsetY + (decimal)(activeItem.height / 2) + (decimal)rowNr + (decimal)Marvin.Constant.hHeight;
-				rightBottom = activeItem.offsetY - (decimal)(activeItem.height / 2) + (decimal)rowNr - (decimal)Marvin.Constant.hHeight;
-				itemX = activeItem.offsetX + (decimal)colNr;
-				itemY = activeItem.offsetY + (decimal)rowNr;
+				left = activeItem.offsetX - (activeItem.width / 2) + colNr - Marvin.Constant.hWidth;
+				leftTop = activeItem.offsetY + rowNr + Marvin.Constant.hHeight;
+				leftBottom = activeItem.offsetY + rowNr - Marvin.Constant.hHeight;
+				right = activeItem.offsetX + (activeItem.width / 2) + colNr + Marvin.Constant.hWidth;
+				rightTop = activeItem.offsetY + (activeItem.height / 2) + rowNr + Marvin.Constant.hHeight;
+				rightBottom = activeItem.offsetY - (activeItem.height / 2) + rowNr - Marvin.Constant.hHeight;
+				itemX = activeItem.offsetX + colNr;
+				itemY = activeItem.offsetY + rowNr;
 			}
 			else
 			{
@@ -424,10 +424,10 @@ public partial class MainGame : MonoBehaviour
 		}
 		if (mode == "direction" & touch)
 		{
-			left = itemX - (decimal)(activeItem.width / 2) - (decimal)Marvin.Constant.hWidth;
-			top = itemY + (decimal)(activeItem.height / 2) + (decimal)Marvin.Constant.hHeight;
-			right = itemX + (decimal)(activeItem.width / 2) + (decimal)Marvin.Constant.hWidth;
-			bottom = itemY - (decimal)(activeItem.height / 2) - (decimal)Marvin.Constant.hHeight;
+			left = itemX - (activeItem.width / 2) - Marvin.Constant.hWidth;
+			top = itemY + (activeItem.height / 2) + Marvin.Constant.hHeight;
+			right = itemX + (activeItem.width / 2) + Marvin.Constant.hWidth;
+			bottom = itemY - (activeItem.height / 2) - Marvin.Constant.hHeight;
 			decimal locXp = Marvin.Move.locXp;
 			decimal locYp = Marvin.Move.locYp;
 			decimal locX = Marvin.Move.locX;
@@ -531,12 +531,12 @@ public partial class MainGame : MonoBehaviour
 			{
 				continue;
 			}
-			decimal minX = activeItem.offsetX - (decimal)(activeItem.width / 2) - (decimal)(aItem.width / 2);
-			decimal minY = activeItem.offsetY - (decimal)(activeItem.height / 2) - (decimal)(aItem.height / 2);
-			decimal maxX = activeItem.offsetX + (decimal)(activeItem.width / 2) + (decimal)(aItem.width / 2);
-			decimal maxY = activeItem.offsetY + (decimal)(activeItem.height / 2) + (decimal)(aItem.height / 2);
-			decimal pointX = aItem.offsetX + (decimal)offX;
-			decimal pointY = aItem.offsetY + (decimal)offY;
+			decimal minX = activeItem.offsetX - (activeItem.width / 2) - (aItem.width / 2);
+			decimal minY = activeItem.offsetY - (activeItem.height / 2) - (aItem.height / 2);
+			decimal maxX = activeItem.offsetX + (activeItem.width / 2) + (aItem.width / 2);
+			decimal maxY = activeItem.offsetY + (activeItem.height / 2) + (aItem.height / 2);
+			decimal pointX = aItem.offsetX + offX;
+			decimal pointY = aItem.offsetY + offY;
 			if (pointX >= minX && pointX <= maxX && pointY >= minY && pointY <= maxY)
 			{
 				result = true;
