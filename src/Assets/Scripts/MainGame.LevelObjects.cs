@@ -498,8 +498,8 @@ public partial class MainGame : MonoBehaviour
 						});
 						if ((Globals.activeFlagID == tmpCounter))
 						{
-							Move.locX = (decimal)(Globals.tileH + (j * Globals.tileH));
-							Move.locY = (decimal)(((Globals.LDlevelHeight - i + 1) * Globals.tileH) - 15);
+							Move.locX = Globals.tileH + (j * Globals.tileH);
+							Move.locY = ((Globals.LDlevelHeight - i + 1) * Globals.tileH) - 15;
 						}
 					}
 				}
@@ -522,8 +522,8 @@ public partial class MainGame : MonoBehaviour
 						});
 						if ((Globals.activeFlagID == tmpCounter))
 						{
-							Move.locX = (decimal)(Globals.tileH + (j * Globals.tileH));
-							Move.locY = (decimal)(((Globals.LDlevelHeight - i + 1) * Globals.tileH) - 15);
+							Move.locX = Globals.tileH + (j * Globals.tileH);
+							Move.locY = ((Globals.LDlevelHeight - i + 1) * Globals.tileH) - 15;
 						}
 					}
 				}
