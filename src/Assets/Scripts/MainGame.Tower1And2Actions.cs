@@ -665,11 +665,11 @@ public partial class MainGame : MonoBehaviour
             if (Attack.length > 30)
             {
                 activeItem.activeNr = 631;
-                activeItem.offsetX = Move.locX + 15 + (decimal)Attack.length - 15;
+                activeItem.offsetX = Move.locX + 15 + Attack.length - 15;
             }
             else
             {
-                activeItem.offsetX = Move.locX + 15 + (decimal)Attack.length;
+                activeItem.offsetX = Move.locX + 15 + Attack.length;
                 activeItem.activeNr = 630;
             }
 
@@ -680,8 +680,8 @@ public partial class MainGame : MonoBehaviour
             }
             else
             {
-                decimal pointLeftX = Move.locX + (decimal) Attack.length;
-                decimal pointRightX = Move.locX + 20 + (decimal) Attack.length + 10;
+                decimal pointLeftX = Move.locX + Attack.length;
+                decimal pointRightX = Move.locX + 20 + Attack.length + 10;
                 decimal bothYs = activeItem.offsetY;
                 Feeler result = detectWalls(pointLeftX, bothYs, pointRightX, bothYs, 0, 0, 0, -1);
                 if (result.hasHitWall)
@@ -705,11 +705,11 @@ public partial class MainGame : MonoBehaviour
             if (Attack.length > 30)
             {
                 activeItem.activeNr = 633;
-                activeItem.offsetX = Move.locX - 15 - (decimal)Attack.length + 15;
+                activeItem.offsetX = Move.locX - 15 - Attack.length + 15;
             }
             else
             {
-                activeItem.offsetX = Move.locX - 15 - (decimal)Attack.length;
+                activeItem.offsetX = Move.locX - 15 - Attack.length;
                 activeItem.activeNr = 632;
             }
 
@@ -720,8 +720,8 @@ public partial class MainGame : MonoBehaviour
             }
             else
             {
-                decimal pointLeftX = Move.locX - (decimal) Attack.length;
-                decimal pointRightX = Move.locX - 20 - (decimal) Attack.length - 10;
+                decimal pointLeftX = Move.locX - Attack.length;
+                decimal pointRightX = Move.locX - 20 - Attack.length - 10;
                 decimal bothYs = activeItem.offsetY;
                 Feeler result = detectWalls(pointLeftX, bothYs, pointRightX, bothYs, 0, 0, 0, 1);
                 if (result.hasHitWall)
@@ -794,7 +794,7 @@ public partial class MainGame : MonoBehaviour
                 addPoints(points);
                 DirectorSound.playSoundNumber(4);
 
-                createActiveItem((decimal) activeItem.location[0], (decimal) activeItem.location[1], aniElem);
+                createActiveItem(activeItem.location[0], activeItem.location[1], aniElem);
 
                 activeItem.activeNr = 914;
                 activeItem.frameDelay = 1;
@@ -865,7 +865,7 @@ public partial class MainGame : MonoBehaviour
             if ((bool) MarvinTouch(activeItem, colNr, rowNr, "touch", "square")["touch"])
             {
                 // add icon to EventViewer
-                createActiveItem((decimal) activeItem.location[0], (decimal) activeItem.location[1], 912);
+                createActiveItem(activeItem.location[0], activeItem.location[1], 912);
 
                 // add points
                 addNrSeconds(60);
@@ -890,7 +890,7 @@ public partial class MainGame : MonoBehaviour
             if ((bool)MarvinTouch(activeItem, colNr, rowNr, "touch", "square")["touch"])
             {
                 // add icon to EventViewer
-                createActiveItem((decimal) activeItem.location[0], (decimal) activeItem.location[1], 913);
+                createActiveItem(activeItem.location[0], activeItem.location[1], 913);
 
                 // add points
                 addLife();
@@ -983,8 +983,8 @@ public partial class MainGame : MonoBehaviour
         {
             if (activeItem.parameters == null)
             {
-                activeItem.offsetX = (decimal) activeItem.location[0] * (decimal) Globals.tileH;
-                activeItem.offsetY = ((decimal) Globals.LDlevelHeight - (decimal) activeItem.location[1]) * (decimal) Globals.tileH;
+                activeItem.offsetX = activeItem.location[0] * Globals.tileH;
+                activeItem.offsetY = (Globals.LDlevelHeight - activeItem.location[1]) * Globals.tileH;
                 activeItem.parameters = new List<object>() {0};
             }
 
@@ -1006,8 +1006,8 @@ public partial class MainGame : MonoBehaviour
         {
             if (activeItem.parameters == null)
             {
-                activeItem.offsetX = (decimal) activeItem.location[0] * (decimal) Globals.tileH;
-                activeItem.offsetY = ((decimal) Globals.LDlevelHeight - (decimal) activeItem.location[1]) * (decimal) Globals.tileH;
+                activeItem.offsetX = activeItem.location[0] * Globals.tileH;
+                activeItem.offsetY = (Globals.LDlevelHeight - activeItem.location[1]) * Globals.tileH;
                 activeItem.parameters = new List<object>() {0};
             }
 
