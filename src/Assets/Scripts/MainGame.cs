@@ -189,13 +189,13 @@ public partial class MainGame : MonoBehaviour
         }
         dctSprite[80].SetMember(25, 1);
         dctSprite[290].SetMember(25, 1);
-        for (int j = 0; j < 13; j++)
+        for (int j = 0; j < Globals.nrTilesV; j++)
         {
-            for (int k = 0; k < 16; k++)
+            for (int k = 0; k < Globals.nrTilesH; k++)
             {
-                dctSprite[82 + (16 * j + k)].SetMember(27, 1);
-                dctSprite[292 + (16 * j + k)].SetMember(27, 1);
-                dctSprite[503 + (16 * j + k)].SetMember(27, 1);
+                dctSprite[82 + (Globals.nrTilesH * j + k)].SetMember(27, 1);
+                dctSprite[292 + (Globals.nrTilesH * j + k)].SetMember(27, 1);
+                dctSprite[503 + (Globals.nrTilesH * j + k)].SetMember(27, 1);
             }
         }
 
@@ -274,13 +274,13 @@ public partial class MainGame : MonoBehaviour
             dctSprite[j + 4].SetLocX(312);
             dctSprite[j + 5].SetLocX(362);
         }
-        for (int j = 0; j < 13; j++)
+        for (int j = 0; j < Globals.nrTilesV; j++)
         {
-            for (int k = 0; k < 16; k++)
+            for (int k = 0; k < Globals.nrTilesH; k++)
             {
-                dctSprite[82 + (16 * j + k)].SetLocX(42 + 20 * k);
-                dctSprite[292 + (16 * j + k)].SetLocX(42 + 20 * k);
-                dctSprite[503 + (16 * j + k)].SetLocX(42 + 20 * k);
+                dctSprite[82 + (Globals.nrTilesH * j + k)].SetLocX(42 + 20 * k);
+                dctSprite[292 + (Globals.nrTilesH * j + k)].SetLocX(42 + 20 * k);
+                dctSprite[503 + (Globals.nrTilesH * j + k)].SetLocX(42 + 20 * k);
             }
         }
 
@@ -459,12 +459,12 @@ public partial class MainGame : MonoBehaviour
             //======================================
             // Fade out from maingame to gameover.
             //======================================
-            int curBlend = dctSprite[755].GetBlend();
+            int curBlend = dctSprite[Constants.SpriteCastNr.PortraitAlpha].GetBlend();
             if (curBlend + blendSpeed <= 100)
             {
-                dctSprite[755].SetBlend(curBlend + blendSpeed);
-                dctSprite[755].SetVisibility(true);
-                dctSprite[755].SetMember(26, 1);
+                dctSprite[Constants.SpriteCastNr.PortraitAlpha].SetBlend(curBlend + blendSpeed);
+                dctSprite[Constants.SpriteCastNr.PortraitAlpha].SetVisibility(true);
+                dctSprite[Constants.SpriteCastNr.PortraitAlpha].SetMember(26, 1);
                 if (StatusBar.lives < 0)
                 {
                     DirectorSound.setMusicLevel(255 - (2.55 * (curBlend + blendSpeed)));
@@ -476,9 +476,9 @@ public partial class MainGame : MonoBehaviour
             }
             else
             {
-                dctSprite[755].SetBlend(100);
-                dctSprite[755].SetVisibility(true);
-                dctSprite[755].SetMember(26, 1);
+                dctSprite[Constants.SpriteCastNr.PortraitAlpha].SetBlend(100);
+                dctSprite[Constants.SpriteCastNr.PortraitAlpha].SetVisibility(true);
+                dctSprite[Constants.SpriteCastNr.PortraitAlpha].SetMember(26, 1);
 
                 dies = "";
                 //======================================
@@ -525,12 +525,12 @@ public partial class MainGame : MonoBehaviour
 
             if (frameProgress > 60)
             {
-                int curBlend = dctSprite[755].GetBlend();
+                int curBlend = dctSprite[Constants.SpriteCastNr.PortraitAlpha].GetBlend();
                 if (curBlend + blendSpeed <= 100)
                 {
-                    dctSprite[755].SetBlend(curBlend + blendSpeed);
-                    dctSprite[755].SetVisibility(true);
-                    dctSprite[755].SetMember(26, 1);
+                    dctSprite[Constants.SpriteCastNr.PortraitAlpha].SetBlend(curBlend + blendSpeed);
+                    dctSprite[Constants.SpriteCastNr.PortraitAlpha].SetVisibility(true);
+                    dctSprite[Constants.SpriteCastNr.PortraitAlpha].SetMember(26, 1);
                     if (Globals.LDtower == 7)
                     {
                         DirectorSound.setMusicLevel(255 - (2.55 * (curBlend + blendSpeed)));
@@ -557,9 +557,9 @@ public partial class MainGame : MonoBehaviour
                     }
                     else
                     {
-                        dctSprite[755].SetBlend(100);
-                        dctSprite[755].SetVisibility(true);
-                        dctSprite[755].SetMember(26, 1);
+                        dctSprite[Constants.SpriteCastNr.PortraitAlpha].SetBlend(100);
+                        dctSprite[Constants.SpriteCastNr.PortraitAlpha].SetVisibility(true);
+                        dctSprite[Constants.SpriteCastNr.PortraitAlpha].SetMember(26, 1);
                         dies = "";
                         frameProgress = 0;
 
@@ -584,19 +584,19 @@ public partial class MainGame : MonoBehaviour
             //======================================
             // Fade out from maingame to gameover.
             //======================================
-            int curBlend = dctSprite[755].GetBlend();
+            int curBlend = dctSprite[Constants.SpriteCastNr.PortraitAlpha].GetBlend();
             if (curBlend + blendSpeed <= 100)
             {
-                dctSprite[755].SetBlend(curBlend + blendSpeed);
-                dctSprite[755].SetVisibility(true);
-                dctSprite[755].SetMember(26, 1);
+                dctSprite[Constants.SpriteCastNr.PortraitAlpha].SetBlend(curBlend + blendSpeed);
+                dctSprite[Constants.SpriteCastNr.PortraitAlpha].SetVisibility(true);
+                dctSprite[Constants.SpriteCastNr.PortraitAlpha].SetMember(26, 1);
                 DirectorSound.setMusicLevel(255 - (2.55 * (curBlend + blendSpeed)));
             }
             else
             {
-                dctSprite[755].SetBlend(100);
-                dctSprite[755].SetVisibility(true);
-                dctSprite[755].SetMember(26, 1);
+                dctSprite[Constants.SpriteCastNr.PortraitAlpha].SetBlend(100);
+                dctSprite[Constants.SpriteCastNr.PortraitAlpha].SetVisibility(true);
+                dctSprite[Constants.SpriteCastNr.PortraitAlpha].SetMember(26, 1);
                 dies = "";
                 Globals.ClearUnusedGlobalsGameOver();
                 nextFrame = ApprenticeCore.Constants.Marker.GameOver;
@@ -609,16 +609,16 @@ public partial class MainGame : MonoBehaviour
             //======================================
             if (Globals.levelFrameCount <= (100 / blendSpeed))
             {
-                dctSprite[755].SetBlend(100 - (Globals.levelFrameCount * blendSpeed));
-                dctSprite[755].SetVisibility(true);
-                dctSprite[755].SetMember(26, 1);
+                dctSprite[Constants.SpriteCastNr.PortraitAlpha].SetBlend(100 - (Globals.levelFrameCount * blendSpeed));
+                dctSprite[Constants.SpriteCastNr.PortraitAlpha].SetVisibility(true);
+                dctSprite[Constants.SpriteCastNr.PortraitAlpha].SetMember(26, 1);
                 DirectorSound.setMusicLevel(155 + (Globals.levelFrameCount * blendSpeed));
             }
             else
             {
-                dctSprite[755].SetBlend(0);
-                dctSprite[755].SetVisibility(true);
-                dctSprite[755].SetMember(26, 1);
+                dctSprite[Constants.SpriteCastNr.PortraitAlpha].SetBlend(0);
+                dctSprite[Constants.SpriteCastNr.PortraitAlpha].SetVisibility(true);
+                dctSprite[Constants.SpriteCastNr.PortraitAlpha].SetMember(26, 1);
             }
 
             //======================================
@@ -649,8 +649,8 @@ public partial class MainGame : MonoBehaviour
             }
             else
             {
-                dctSprite[755].SetBlend(0);
-                dctSprite[755].SetVisibility(false);
+                dctSprite[Constants.SpriteCastNr.PortraitAlpha].SetBlend(0);
+                dctSprite[Constants.SpriteCastNr.PortraitAlpha].SetVisibility(false);
                 dctSprite[712].SetVisibility(false);
                 nextFrame = ApprenticeCore.Constants.Marker.Normal;
             }
