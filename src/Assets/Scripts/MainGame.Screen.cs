@@ -57,9 +57,9 @@ public partial class MainGame : MonoBehaviour {
 					}
 				}
 			} else if (levelFrameCount > 400 & levelFrameCount <= 450) {
-				dctSprite[755].SetVisibility(true);
-				dctSprite[755].SetMember(26, 0);
-				dctSprite[755].SetBlend((levelFrameCount - 400) * 2);
+				dctSprite[Constants.SpriteCastNr.PortraitAlpha].SetVisibility(true);
+				dctSprite[Constants.SpriteCastNr.PortraitAlpha].SetMember(26, 0);
+				dctSprite[Constants.SpriteCastNr.PortraitAlpha].SetBlend((levelFrameCount - 400) * 2);
 				DirectorSound.setMusicLevel(255 - 2.55 * (levelFrameCount - 400) * 2);
 			} else {
 				dctSprite[712].SetVisibility(false);
@@ -99,9 +99,9 @@ public partial class MainGame : MonoBehaviour {
 				dctSprite[734].SetLoc(138, 190);
 				dctSprite[734].SetVisibility(true);
 				dctSprite[734].SetBlend(100);
-				dctSprite[755].SetMember(26, 0);
-				dctSprite[755].SetVisibility(true);
-				dctSprite[755].SetBlend(0);
+				dctSprite[Constants.SpriteCastNr.PortraitAlpha].SetMember(26, 0);
+				dctSprite[Constants.SpriteCastNr.PortraitAlpha].SetVisibility(true);
+				dctSprite[Constants.SpriteCastNr.PortraitAlpha].SetBlend(0);
 				int q = Math.Max(0, Math.Min(StatusBar.points, 999999));
 				int m = 0;
 				for (int i = 0; i <= 5; i++) {
@@ -197,7 +197,7 @@ public partial class MainGame : MonoBehaviour {
 				}
 				if (levelFrameCount >= 320 & levelFrameCount >= 320 & levelFrameCount < 395) {
 					dctSprite[290].SetBlend(Math.Min(50 + (levelFrameCount - 320), 100));		// 50-100;
-					dctSprite[755].SetBlend(Math.Max(0, Math.Min((levelFrameCount - 345) * 2, 100)));
+					dctSprite[Constants.SpriteCastNr.PortraitAlpha].SetBlend(Math.Max(0, Math.Min((levelFrameCount - 345) * 2, 100)));
 					DirectorSound.setMusicLevel((255 - Math.Max(0, Math.Min((levelFrameCount - 345) * 2 * 2.55, 255)))); // 255-0;
 				}
 			}
