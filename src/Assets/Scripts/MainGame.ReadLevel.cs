@@ -94,8 +94,8 @@ public partial class MainGame : MonoBehaviour
             dctSprite[i].SetShader("RemoveGreen");
         }
         dctSprite[743].SetShader("RemoveBlack");
-        dctSprite[755].SetVisibility(true);
-        dctSprite[755].SetBlend(100); dctSprite[755].SetMember(26, 1);
+        dctSprite[Constants.SpriteCastNr.PortraitAlpha].SetVisibility(true);
+        dctSprite[Constants.SpriteCastNr.PortraitAlpha].SetBlend(100); dctSprite[Constants.SpriteCastNr.PortraitAlpha].SetMember(26, 1);
 
         if (Globals.activeFlagID == -1)
         {
