@@ -559,8 +559,7 @@ public partial class MainGame : MonoBehaviour
                         int changeSX = 0;
                         int changeSY = 0;
                         int direction = 1;
-                        IList<decimal> tmpStatsArray = new List<decimal> {statsX, statsY, changeSX, changeSY, direction};
-                        movingPlatformList.Add(tmpStatsArray);
+                        movingPlatformList.Add(new List<decimal> {statsX, statsY, changeSX, changeSY, direction});
                     }
                 }
             }
@@ -585,8 +584,7 @@ public partial class MainGame : MonoBehaviour
             if (codesStart.IndexOf(tmpTile) >= 0 || codesPath.IndexOf(tmpTile) >= 0)
             {
                 newPath = false;
-                IList<object> resultData = new List<object> {dX, dY, newPath, extraSpot};
-                return resultData;
+                return new List<object> {dX, dY, newPath, extraSpot};
             }
 
             IList<object> tmpDXDY = getNextdXdY(tmpDX, tmpDY, dX, dY, newPath);
