@@ -408,8 +408,7 @@ public partial class MainGame : MonoBehaviour
 			for (int j = 0; j < Globals.nrTilesH; j++)
 			{
 				int tmpx = Globals.tileH + (j * Globals.tileH);
-				int tmpt = (i * Globals.nrTilesH) + j;
-				int tmpi = Globals.LDitems[tmpt];
+				int tmpi = Globals.LDitems[(i * Globals.nrTilesH) + j];
 				bool tmpMakeWall = false;
 				int tmpWallHeight = 0;
 				if (Globals.LDtower == 1)
@@ -456,20 +455,16 @@ public partial class MainGame : MonoBehaviour
 			for (int j = 0; j < Globals.nrTilesH; j++)
 			{
 				int tmpx = Globals.tileH + (j * Globals.tileH);
-				int tmpt = (i * Globals.nrTilesH) + j;
-				int tmpi = Globals.LDitems[tmpt];
+				int tmpi = Globals.LDitems[(i * Globals.nrTilesH) + j];
 				if (Globals.LDtower == 1)
 				{
 					if (((tmpi >= 21) && (tmpi <= 24)))
 					{
 						int tmpW1X = 9 + tmpx;
 						int tmpW1Y = 54 + tmpy;
-						int tmpW2X = tmpW1X + 11;
-						int tmpW2Y = tmpW1Y;
-						int tmpDir = 0;
 						platformList.Add(new List<int>
 						{
-						tmpW1X, tmpW1Y, tmpW2X, tmpW2Y, tmpDir
+						tmpW1X, tmpW1Y, tmpW1X + 11, tmpW1Y, 0
 						});
 					}
 				}
@@ -487,8 +482,7 @@ public partial class MainGame : MonoBehaviour
 			{
 				for (int j = 0; j < Globals.nrTilesH; j++)
 				{
-					int tmpt = (i * Globals.nrTilesH) + j;
-					int tmpi = Globals.LDitems[tmpt];
+					int tmpi = Globals.LDitems[(i * Globals.nrTilesH) + j];
 					if (((((tmpi == 1) || (tmpi == 2)) || (tmpi == 29))))
 					{
 						tmpCounter++;
@@ -511,8 +505,7 @@ public partial class MainGame : MonoBehaviour
 			{
 				for (int j = 0; j < Globals.nrTilesH; j++)
 				{
-					int tmpt = (i * Globals.nrTilesH) + j;
-					int tmpi = Globals.LDitems[tmpt];
+					int tmpi = Globals.LDitems[(i * Globals.nrTilesH) + j];
 					if (((((tmpi == 1) || (tmpi == 2)) || (tmpi == 29))))
 					{
 						tmpCounter++;
@@ -585,14 +578,9 @@ public partial class MainGame : MonoBehaviour
 					var tmpl1 = tmpHidx.Count;
 					for (int tmpi = 0; tmpi < tmpl1; tmpi++)
 					{
-						int tmpj = tmpHidx[tmpi];
-						int tmpk = tmpPy0[tmpi];
-						int tmpr = tmpPy1[tmpi];
-						int tmpbx = tmpPx0[tmpi];
-						int tmpby = tmpPx1[tmpi];
 						platformList.Add(new List<int>
 						{
-						tmpj, tmpk, tmpr, tmpbx, tmpby
+						tmpHidx[tmpi], tmpPy0[tmpi], tmpPy1[tmpi], tmpPx0[tmpi], tmpPx1[tmpi]
 						});
 					}
 				}
@@ -600,13 +588,9 @@ public partial class MainGame : MonoBehaviour
 					var tmpl1 = tmpWallx0.Count;
 					for (int tmpi = 0; tmpi < tmpl1; tmpi++)
 					{
-						int tmpl = tmpWallx0[tmpi];
-						int tmpn = tmpWallx1[tmpi];
-						int tmpm = tmpWally0[tmpi];
-						int tmpo = tmpWally1[tmpi];
 						wallList.Add(new List<int>
 						{
-						tmpl, tmpn, tmpm, tmpo
+						tmpWallx0[tmpi], tmpWallx1[tmpi], tmpWally0[tmpi], tmpWally1[tmpi]
 						});
 					}
 				}
