@@ -447,9 +447,7 @@ public partial class MainGame : MonoBehaviour
 			{
 				activeItem.activeNr = spriteNr + 1;
 			}
-			var touchItemJSON = MarvinTouch(activeItem, colNr, rowNr, "touch", "square"); // touch
-			var tf = (bool)touchItemJSON["touch"];
-			if (tf)
+			if ((bool)MarvinTouch(activeItem, colNr, rowNr, "touch", "square")["touch"]) // touch
 			{
 				addPoints(100);
 				addCoins(1);
@@ -468,8 +466,7 @@ public partial class MainGame : MonoBehaviour
 			var yMov = 4;
 			var repeat = 25;
 			activeItem.offsetY = yMov - (yMov * (decimal)Math.Sin((Globals.levelFrameCount + Parser.ParseInt(activeItem.parameters[0])) * Math.PI / repeat));
-			var touchItemJSON = MarvinTouch(activeItem, colNr, rowNr, "touch", "square"); // touch
-			if ((bool)touchItemJSON["touch"])
+			if ((bool)MarvinTouch(activeItem, colNr, rowNr, "touch", "square")["touch"]) // touch
 			{
 				var points = 0;
 				var expNr = 0;
@@ -536,8 +533,7 @@ public partial class MainGame : MonoBehaviour
 			var yMov = 4;
 			var repeat = 25;
 			activeItem.offsetY = yMov - (yMov * (decimal)Math.Sin((Globals.levelFrameCount + Parser.ParseInt(activeItem.parameters[0])) * Math.PI / repeat));
-			var touchItemJSON = MarvinTouch(activeItem, colNr, rowNr, "touch", "square"); // touch
-			if ((bool)touchItemJSON["touch"])
+			if ((bool)MarvinTouch(activeItem, colNr, rowNr, "touch", "square")["touch"]) // touch
 			{
 				switch (activeItem.activeNr)
 				{
@@ -744,9 +740,7 @@ public partial class MainGame : MonoBehaviour
 		{
 			if (spriteNr == 708)// animate only on touch
 			{
-				var touchPlatformJSON = MarvinTouch(activeItem, colNr, rowNr, "direction", "square"); // touch
-				var tdirection = (string)touchPlatformJSON["direction"];
-				if (tdirection == "top")
+				if ((string)MarvinTouch(activeItem, colNr, rowNr, "direction", "square")["direction"] == "top") // touch
 				{
 					activeItem.parameters[0] = 1;
 					Marvin.Jump.jump = true;
