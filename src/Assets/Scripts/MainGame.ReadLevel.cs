@@ -94,8 +94,8 @@ public partial class MainGame : MonoBehaviour
             dctSprite[i].SetShader("RemoveGreen");
         }
         dctSprite[743].SetShader("RemoveBlack");
-        dctSprite[755].SetVisibility(true);
-        dctSprite[755].SetBlend(100); dctSprite[755].SetMember(26, 1);
+        dctSprite[Constants.SpriteCastNr.PortraitAlpha].SetVisibility(true);
+        dctSprite[Constants.SpriteCastNr.PortraitAlpha].SetBlend(100); dctSprite[Constants.SpriteCastNr.PortraitAlpha].SetMember(26, 1);
 
         if (Globals.activeFlagID == -1)
         {
@@ -559,8 +559,7 @@ public partial class MainGame : MonoBehaviour
                         int changeSX = 0;
                         int changeSY = 0;
                         int direction = 1;
-                        IList<decimal> tmpStatsArray = new List<decimal> {statsX, statsY, changeSX, changeSY, direction};
-                        movingPlatformList.Add(tmpStatsArray);
+                        movingPlatformList.Add(new List<decimal> {statsX, statsY, changeSX, changeSY, direction});
                     }
                 }
             }
@@ -585,8 +584,7 @@ public partial class MainGame : MonoBehaviour
             if (codesStart.IndexOf(tmpTile) >= 0 || codesPath.IndexOf(tmpTile) >= 0)
             {
                 newPath = false;
-                IList<object> resultData = new List<object> {dX, dY, newPath, extraSpot};
-                return resultData;
+                return new List<object> {dX, dY, newPath, extraSpot};
             }
 
             IList<object> tmpDXDY = getNextdXdY(tmpDX, tmpDY, dX, dY, newPath);
