@@ -406,7 +406,7 @@ public class Credits : MonoBehaviour {
             dctStaticItems.Add(spriteNr, si);
         }
         for (int i = 1; i <= 31; i++) {
-            dctStaticItems[i].locY = (decimal)dctSprite[dctStaticItems[i].spriteNum].GetLocY();
+            dctStaticItems[i].locY = dctSprite[dctStaticItems[i].spriteNum].GetLocY();
         }
     }
 
@@ -617,7 +617,7 @@ public class Credits : MonoBehaviour {
                 char currChar = ca.content[caCharNum];
                 int spriteMember = 0;
                 if (currChar != ' ') {
-                    int currCharCode = (int)currChar;
+                    int currCharCode = currChar;
                     //a to z : 51 t/m 76
 
                     if (currCharCode == 33) {
@@ -685,7 +685,7 @@ public class Credits : MonoBehaviour {
                 decimal freeFlight = 1 + ((caFrameCount - 100) / 10);
                 dctSprite[i].SetRotation(dctSprite[i].GetRotation() + ibr1);
                 dctSprite[i].SetLocX(dctSprite[i].GetLocX() + ibr2);                
-                dctSprite[i].SetLocY((decimal)dctSprite[i].GetLocY() - freeFlight);
+                dctSprite[i].SetLocY(dctSprite[i].GetLocY() - freeFlight);
             }
         } else if (caFrameCount == 200) {
             for (int i = 39; i <= 290; i++) {
