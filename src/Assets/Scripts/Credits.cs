@@ -412,8 +412,7 @@ public class Credits : MonoBehaviour {
 
     public void createCreditsActions() {
         lstCreditsActions = new List<CreditsAction>();
-        string inf = Library.GetTextFromLib(241, 16);
-        string[] lines = inf.Split(new string[] { Environment.NewLine }, StringSplitOptions.None);
+        string[] lines = Library.GetTextFromLib(241, 16).Split(new string[] { Environment.NewLine }, StringSplitOptions.None);
         for (int i = 0, cnt = lines.Length; i < cnt; i++)
         {
             int readIndex = 0;
