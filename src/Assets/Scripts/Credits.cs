@@ -35,7 +35,7 @@ public class Credits : MonoBehaviour {
         skipFrameNr = -1;
         outroFrameCount = -1;
 
-        IList<int> lstActiveSprites = new List<int>() { 292, 752, 753, 755 };
+        IList<int> lstActiveSprites = new List<int>() { 292, 752, 753, Constants.SpriteCastNr.PortraitAlpha };
         for (int i = 1; i <= 16; i++) {
             lstActiveSprites.Add(i);
         }
@@ -93,7 +93,7 @@ public class Credits : MonoBehaviour {
         //sprites 752, 753 and 755
         dctSprite[752].SetMember(26, 1);
         dctSprite[753].SetMember(26, 1);
-        dctSprite[755].SetMember(26, 1);
+        dctSprite[Constants.SpriteCastNr.PortraitAlpha].SetMember(26, 1);
 
         dctSprite[1].SetLoc(192, 375);
         dctSprite[2].SetLoc(270, 114);
@@ -132,8 +132,8 @@ public class Credits : MonoBehaviour {
         }
         dctSprite[292].SetLoc(192, 140);
         dctSprite[752].SetLoc(0 - 160, 140);
-        dctSprite[753].SetLoc(384 + 160, 140);
-        dctSprite[755].SetLoc(192, 140);
+        dctSprite[753].SetLoc(Globals.movieWidth + 160, 140);
+        dctSprite[Constants.SpriteCastNr.PortraitAlpha].SetLoc(192, 140);
 
         for (int i = 39; i <= 290; i++) {
             dctSprite[i].SetShader("RemoveGreen");
@@ -159,9 +159,9 @@ public class Credits : MonoBehaviour {
         }
         if (skipFrameNr != -1) {
             if (skipFrameNr > 0 && skipFrameNr <= 100) {
-                int currBlend = dctSprite[755].GetBlend();
-                dctSprite[755].SetBlend(Math.Max(skipFrameNr, currBlend));
-                dctSprite[755].SetVisibility(true);
+                int currBlend = dctSprite[Constants.SpriteCastNr.PortraitAlpha].GetBlend();
+                dctSprite[Constants.SpriteCastNr.PortraitAlpha].SetBlend(Math.Max(skipFrameNr, currBlend));
+                dctSprite[Constants.SpriteCastNr.PortraitAlpha].SetVisibility(true);
                 DirectorSound.setMusicLevel(255 - (2.55 * skipFrameNr));
                 skipFrameNr++;
             } else if (skipFrameNr > 100) {
@@ -191,7 +191,7 @@ public class Credits : MonoBehaviour {
 
             dctSprite[752].SetVisibility(true);
             dctSprite[753].SetVisibility(true);
-            dctSprite[755].SetVisibility(true);
+            dctSprite[Constants.SpriteCastNr.PortraitAlpha].SetVisibility(true);
 
             //sounds
             DirectorSound.playMusicNumber(119);
@@ -204,14 +204,14 @@ public class Credits : MonoBehaviour {
         }
         if (outroFrameCount > 0 && outroFrameCount <= 50) {
             //signature
-            dctSprite[755].SetBlend(100 - ((outroFrameCount) * 2));
+            dctSprite[Constants.SpriteCastNr.PortraitAlpha].SetBlend(100 - ((outroFrameCount) * 2));
         } else if (outroFrameCount == 51) {
             //starten met creditsActions
             caReadLine = 0;
         } else if (outroFrameCount > 2500 && outroFrameCount < 7750) {
             scrollY = (int)(470 * (decimal)(outroFrameCount - 2500) / 5250);
         } else if (outroFrameCount >= 14422 && outroFrameCount < 14522) {
-            dctSprite[755].SetBlend(outroFrameCount - 14422);
+            dctSprite[Constants.SpriteCastNr.PortraitAlpha].SetBlend(outroFrameCount - 14422);
         }
 
         if (outroFrameCount < 14522) {
@@ -219,7 +219,7 @@ public class Credits : MonoBehaviour {
         } else if (outroFrameCount == 14522) {
             dctSprite[1].SetMember(26, 1);
             dctSprite[1].SetLoc((Globals.movieWidth/2), (Globals.movieHeight/2));
-            dctSprite[755].SetVisibility(false);
+            dctSprite[Constants.SpriteCastNr.PortraitAlpha].SetVisibility(false);
             for (int i = 2; i <= 16; i++) {
                 dctSprite[i].SetVisibility(false);
             }
@@ -607,8 +607,8 @@ public class Credits : MonoBehaviour {
             }
             dctSprite[witch.spriteNum].SetMember(witch.memberNr, 0);
             witch.locX = witch.locX + ca.speedX;
-            dctSprite[witch.spriteNum].SetLoc(witch.locX, 280 - witch.locY);
-            int xLocText = (384 - (ca.content.Length * 11)) / 2;
+            dctSprite[witch.spriteNum].SetLoc(witch.locX, Globals.movieHeight - witch.locY);
+            int xLocText = (Globals.movieWidth - (ca.content.Length * 11)) / 2;
             int charNum = (witch.locX - xLocText) / 11;
 
             if (charNum != caCharNum && charNum >= 0 && charNum < ca.content.Length) {
@@ -644,7 +644,7 @@ public class Credits : MonoBehaviour {
                     } else {
                         spriteMember = 89;
                     }
-                    dctSprite[caCharSpriteNum].SetLoc(xLocText + (11 * caCharNum), 280 - witch.locY);
+                    dctSprite[caCharSpriteNum].SetLoc(xLocText + (11 * caCharNum), Globals.movieHeight - witch.locY);
                     dctSprite[caCharSpriteNum].SetMember(spriteMember, 0);
                     dctSprite[caCharSpriteNum].SetVisibility(true);
                     caCharSpriteNum++;
