@@ -221,7 +221,7 @@ public  class IntroSequence : MonoBehaviour
                 ii.MemberNr += ii.Direction;
             }
             dctSprite[5].SetMember(ii.MemberNr, 0);
-            dctSprite[6].SetMember(113 + (int)((introFrameCount * 10 / 35 % 8)), 0); //Lingdrick Winking
+            dctSprite[6].SetMember(113 + (introFrameCount * 10 / 35 % 8), 0); //Lingdrick Winking
 
             // Lingdrick looking left
             ii = dctIntroItems[8];
