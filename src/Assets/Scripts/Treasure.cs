@@ -418,7 +418,7 @@ public class Treasure : MonoBehaviour {
 			dctSprite[755].SetBlend((frameCount - 95) * 2);
 
 			// meanwhile in the music - fade out trumpet
-			DirectorSound.setMusicLevel(255 - (decimal)((frameCount - 95) * 2) * 2.55m);
+			DirectorSound.setMusicLevel(255 - ((frameCount - 95) * 2) * 2.55m);
 
 		}
 		else if (frameCount > 145)
@@ -631,7 +631,7 @@ public class Treasure : MonoBehaviour {
 							dctSprite[21 + i].SetVisibility(true);
 							dctSprite[21 + i].SetMember(bouncingCoin.activeNr, 0);
 							dctSprite[21 + i].SetBlend(100);
-							dctSprite[21 + i].SetLoc((object)bouncingCoin.offsetX, (object)bouncingCoin.offsetY);
+							dctSprite[21 + i].SetLoc(bouncingCoin.offsetX, bouncingCoin.offsetY);
 						}
 
 						// update
