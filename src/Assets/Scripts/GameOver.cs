@@ -244,8 +244,7 @@ public class GameOver: MonoBehaviour {
 
     void animateGameOverMarvinWalk() {
         if ((this.frameCount % 5) == 0) {
-            int m = (this.frameCount / 5) % 8;
-            dctSprite[3].SetMember(106 + m, 0);
+            dctSprite[3].SetMember(106 + (this.frameCount / 5) % 8, 0);
         }
     }
 
