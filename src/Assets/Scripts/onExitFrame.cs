@@ -185,9 +185,7 @@ public class onExitFrame : MonoBehaviour {
 		{
 			Debug.Log(string.Format("Read file: {0}", lstAssets[16].FileName)); // 19 = ko3.aiff / 29 = j9.smp
 			// sprite 16
-			int s = 16;
-			int c = 13;
-			dctSprite[s].GameObject.GetComponent<SpriteRenderer>().sprite = lstAssets[c].SpriteData;
+			dctSprite[16].GameObject.GetComponent<SpriteRenderer>().sprite = lstAssets[13].SpriteData;
 		}
 		if (Input.GetKeyDown(KeyCode.U))
 		{
