@@ -34,7 +34,7 @@ namespace ApprenticeCore
             Channels[1].AudioSource.panStereo = 0.0f;
             Channels[1].AudioSource.Stop();
             // FX channel
-            for (int i = 2; i <= 8; i += 1)
+            for (int i = 2; i <= nrChannels; i += 1)
             {
                 if (Globals.playSFX)
                 {
