@@ -23,7 +23,7 @@ public class FactoryIntro : MonoBehaviour {
         skipFrameNr = -1;
         introFrameCount = 0;
 
-        IList<int> lstActiveSprites = new List<int>() { 1, 2, 755 };
+        IList<int> lstActiveSprites = new List<int>() { 1, 2, Constants.SpriteCastNr.PortraitAlpha };
         foreach (int actSpriteNum in lstActiveSprites) {
             GameObject goSprite = Functions.CreateGameObject(actSpriteNum);
             dctSprite.Add(actSpriteNum, new DirectorObject(goSprite, ""));
@@ -40,9 +40,9 @@ public class FactoryIntro : MonoBehaviour {
         if (introFrameCount == 1) {
             dctSprite[1].SetVisibility(true);
             dctSprite[1].SetBlend(100);
-            dctSprite[755].SetVisibility(true);
-            dctSprite[755].SetBlend(100);
-            dctSprite[755].SetMember(26, 1);
+            dctSprite[Constants.SpriteCastNr.PortraitAlpha].SetVisibility(true);
+            dctSprite[Constants.SpriteCastNr.PortraitAlpha].SetBlend(100);
+            dctSprite[Constants.SpriteCastNr.PortraitAlpha].SetMember(26, 1);
         }
 
         int nextScriptMarker = showFactoryIntroSequence();
@@ -54,8 +54,8 @@ public class FactoryIntro : MonoBehaviour {
         }
         if (skipFrameNr != -1) {
             if (skipFrameNr > 0 && skipFrameNr <= 50) {
-                int currBlend = dctSprite[755].GetBlend();
-                dctSprite[755].SetBlend(Math.Max(skipFrameNr * 2, currBlend));
+                int currBlend = dctSprite[Constants.SpriteCastNr.PortraitAlpha].GetBlend();
+                dctSprite[Constants.SpriteCastNr.PortraitAlpha].SetBlend(Math.Max(skipFrameNr * 2, currBlend));
                 DirectorSound.setMusicLevel(255 - (5.1 * skipFrameNr));
                 skipFrameNr++;
             } else if (skipFrameNr > 50)  {
@@ -79,9 +79,9 @@ public class FactoryIntro : MonoBehaviour {
             dctSprite[2].SetMember(51, 14);
             dctSprite[2].SetBlend(0);
             dctSprite[2].SetVisibility(false);
-            dctSprite[755].SetMember(26, 1);
-            dctSprite[755].SetBlend(0);
-            dctSprite[755].SetVisibility(true);
+            dctSprite[Constants.SpriteCastNr.PortraitAlpha].SetMember(26, 1);
+            dctSprite[Constants.SpriteCastNr.PortraitAlpha].SetBlend(0);
+            dctSprite[Constants.SpriteCastNr.PortraitAlpha].SetVisibility(true);
             DirectorSound.playMusicNumber(124);
             DirectorSound.setMusicLevel(255);
         } else if (introFrameCount > 1 && introFrameCount <= 95) {
@@ -99,8 +99,8 @@ public class FactoryIntro : MonoBehaviour {
         } else if (introFrameCount > 200 && introFrameCount <= 775) {
             //nothing
         } else if (introFrameCount > 775 && introFrameCount <= 825) {
-            dctSprite[755].SetVisibility(true);
-            dctSprite[755].SetBlend((introFrameCount - 775) * 2);
+            dctSprite[Constants.SpriteCastNr.PortraitAlpha].SetVisibility(true);
+            dctSprite[Constants.SpriteCastNr.PortraitAlpha].SetBlend((introFrameCount - 775) * 2);
         } else {
             introFrameCount = -1;
             introFrameCount = 1000;
