@@ -31,7 +31,7 @@ public class GameIntro : MonoBehaviour
         introFrameCount = 0;
 
         //init sprites for different Decors
-        IList<int> members = new List<int> { 754, 755 };
+        IList<int> members = new List<int> { 754, SpriteCastNr.PortraitAlpha };
         for (int i = 1; i <= 9; i++)
         {
             members.Add(i);
@@ -76,9 +76,9 @@ public class GameIntro : MonoBehaviour
         {
             if (skipFrameNr > 0 && skipFrameNr <= 50)
             {
-                int blendLevel = dctSprite[755].GetBlend();
+                int blendLevel = dctSprite[SpriteCastNr.PortraitAlpha].GetBlend();
 
-                dctSprite[755].SetBlend(Math.Max(skipFrameNr * 2, blendLevel));
+                dctSprite[SpriteCastNr.PortraitAlpha].SetBlend(Math.Max(skipFrameNr * 2, blendLevel));
                 DirectorSound.setMusicLevel(255 - 5.1 * skipFrameNr);
 
                 skipFrameNr++;
@@ -112,9 +112,9 @@ public class GameIntro : MonoBehaviour
             dctSprite[754].SetMember(29, 1);
             dctSprite[754].SetVisibility(true);
 
-            dctSprite[755].SetMember(26, 1);
-            dctSprite[755].SetVisibility(true);
-            dctSprite[755].SetBlend(100);
+            dctSprite[SpriteCastNr.PortraitAlpha].SetMember(26, 1);
+            dctSprite[SpriteCastNr.PortraitAlpha].SetVisibility(true);
+            dctSprite[SpriteCastNr.PortraitAlpha].SetBlend(100);
 
             DirectorSound.playMusicNumber(115);
             DirectorSound.setMusicLevel(255);
@@ -132,7 +132,7 @@ public class GameIntro : MonoBehaviour
         }
         else if (introFrameCount > 2 && introFrameCount <= 50)
         {
-            dctSprite[755].SetBlend(100 - introFrameCount * 2);
+            dctSprite[SpriteCastNr.PortraitAlpha].SetBlend(100 - introFrameCount * 2);
         }
         else if ((introFrameCount > 50 && introFrameCount <= 300))
         {
@@ -281,8 +281,8 @@ public class GameIntro : MonoBehaviour
         else if (introFrameCount > 1370 && introFrameCount <= 1420)
         {
             //fadein sand marino background
-            dctSprite[755].SetVisibility(true);
-            dctSprite[755].SetBlend((introFrameCount - 1370) * 2);
+            dctSprite[SpriteCastNr.PortraitAlpha].SetVisibility(true);
+            dctSprite[SpriteCastNr.PortraitAlpha].SetBlend((introFrameCount - 1370) * 2);
 
             if (introFrameCount == 1420)
             {
@@ -305,7 +305,7 @@ public class GameIntro : MonoBehaviour
         else if (introFrameCount > 1420 && introFrameCount <= 1445)
         {
             //fadeout sand marino background
-            dctSprite[755].SetBlend(100 - (introFrameCount - 1420) * 4);
+            dctSprite[SpriteCastNr.PortraitAlpha].SetBlend(100 - (introFrameCount - 1420) * 4);
 
         }
         else if (introFrameCount > 1445 && introFrameCount <= 1520)
@@ -356,7 +356,7 @@ public class GameIntro : MonoBehaviour
         else if (introFrameCount > 1745 && introFrameCount <= 1770)
         {
             //blend inn + eternal screen
-            dctSprite[755].SetBlend((introFrameCount - 1745) * 4);
+            dctSprite[SpriteCastNr.PortraitAlpha].SetBlend((introFrameCount - 1745) * 4);
 
             if (introFrameCount == 1770)
             {
@@ -400,7 +400,7 @@ public class GameIntro : MonoBehaviour
 
             if (introFrameCount <= 1820)
             {
-                dctSprite[755].SetBlend(100 - (introFrameCount - 1770) * 2);
+                dctSprite[SpriteCastNr.PortraitAlpha].SetBlend(100 - (introFrameCount - 1770) * 2);
             }
 
             IntroItem item = dctIntroItems[1];
@@ -466,7 +466,7 @@ public class GameIntro : MonoBehaviour
 
             if (introFrameCount > 2420)
             {
-                dctSprite[755].SetBlend((introFrameCount - 2420) * 2);
+                dctSprite[SpriteCastNr.PortraitAlpha].SetBlend((introFrameCount - 2420) * 2);
             }
 
             if (introFrameCount == 2470)
@@ -533,7 +533,7 @@ public class GameIntro : MonoBehaviour
 
             if (introFrameCount <= 2470 + 50)
             {
-                dctSprite[755].SetBlend(100 - (introFrameCount - 2470) * 2);
+                dctSprite[SpriteCastNr.PortraitAlpha].SetBlend(100 - (introFrameCount - 2470) * 2);
             }
 
             IntroItem item = dctIntroItems[1];
@@ -610,7 +610,7 @@ public class GameIntro : MonoBehaviour
 
             if (introFrameCount > 3170 - 50)
             {
-                dctSprite[755].SetBlend((introFrameCount - 3120) * 2);
+                dctSprite[SpriteCastNr.PortraitAlpha].SetBlend((introFrameCount - 3120) * 2);
             }
 
             if (introFrameCount == 3170)
@@ -650,7 +650,7 @@ public class GameIntro : MonoBehaviour
 
             if (introFrameCount <= 3170 + 50)
             {
-                dctSprite[755].SetBlend(100 - (introFrameCount - 3170) * 2);
+                dctSprite[SpriteCastNr.PortraitAlpha].SetBlend(100 - (introFrameCount - 3170) * 2);
             }
 
             IntroItem item = dctIntroItems[1];
@@ -681,7 +681,7 @@ public class GameIntro : MonoBehaviour
 
             if (introFrameCount > 3870 - 50)
             {
-                dctSprite[755].SetBlend((introFrameCount - 3820) * 2);
+                dctSprite[SpriteCastNr.PortraitAlpha].SetBlend((introFrameCount - 3820) * 2);
             }
 
             if (introFrameCount == 3870)
@@ -724,7 +724,7 @@ public class GameIntro : MonoBehaviour
 
             if (introFrameCount <= 3870 + 50)
             {
-                dctSprite[755].SetBlend(100 - (introFrameCount - 3870) * 2);
+                dctSprite[SpriteCastNr.PortraitAlpha].SetBlend(100 - (introFrameCount - 3870) * 2);
             }
 
             dctSprite[6].SetMember(95 + (introFrameCount / 5) % 7);
@@ -733,7 +733,7 @@ public class GameIntro : MonoBehaviour
 
             if (introFrameCount > 4720 - 50)
             {
-                dctSprite[755].SetBlend((introFrameCount - 4670) * 2);
+                dctSprite[SpriteCastNr.PortraitAlpha].SetBlend((introFrameCount - 4670) * 2);
             }
 
             if (introFrameCount == 4720)
@@ -770,7 +770,7 @@ public class GameIntro : MonoBehaviour
         {
             if (introFrameCount <= 4720 + 50)
             {
-                dctSprite[755].SetBlend(100 - (introFrameCount - 4720) * 2);
+                dctSprite[SpriteCastNr.PortraitAlpha].SetBlend(100 - (introFrameCount - 4720) * 2);
             }
 
             IntroItem item = dctIntroItems[1];
@@ -836,7 +836,7 @@ public class GameIntro : MonoBehaviour
 
             if (introFrameCount > 4720 + 300)
             {
-                dctSprite[755].SetBlend((introFrameCount - 5020) * 2);
+                dctSprite[SpriteCastNr.PortraitAlpha].SetBlend((introFrameCount - 5020) * 2);
                 DirectorSound.setMusicLevel(255 - (introFrameCount - 5020) * 5.1);
             }
         }
