@@ -25,7 +25,7 @@ public class GameOver: MonoBehaviour {
         frameCount = -1;
         frameProgress = -1;
 
-        IList<int> lstSpriteNr = new List<int> { 755 };
+        IList<int> lstSpriteNr = new List<int> { ApprenticeCore.Constants.SpriteCastNr.PortraitAlpha };
         for (int i = 1; i <= 6; i++) {
             lstSpriteNr.Add(i);
         }
@@ -41,7 +41,7 @@ public class GameOver: MonoBehaviour {
         dctSprite[4].SetMember(157, 13);
         dctSprite[5].SetMember(150, 13);
         dctSprite[6].SetMember(152, 13);
-        dctSprite[755].SetMember(26, 1);
+        dctSprite[ApprenticeCore.Constants.SpriteCastNr.PortraitAlpha].SetMember(26, 1);
 
         dctSprite[1].SetLoc(192, 140);
         dctSprite[2].SetLoc(192, 140);
@@ -49,7 +49,7 @@ public class GameOver: MonoBehaviour {
         dctSprite[4].SetLoc(151, 77);
         dctSprite[5].SetLoc(148, 93);
         dctSprite[6].SetLoc(148, 106);
-        dctSprite[755].SetLoc(192, 140);
+        dctSprite[ApprenticeCore.Constants.SpriteCastNr.PortraitAlpha].SetLoc(192, 140);
 
         // Remove green background from corner/maze members
         for (int i = 2; i <= 5; i++) {
@@ -74,9 +74,9 @@ public class GameOver: MonoBehaviour {
                 this.dctSprite[i].SetVisibility(false);
             }
 
-            this.dctSprite[755].SetVisibility(true);
-            this.dctSprite[755].SetMember(26, 0);
-            this.dctSprite[755].SetBlend(100);
+            this.dctSprite[ApprenticeCore.Constants.SpriteCastNr.PortraitAlpha].SetVisibility(true);
+            this.dctSprite[ApprenticeCore.Constants.SpriteCastNr.PortraitAlpha].SetMember(26, 0);
+            this.dctSprite[ApprenticeCore.Constants.SpriteCastNr.PortraitAlpha].SetBlend(100);
             this.frameProgress++;
             this.frameCount++;
             ApprenticeCore.DirectorSound.playMusicNumber(120);
@@ -89,9 +89,9 @@ public class GameOver: MonoBehaviour {
             }
         } else if (0 < this.frameProgress && this.frameProgress <= 51) {
             if (this.frameProgress <= 50) {
-                this.dctSprite[755].SetBlend(100 - (this.frameProgress * 2));
+                this.dctSprite[ApprenticeCore.Constants.SpriteCastNr.PortraitAlpha].SetBlend(100 - (this.frameProgress * 2));
             } else {
-                this.dctSprite[755].SetVisibility(false);
+                this.dctSprite[ApprenticeCore.Constants.SpriteCastNr.PortraitAlpha].SetVisibility(false);
             }
         } else if (51 < frameProgress && frameProgress <= 90) {
             // Marvin walk to pos
@@ -205,10 +205,10 @@ public class GameOver: MonoBehaviour {
             // faster fading and sound
             if (900 < this.frameProgress && this.frameProgress <= 950) {
                 if (this.frameProgress == 901) {
-                    this.dctSprite[755].SetVisibility(true);
+                    this.dctSprite[ApprenticeCore.Constants.SpriteCastNr.PortraitAlpha].SetVisibility(true);
                 }
                 ApprenticeCore.DirectorSound.setMusicLevel(255 - (2.55 * (frameProgress - 900) * 2));
-                this.dctSprite[755].SetBlend((frameProgress - 900) * 2);
+                this.dctSprite[ApprenticeCore.Constants.SpriteCastNr.PortraitAlpha].SetBlend((frameProgress - 900) * 2);
             }
         } else if (frameProgress > 950) {
             sGoto = ApprenticeCore.Constants.Marker.HighScore;
@@ -223,9 +223,9 @@ public class GameOver: MonoBehaviour {
         // Skip on key press, start fade to black //
         if (this.skipFrameNr != -1) {
             if (0 < this.skipFrameNr && this.skipFrameNr <= 100) {
-                int blendNr = dctSprite[755].GetBlend();
-                dctSprite[755].SetBlend(System.Math.Max(this.skipFrameNr, blendNr));
-                dctSprite[755].SetVisibility(true);
+                int blendNr = dctSprite[ApprenticeCore.Constants.SpriteCastNr.PortraitAlpha].GetBlend();
+                dctSprite[ApprenticeCore.Constants.SpriteCastNr.PortraitAlpha].SetBlend(System.Math.Max(this.skipFrameNr, blendNr));
+                dctSprite[ApprenticeCore.Constants.SpriteCastNr.PortraitAlpha].SetVisibility(true);
                 ApprenticeCore.DirectorSound.setMusicLevel(255 - (2.55 * this.skipFrameNr));
                 this.skipFrameNr += 1;
             } else if (this.skipFrameNr > 100) {
