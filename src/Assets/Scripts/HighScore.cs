@@ -22,17 +22,17 @@ public class HighScore: MonoBehaviour {
         skipFrameNr = -1;
         frameCount = -1;
 
-        IList<int> lstSpriteNr = new List<int> { 1, 754, 755 };
+        IList<int> lstSpriteNr = new List<int> { 1, 754, ApprenticeCore.Constants.SpriteCastNr.PortraitAlpha };
         foreach (int spriteNr in lstSpriteNr) {
             GameObject g = ApprenticeCore.Functions.CreateGameObject(spriteNr);
             dctSprite.Add(spriteNr, new ApprenticeCore.DirectorObject(g, ""));
         }
 
         dctSprite[1].SetMember(26, 1);
-        dctSprite[755].SetMember(26, 1);
+        dctSprite[ApprenticeCore.Constants.SpriteCastNr.PortraitAlpha].SetMember(26, 1);
 
         dctSprite[1].SetLoc(192, 140);
-        dctSprite[755].SetLoc(192, 140);
+        dctSprite[ApprenticeCore.Constants.SpriteCastNr.PortraitAlpha].SetLoc(192, 140);
 
         dctSprite[754].SetShader("RemoveWhite");
 
