@@ -15,8 +15,8 @@ public class Initialize: MonoBehaviour {
 
 
         // frame1
-        GameObject g = ApprenticeCore.Functions.CreateGameObject(755);
-        dctSprite.Add(755, new ApprenticeCore.DirectorObject(g, ""));
+        GameObject g = ApprenticeCore.Functions.CreateGameObject(ApprenticeCore.Constants.SpriteCastNr.PortraitAlpha);
+        dctSprite.Add(ApprenticeCore.Constants.SpriteCastNr.PortraitAlpha, new ApprenticeCore.DirectorObject(g, ""));
 
         ApprenticeCore.DirectorSound.GameObject = new GameObject("Sound");
         ApprenticeCore.Functions.SetFrameTempo();
@@ -32,9 +32,9 @@ public class Initialize: MonoBehaviour {
 
         ApprenticeCore.Functions.ClearGlobals();
 
-        dctSprite[755].SetVisibility(true);
-        dctSprite[755].SetMember(26, 1);
-        dctSprite[755].SetBlend(100);
+        dctSprite[ApprenticeCore.Constants.SpriteCastNr.PortraitAlpha].SetVisibility(true);
+        dctSprite[ApprenticeCore.Constants.SpriteCastNr.PortraitAlpha].SetMember(26, 1);
+        dctSprite[ApprenticeCore.Constants.SpriteCastNr.PortraitAlpha].SetBlend(100);
 
         ApprenticeCore.Globals.scrollY = 0;
 
