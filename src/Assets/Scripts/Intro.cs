@@ -27,7 +27,7 @@ public  class IntroSequence : MonoBehaviour
 
         IList<int> lstObjects = new List<int>();
         lstObjects.Add(754);
-        lstObjects.Add(755);
+        lstObjects.Add(ApprenticeCore.Constants.SpriteCastNr.PortraitAlpha);
         for (int i = 1; i <= 20; i++)
         {
             lstObjects.Add(i);
@@ -69,9 +69,9 @@ public  class IntroSequence : MonoBehaviour
             {
                 dctSprite[i].SetVisibility(false);
             }
-            dctSprite[755].SetVisibility(true);
-            dctSprite[755].SetBlend(100);
-            dctSprite[755].SetMember(26, 1);
+            dctSprite[ApprenticeCore.Constants.SpriteCastNr.PortraitAlpha].SetVisibility(true);
+            dctSprite[ApprenticeCore.Constants.SpriteCastNr.PortraitAlpha].SetBlend(100);
+            dctSprite[ApprenticeCore.Constants.SpriteCastNr.PortraitAlpha].SetMember(26, 1);
             dctIntroItems = new Dictionary<int, IntroItem>();
         }
 
@@ -90,8 +90,8 @@ public  class IntroSequence : MonoBehaviour
         {
             if (skipFrameNr > 0 && skipFrameNr <= 100)
             {
-                int nBlend = dctSprite[755].GetBlend();
-                dctSprite[755].SetBlend(Math.Max(skipFrameNr * 2, nBlend));
+                int nBlend = dctSprite[ApprenticeCore.Constants.SpriteCastNr.PortraitAlpha].GetBlend();
+                dctSprite[ApprenticeCore.Constants.SpriteCastNr.PortraitAlpha].SetBlend(Math.Max(skipFrameNr * 2, nBlend));
                 DirectorSound.setMusicLevel(255 - 2.55 * skipFrameNr);
                 skipFrameNr++;
             }
@@ -189,7 +189,7 @@ public  class IntroSequence : MonoBehaviour
         {
             if (introFrameCount <= 50) //fade from white to transparent
             {
-                dctSprite[755].SetBlend(100 - introFrameCount * 2);
+                dctSprite[ApprenticeCore.Constants.SpriteCastNr.PortraitAlpha].SetBlend(100 - introFrameCount * 2);
             }
             dctSprite[2].SetMember(181 + (introFrameCount / 5 % 12), 0); //Panning Cadre
 
@@ -281,7 +281,7 @@ public  class IntroSequence : MonoBehaviour
             }
             if (introFrameCount >= 1675) //fade to white
             {
-                dctSprite[755].SetBlend(introFrameCount - 1675);
+                dctSprite[ApprenticeCore.Constants.SpriteCastNr.PortraitAlpha].SetBlend(introFrameCount - 1675);
             }
         }
         else if (introFrameCount == 1776)
@@ -386,7 +386,7 @@ public  class IntroSequence : MonoBehaviour
         {
             if (introFrameCount <= 1825) //fade from white
             {
-                dctSprite[755].SetBlend(100 - (introFrameCount - 1775) * 2);
+                dctSprite[ApprenticeCore.Constants.SpriteCastNr.PortraitAlpha].SetBlend(100 - (introFrameCount - 1775) * 2);
             }
 
             //advance Thermometer member
@@ -431,7 +431,7 @@ public  class IntroSequence : MonoBehaviour
 
             if (introFrameCount >= 2130)
             {
-                dctSprite[755].SetBlend(introFrameCount - 2130);
+                dctSprite[ApprenticeCore.Constants.SpriteCastNr.PortraitAlpha].SetBlend(introFrameCount - 2130);
                 DirectorSound.setMusicLevel(255 - 2.55 * (introFrameCount - 2130));
             }
         }
@@ -504,7 +504,7 @@ public  class IntroSequence : MonoBehaviour
         {
             if (introFrameCount <= 50) //fade from white
             {
-                dctSprite[755].SetBlend(100 - introFrameCount * 2);
+                dctSprite[ApprenticeCore.Constants.SpriteCastNr.PortraitAlpha].SetBlend(100 - introFrameCount * 2);
             }
             dctSprite[2].SetMember(266 + ((introFrameCount / 8) % 4), 0); //display window cleaner
             IntroItem ii = dctIntroItems[3];
@@ -650,7 +650,7 @@ public  class IntroSequence : MonoBehaviour
             }
             if (introFrameCount > 974)
             { //Fades to white
-                dctSprite[755].SetBlend((introFrameCount - 975) * 2);
+                dctSprite[ApprenticeCore.Constants.SpriteCastNr.PortraitAlpha].SetBlend((introFrameCount - 975) * 2);
             }
         }
         else if (introFrameCount == 1026)
@@ -677,7 +677,7 @@ public  class IntroSequence : MonoBehaviour
         {
             if (introFrameCount <= 1126) //fade from white
             {
-                dctSprite[755].SetBlend(100 - (introFrameCount - 1026));
+                dctSprite[ApprenticeCore.Constants.SpriteCastNr.PortraitAlpha].SetBlend(100 - (introFrameCount - 1026));
             }
             dctSprite[2].SetMember(266 + (introFrameCount / 8) % 4, 0); //Cleaner swinging
             if (introFrameCount > 1026 && introFrameCount <= 1225)
@@ -694,7 +694,7 @@ public  class IntroSequence : MonoBehaviour
             }
             if (introFrameCount > 1425) //Fade to white
             {
-                dctSprite[755].SetBlend((introFrameCount - 1425) * 2);
+                dctSprite[ApprenticeCore.Constants.SpriteCastNr.PortraitAlpha].SetBlend((introFrameCount - 1425) * 2);
             }
         }
 
@@ -722,7 +722,7 @@ public  class IntroSequence : MonoBehaviour
         {
             if (introFrameCount <= 1526) //fade from white
             {
-                dctSprite[755].SetBlend(100 - (introFrameCount - 1476) * 2);
+                dctSprite[ApprenticeCore.Constants.SpriteCastNr.PortraitAlpha].SetBlend(100 - (introFrameCount - 1476) * 2);
             }
             dctSprite[2].SetMember(266 + ((introFrameCount / 8) % 4), 0); //Cleaner swinging
             if (introFrameCount > 1476 && introFrameCount <= 1675)
@@ -838,7 +838,7 @@ public  class IntroSequence : MonoBehaviour
             }
             if (introFrameCount >= 2075) //fade to white and volume level decrease
             {
-                dctSprite[755].SetBlend(introFrameCount - 2075);
+                dctSprite[ApprenticeCore.Constants.SpriteCastNr.PortraitAlpha].SetBlend(introFrameCount - 2075);
                 DirectorSound.setMusicLevel(255 - 2.55 * (introFrameCount - 2075));
             }
         }
