@@ -31,7 +31,7 @@ public class MainMenu : MonoBehaviour
         skipFrameNr = -1;
         introFrameCount = 0;
 
-        IList<int> membersToDisplay = new List<int> { 754, 755 };
+        IList<int> membersToDisplay = new List<int> { 754, ApprenticeCore.Constants.SpriteCastNr.PortraitAlpha };
         IList<int> membersToShowBlack = new List<int> { 5, 7, 10, 17 }; // Members of film 'TIT' to display black
         for (int i = 1; i <= 20; i++)
         {
@@ -69,7 +69,7 @@ public class MainMenu : MonoBehaviour
         dctSprite[19].SetMember(36, 15);
         dctSprite[20].SetMember(41, 15);
         dctSprite[754].SetMember(30, 1);
-        dctSprite[755].SetMember(26, 1);
+        dctSprite[ApprenticeCore.Constants.SpriteCastNr.PortraitAlpha].SetMember(26, 1);
 
         dctSprite[1].SetLoc(192, 140);
         dctSprite[2].SetLoc(223, 145);
@@ -88,7 +88,7 @@ public class MainMenu : MonoBehaviour
         dctSprite[19].SetLoc(98, 147);
         dctSprite[20].SetLoc(153, 149);
         dctSprite[754].SetLoc(192, 140);
-        dctSprite[755].SetLoc(192, 140);
+        dctSprite[ApprenticeCore.Constants.SpriteCastNr.PortraitAlpha].SetLoc(192, 140);
 
         dctSprite[754].SetShader("RemoveWhite");
 
@@ -539,11 +539,11 @@ public class MainMenu : MonoBehaviour
                 dctSprite[1].SetMember(2, 0);
             }
 
-            dctSprite[755].SetBlend(100 - (menuGlobal.FrameCount * 2));
+            dctSprite[ApprenticeCore.Constants.SpriteCastNr.PortraitAlpha].SetBlend(100 - (menuGlobal.FrameCount * 2));
         }
         else if (menuGlobal.FrameCount > 300 && menuGlobal.FrameCount <= 350)
         {
-            dctSprite[755].SetBlend((menuGlobal.FrameCount - 300) * 2);
+            dctSprite[ApprenticeCore.Constants.SpriteCastNr.PortraitAlpha].SetBlend((menuGlobal.FrameCount - 300) * 2);
 
             // Show menu main screen
             if (menuGlobal.FrameCount == 350)
@@ -570,7 +570,7 @@ public class MainMenu : MonoBehaviour
         }
         else if (menuGlobal.FrameCount > 350 && menuGlobal.FrameCount <= 400)
         {
-            dctSprite[755].SetBlend(100 - ((menuGlobal.FrameCount - 350) * 2));
+            dctSprite[ApprenticeCore.Constants.SpriteCastNr.PortraitAlpha].SetBlend(100 - ((menuGlobal.FrameCount - 350) * 2));
         }
 
         // Skip start screen
@@ -589,8 +589,8 @@ public class MainMenu : MonoBehaviour
             {
                 if (skipFrameNr > 0 && skipFrameNr <= 50)
                 {
-                    int lastBlend = dctSprite[755].GetBlend();
-                    dctSprite[755].SetBlend(Math.Max((skipFrameNr * 2), lastBlend));
+                    int lastBlend = dctSprite[ApprenticeCore.Constants.SpriteCastNr.PortraitAlpha].GetBlend();
+                    dctSprite[ApprenticeCore.Constants.SpriteCastNr.PortraitAlpha].SetBlend(Math.Max((skipFrameNr * 2), lastBlend));
                     skipFrameNr++;
                 }
                 else if (skipFrameNr > 50)
@@ -749,7 +749,7 @@ public class MainMenu : MonoBehaviour
     {
         if (menuGlobal.FrameCount < 700)
         {
-            dctSprite[755].SetBlend((menuGlobal.FrameCount - 650) * 2);
+            dctSprite[ApprenticeCore.Constants.SpriteCastNr.PortraitAlpha].SetBlend((menuGlobal.FrameCount - 650) * 2);
         }
         else
         {
@@ -763,7 +763,7 @@ public class MainMenu : MonoBehaviour
         // Exit game
         if (menuGlobal.FrameCount < 800)
         {
-            dctSprite[755].SetBlend((menuGlobal.FrameCount - 750) * 2);
+            dctSprite[ApprenticeCore.Constants.SpriteCastNr.PortraitAlpha].SetBlend((menuGlobal.FrameCount - 750) * 2);
         }
         else
         {
