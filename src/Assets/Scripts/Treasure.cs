@@ -49,7 +49,7 @@ public class Treasure : MonoBehaviour {
 		nrAngelPoints = 4795;
 
 		// create sprites
-		IList<int> lstSprites = new List<int>() { 754, 755 };
+		IList<int> lstSprites = new List<int>() { 754, Constants.SpriteCastNr.PortraitAlpha };
 		for (int i = 1; i <= 18; i++)
 		{
 			lstSprites.Add(i);
@@ -93,7 +93,7 @@ public class Treasure : MonoBehaviour {
 			dctSprite[i].SetMember(1, Globals.LDtower + 1);
 		}
 		dctSprite[754].SetMember(30, 1); // coinsBonus.bmp
-		dctSprite[755].SetMember(26, 1); // coinsBonus.bmp
+		dctSprite[Constants.SpriteCastNr.PortraitAlpha].SetMember(26, 1); // coinsBonus.bmp
 
 		// set loc
 		// * bg
@@ -138,7 +138,7 @@ public class Treasure : MonoBehaviour {
 			dctSprite[i].SetLoc(192, 140);
 		}
 		dctSprite[754].SetLoc(192, 140);
-		dctSprite[755].SetLoc(192, 140);
+		dctSprite[Constants.SpriteCastNr.PortraitAlpha].SetLoc(192, 140);
 
 		// set shader
 		for (int i = 3; i <= 18; i++)
@@ -201,9 +201,9 @@ public class Treasure : MonoBehaviour {
 			}
 			dctSprite[18].SetVisibility(false);
 			// - show game
-			dctSprite[755].SetVisibility(true);
-			dctSprite[755].SetMember(26, 0);
-			dctSprite[755].SetBlend(100);
+			dctSprite[Constants.SpriteCastNr.PortraitAlpha].SetVisibility(true);
+			dctSprite[Constants.SpriteCastNr.PortraitAlpha].SetMember(26, 0);
+			dctSprite[Constants.SpriteCastNr.PortraitAlpha].SetBlend(100);
 
 			// - mobile
 			for (int i = 21; i <= 50; i++)
@@ -220,9 +220,9 @@ public class Treasure : MonoBehaviour {
 
 			// fade out the game
 			if (frameCount < 25)
-				dctSprite[755].SetBlend(100 - frameCount * 4);
+				dctSprite[Constants.SpriteCastNr.PortraitAlpha].SetBlend(100 - frameCount * 4);
 			else
-				dctSprite[755].SetVisibility(false);
+				dctSprite[Constants.SpriteCastNr.PortraitAlpha].SetVisibility(false);
 
 		}
 		else if (frameCount > 25 && frameCount <= 75)
@@ -412,10 +412,10 @@ public class Treasure : MonoBehaviour {
 			// meanwhile in the game - fade in game
 			if (frameCount == 96)
 			{
-				dctSprite[755].SetVisibility(true);
-				dctSprite[755].SetMember(26, 0);
+				dctSprite[Constants.SpriteCastNr.PortraitAlpha].SetVisibility(true);
+				dctSprite[Constants.SpriteCastNr.PortraitAlpha].SetMember(26, 0);
 			}
-			dctSprite[755].SetBlend((frameCount - 95) * 2);
+			dctSprite[Constants.SpriteCastNr.PortraitAlpha].SetBlend((frameCount - 95) * 2);
 
 			// meanwhile in the music - fade out trumpet
 			DirectorSound.setMusicLevel(255 - ((frameCount - 95) * 2) * 2.55m);
