@@ -459,7 +459,7 @@ namespace FileExtractor
 			int destinationOffset = Math.Max(0, imgResize.Left) + result.Width * Math.Max(0, imgResize.Top);
 			
 			for (i = Math.Max(0, -imgResize.Top); i < spriteInfo.Height + Math.Min(0, imgResize.Bottom); i++) {
-				Buffer.BlockCopy(spriteInfo.Data, (int)s, result.Data, (int)destinationOffset, w);
+				Buffer.BlockCopy(spriteInfo.Data, s, result.Data, destinationOffset, w);
 				destinationOffset += width;
 				s += spriteInfo.Width;
 			}
