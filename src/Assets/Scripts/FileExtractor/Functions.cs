@@ -273,8 +273,7 @@ namespace FileExtractor
 		
 		public static Sector GetSector(string fileIn, int sectorNr, ref IList<string> lstErrors) {
 			byte[] sectorData = ReadFromDisc(fileIn, sectorNr, 1, ref lstErrors);
-			IList<Sector> sectors = Parser.DataBlockToSectors(sectorData);
-			return sectors[0];
+			return Parser.DataBlockToSectors(sectorData)[0];
 		}
 
 		public static IList<Asset> ExtractAssets(string fileIn, byte[] fileData, string fileName, byte[] fileData2, ref IList<string> lstErrors) {
