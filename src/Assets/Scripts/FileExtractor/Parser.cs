@@ -93,12 +93,12 @@ namespace FileExtractor
 
         public static DateTime ArrayToDate6(byte[] arr)
         {
-            Int32 y = 1900 + (byte) arr[0];
-            Int32 mm = (byte) arr[1];
-            Int32 dd = (byte) arr[2];
-            Int32 hh = (byte) arr[3];
-            Int32 min = (byte) arr[4];
-            Int32 ss = (byte) arr[5];
+            Int32 y = 1900 + arr[0];
+            Int32 mm = arr[1];
+            Int32 dd = arr[2];
+            Int32 hh = arr[3];
+            Int32 min = arr[4];
+            Int32 ss = arr[5];
 
             var dd2 = new DateTime(y, mm, dd, hh, min, ss);
 
