@@ -80,14 +80,11 @@ namespace FileExtractor
 
             try
             {
-                var dd2 = new DateTime(y, mm, dd, hh, min, ss, sss);
-
-                return dd2;
+                return new DateTime(y, mm, dd, hh, min, ss, sss);
             }
             catch
             {
-                var dd2 = new DateTime(0);
-                return dd2;
+                return new DateTime(0);
             }
         }
 
@@ -100,9 +97,7 @@ namespace FileExtractor
             Int32 min = arr[4];
             Int32 ss = arr[5];
 
-            var dd2 = new DateTime(y, mm, dd, hh, min, ss);
-
-            return dd2;
+            return new DateTime(y, mm, dd, hh, min, ss);
         }
 
         #endregion
@@ -398,10 +393,8 @@ namespace FileExtractor
             var numberOfSectors = ParseInteger(items[8]);
             var fileSize = ParseInteger(items[9]);
 
-            var result = string.Format("_f{0}_c{1}_bps{2}_sf{3,3:##.#}_ch{4}",
+            return string.Format("_f{0}_c{1}_bps{2}_sf{3,3:##.#}_ch{4}",
                 numberOfSectors, fileSize, bitsPerSample, sampleFrequency, channels);
-
-            return result;
         }
 
         #endregion
