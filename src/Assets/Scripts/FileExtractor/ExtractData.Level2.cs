@@ -10,12 +10,12 @@ namespace FileExtractor
       fileData = Functions.GetSectorsData(fileData);
       fileData2 = Functions.GetSectorsData(fileData2);
       int offset1 = Parser.ArrayToInt(Functions.GetNBytes(fileData, 0, 2));
-      IList<IList<int>> list1 = (IList<IList<int>>) new List<IList<int>>();
+      IList<IList<int>> list1 = new List<IList<int>>();
       int offset2 = 2048;
       for (int index = 0; index < offset1; ++index)
       {
         int length = Parser.ArrayToInt(Functions.GetNBytes(fileData, index * 4 + 2, 4));
-        IList<int> objList = (IList<int>) new List<int>();
+        IList<int> objList = new List<int>();
         objList.Add(offset2);
         objList.Add(length);
         list1.Add(objList);
@@ -24,12 +24,12 @@ namespace FileExtractor
         offset2 += length;
       }
       int count2 = Parser.ArrayToInt(Functions.GetNBytes(fileData2, 0, 2));
-      IList<IList<int>> list2 = (IList<IList<int>>) new List<IList<int>>();
+      IList<IList<int>> list2 = new List<IList<int>>();
       int num = 2048;
       for (int index = 0; index < count2; ++index)
       {
         int length = Parser.ArrayToInt(Functions.GetNBytes(fileData2, index * 4 + 2, 4));
-        IList<int> objList = (IList<int>) new List<int>();
+        IList<int> objList = new List<int>();
         objList.Add(num);
         objList.Add(length);
         list2.Add(objList);
@@ -169,7 +169,7 @@ namespace FileExtractor
       byte[] nbytes53 = Functions.GetNBytes(fileData, list1[4][0], list1[4][1]);
       int index3 = 176780;
       byte[] nbytes54 = Functions.GetNBytes(fileData2, list2[3][0] + index3, list2[3][1] - index3);
-      IList<bool> objList1 = (IList<bool>) new List<bool>();
+      IList<bool> objList1 = new List<bool>();
       for (int index4 = 0; index4 <= 2000; ++index4)
         objList1.Add(false);
       foreach (int index4 in new List<int>()
@@ -187,7 +187,7 @@ namespace FileExtractor
         19
       })
         objList1[index4] = true;
-      IList<bool> objList2 = (IList<bool>) new List<bool>();
+      IList<bool> objList2 = new List<bool>();
       for (int index4 = 0; index4 <= 2000; ++index4)
         objList2.Add(false);
       foreach (int index4 in new List<int>()
@@ -201,10 +201,10 @@ namespace FileExtractor
         13
       })
         objList2[index4] = true;
-      IList<bool> objList3 = (IList<bool>) new List<bool>();
+      IList<bool> objList3 = new List<bool>();
       for (int index4 = 0; index4 <= 2000; ++index4)
         objList3.Add(false);
-      IList<int> intList1 = (IList<int>) new List<int>()
+      IList<int> intList1 = new List<int>()
       {
         12,
         20,
@@ -220,9 +220,9 @@ namespace FileExtractor
         intList1.Add(index4);
       for (int index4 = 71; index4 <= 81; index4 += 2)
         intList1.Add(index4);
-      foreach (int index4 in (IEnumerable<int>) intList1)
+      foreach (int index4 in intList1)
         objList3[index4] = true;
-      IList<bool> objList4 = (IList<bool>) new List<bool>();
+      IList<bool> objList4 = new List<bool>();
       for (int index4 = 0; index4 <= 20; ++index4)
         objList4.Add(false);
       foreach (int index4 in new List<int>()
@@ -230,15 +230,15 @@ namespace FileExtractor
         20
       })
         objList4[index4] = true;
-      IList<bool> objList5 = (IList<bool>) new List<bool>();
+      IList<bool> objList5 = new List<bool>();
       for (int index4 = 0; index4 <= 20; ++index4)
         objList5.Add(false);
-      IList<int> intList2 = (IList<int>) new List<int>();
+      IList<int> intList2 = new List<int>();
       for (int index4 = 0; index4 <= 11; ++index4)
         intList2.Add(index4);
-      foreach (int index4 in (IEnumerable<int>) intList2)
+      foreach (int index4 in intList2)
         objList5[index4] = true;
-      IList<bool> objList6 = (IList<bool>) new List<bool>();
+      IList<bool> objList6 = new List<bool>();
       for (int index4 = 0; index4 <= 50; ++index4)
         objList6.Add(false);
       foreach (int index4 in new List<int>()
@@ -251,10 +251,10 @@ namespace FileExtractor
         47
       })
         objList6[index4] = true;
-      IList<bool> objList7 = (IList<bool>) new List<bool>();
+      IList<bool> objList7 = new List<bool>();
       for (int index4 = 0; index4 <= 150; ++index4)
         objList7.Add(false);
-      IList<int> intList3 = (IList<int>) new List<int>()
+      IList<int> intList3 = new List<int>()
       {
         0,
         7,
@@ -277,12 +277,12 @@ namespace FileExtractor
         intList3.Add(index4);
       for (int index4 = 65; index4 <= 87; index4 += 2)
         intList3.Add(index4);
-      foreach (int index4 in (IEnumerable<int>) intList3)
+      foreach (int index4 in intList3)
         objList7[index4] = true;
-      IList<bool> objList8 = (IList<bool>) new List<bool>();
+      IList<bool> objList8 = new List<bool>();
       for (int index4 = 0; index4 <= 200; ++index4)
         objList8.Add(false);
-      IList<int> intList4 = (IList<int>) new List<int>()
+      IList<int> intList4 = new List<int>()
       {
         21,
         23,
@@ -298,28 +298,28 @@ namespace FileExtractor
         intList4.Add(index4);
       for (int index4 = 39; index4 <= 200; ++index4)
         intList4.Add(index4);
-      foreach (int index4 in (IEnumerable<int>) intList4)
+      foreach (int index4 in intList4)
         objList8[index4] = true;
-      IList<SpriteConcatenationData> objList9 = (IList<SpriteConcatenationData>) new List<SpriteConcatenationData>();
+      IList<SpriteConcatenationData> objList9 = new List<SpriteConcatenationData>();
       SpriteConcatenationData concatenationData1 = new SpriteConcatenationData();
       concatenationData1.Mode = 'V';
       for (int index4 = 0; index4 <= 500; ++index4)
       {
         concatenationData1.LstNrSprites.Add(4);
-        concatenationData1.LstDimensions.Add((IList<int>) new List<int>()
+        concatenationData1.LstDimensions.Add(new List<int>()
         {
           20,
           20
         });
       }
       objList9.Add(concatenationData1);
-      IList<SpriteConcatenationData> objList10 = (IList<SpriteConcatenationData>) new List<SpriteConcatenationData>();
+      IList<SpriteConcatenationData> objList10 = new List<SpriteConcatenationData>();
       SpriteConcatenationData concatenationData2 = new SpriteConcatenationData();
       concatenationData2.Mode = 'V';
       for (int index4 = 0; index4 <= 0; ++index4)
       {
         concatenationData2.LstNrSprites.Add(2);
-        concatenationData2.LstDimensions.Add((IList<int>) new List<int>()
+        concatenationData2.LstDimensions.Add(new List<int>()
         {
           30,
           60
@@ -329,69 +329,69 @@ namespace FileExtractor
       for (int index4 = 1; index4 <= 25; ++index4)
       {
         concatenationData2.LstNrSprites.Add(1);
-        concatenationData2.LstDimensions.Add((IList<int>) new List<int>()
+        concatenationData2.LstDimensions.Add(new List<int>()
         {
           -1,
           -1
         });
       }
       objList10.Add(concatenationData2);
-      IList<SpriteConcatenationData> objList11 = (IList<SpriteConcatenationData>) new List<SpriteConcatenationData>();
+      IList<SpriteConcatenationData> objList11 = new List<SpriteConcatenationData>();
       SpriteConcatenationData concatenationData3 = new SpriteConcatenationData();
       concatenationData3.Mode = 'V';
       for (int index4 = 0; index4 <= 19; ++index4)
       {
         concatenationData3.LstNrSprites.Add(2);
-        concatenationData3.LstDimensions.Add((IList<int>) new List<int>()
+        concatenationData3.LstDimensions.Add(new List<int>()
         {
           33,
           60
         });
       }
       objList11.Add(concatenationData3);
-      IList<int> intList5 = (IList<int>) new List<int>();
+      IList<int> intList5 = new List<int>();
       for (int index4 = 0; index4 <= 1025; ++index4)
         intList5.Add(1);
-      IList<int> intList6 = (IList<int>) new List<int>();
+      IList<int> intList6 = new List<int>();
       for (int index4 = 0; index4 <= 10; ++index4)
         intList6.Add(0);
-      IList<int> intList7 = (IList<int>) new List<int>();
+      IList<int> intList7 = new List<int>();
       for (int index4 = 0; index4 <= 10; ++index4)
         intList7.Add(0);
-      IList<int> intList8 = (IList<int>) new List<int>();
+      IList<int> intList8 = new List<int>();
       for (int index4 = 0; index4 <= 10; ++index4)
         intList8.Add(0);
-      IList<int> intList9 = (IList<int>) new List<int>();
+      IList<int> intList9 = new List<int>();
       for (int index4 = 0; index4 <= 20; ++index4)
         intList9.Add(0);
-      IList<int> intList10 = (IList<int>) new List<int>();
+      IList<int> intList10 = new List<int>();
       for (int index4 = 0; index4 <= 90; ++index4)
         intList10.Add(0);
-      IList<int> intList11 = (IList<int>) new List<int>();
+      IList<int> intList11 = new List<int>();
       for (int index4 = 0; index4 <= 10; ++index4)
         intList11.Add(0);
-      IList<int> intList12 = (IList<int>) new List<int>();
+      IList<int> intList12 = new List<int>();
       for (int index4 = 0; index4 <= 10; ++index4)
         intList12.Add(0);
-      IList<int> intList13 = (IList<int>) new List<int>();
+      IList<int> intList13 = new List<int>();
       for (int index4 = 0; index4 <= 20; ++index4)
         intList13.Add(0);
-      IList<int> intList14 = (IList<int>) new List<int>();
+      IList<int> intList14 = new List<int>();
       for (int index4 = 0; index4 <= 10; ++index4)
         intList14.Add(0);
-      IList<int> intList15 = (IList<int>) new List<int>();
+      IList<int> intList15 = new List<int>();
       for (int index4 = 0; index4 <= 50; ++index4)
         intList15.Add(0);
-      IList<int> intList16 = (IList<int>) new List<int>();
+      IList<int> intList16 = new List<int>();
       for (int index4 = 0; index4 <= 20; ++index4)
         intList16.Add(0);
-      IList<int> intList17 = (IList<int>) new List<int>();
+      IList<int> intList17 = new List<int>();
       for (int index4 = 0; index4 <= 120; ++index4)
         intList17.Add(0);
-      IList<int> intList18 = (IList<int>) new List<int>();
+      IList<int> intList18 = new List<int>();
       for (int index4 = 0; index4 <= 10; ++index4)
         intList18.Add(0);
-      IList<ImgResize> lstResizes1 = (IList<ImgResize>) new List<ImgResize>();
+      IList<ImgResize> lstResizes1 = new List<ImgResize>();
       for (int index4 = 0; index4 <= 1; ++index4)
         lstResizes1.Add(new ImgResize());
       lstResizes1.Add(new ImgResize(0, 1, 0, 0));
@@ -401,7 +401,7 @@ namespace FileExtractor
       lstResizes1.Add(new ImgResize(0, 0, 5, 0));
       lstResizes1.Add(new ImgResize(0, 0, 2, 0));
       lstResizes1.Add(new ImgResize());
-      IList<ImgResize> lstResizes2 = (IList<ImgResize>) new List<ImgResize>();
+      IList<ImgResize> lstResizes2 = new List<ImgResize>();
       lstResizes2.Add(new ImgResize());
       lstResizes2.Add(new ImgResize(0, 0, 2, 0));
       lstResizes2.Add(new ImgResize(0, 0, 5, 0));
@@ -409,7 +409,7 @@ namespace FileExtractor
       lstResizes2.Add(new ImgResize(0, 0, 5, 0));
       lstResizes2.Add(new ImgResize(0, 0, 2, 0));
       lstResizes2.Add(new ImgResize());
-      IList<ImgResize> lstResizes3 = (IList<ImgResize>) new List<ImgResize>();
+      IList<ImgResize> lstResizes3 = new List<ImgResize>();
       lstResizes3.Add(new ImgResize(0, 0, 1, 0));
       lstResizes3.Add(new ImgResize());
       lstResizes3.Add(new ImgResize());
@@ -428,7 +428,7 @@ namespace FileExtractor
       lstResizes3.Add(new ImgResize(0, 0, 1, 0));
       lstResizes3.Add(new ImgResize());
       lstResizes3.Add(new ImgResize());
-      IList<ImgResize> lstResizes4 = (IList<ImgResize>) new List<ImgResize>();
+      IList<ImgResize> lstResizes4 = new List<ImgResize>();
       lstResizes4.Add(new ImgResize());
       lstResizes4.Add(new ImgResize(0, 1, 0, 0));
       lstResizes4.Add(new ImgResize(0, 3, 0, 0));
@@ -516,7 +516,7 @@ namespace FileExtractor
       lstResizes4.Add(new ImgResize());
       lstResizes4.Add(new ImgResize());
       lstResizes4.Add(new ImgResize());
-      IList<ImgResize> lstResizes5 = (IList<ImgResize>) new List<ImgResize>();
+      IList<ImgResize> lstResizes5 = new List<ImgResize>();
       lstResizes5.Add(new ImgResize(0, 5, 0, 0));
       lstResizes5.Add(new ImgResize(0, 4, 0, 0));
       lstResizes5.Add(new ImgResize(0, 3, 0, 0));
@@ -527,7 +527,7 @@ namespace FileExtractor
       lstResizes5.Add(new ImgResize());
       lstResizes5.Add(new ImgResize());
       lstResizes5.Add(new ImgResize());
-      IList<ImgResize> lstResizes6 = (IList<ImgResize>) new List<ImgResize>();
+      IList<ImgResize> lstResizes6 = new List<ImgResize>();
       lstResizes6.Add(new ImgResize(0, 5, 0, 0));
       lstResizes6.Add(new ImgResize(0, 4, 0, 0));
       lstResizes6.Add(new ImgResize(0, 3, 2, 0));
@@ -538,13 +538,13 @@ namespace FileExtractor
       lstResizes6.Add(new ImgResize(0, 0, 3, 0));
       lstResizes6.Add(new ImgResize(0, 0, 6, 0));
       lstResizes6.Add(new ImgResize(0, 0, 6, 0));
-      IList<ImgResize> lstResizes7 = (IList<ImgResize>) new List<ImgResize>();
+      IList<ImgResize> lstResizes7 = new List<ImgResize>();
       lstResizes7.Add(new ImgResize(0, 2, 0, 0));
       lstResizes7.Add(new ImgResize(0, 1, 0, 0));
       lstResizes7.Add(new ImgResize());
       lstResizes7.Add(new ImgResize());
       lstResizes7.Add(new ImgResize());
-      IList<ImgResize> lstResizes8 = (IList<ImgResize>) new List<ImgResize>();
+      IList<ImgResize> lstResizes8 = new List<ImgResize>();
       lstResizes8.Add(new ImgResize());
       lstResizes8.Add(new ImgResize());
       lstResizes8.Add(new ImgResize(0, 1, 0, 0));
@@ -587,7 +587,7 @@ namespace FileExtractor
       lstResizes8.Add(new ImgResize(0, 3, 2, 0));
       lstResizes8.Add(new ImgResize(0, 3, 1, 0));
       lstResizes8.Add(new ImgResize(0, 3, 0, 0));
-      IList<ImgResize> lstResizes9 = (IList<ImgResize>) new List<ImgResize>()
+      IList<ImgResize> lstResizes9 = new List<ImgResize>()
       {
         new ImgResize(),
         new ImgResize(0, 0, 2, 0),
@@ -606,7 +606,7 @@ namespace FileExtractor
         new ImgResize(0, 4, 2, 0),
         new ImgResize(0, 5, 2, 0)
       };
-      IList<ImgResize> lstResizes10 = (IList<ImgResize>) new List<ImgResize>();
+      IList<ImgResize> lstResizes10 = new List<ImgResize>();
       lstResizes10.Add(new ImgResize(0, 4, 0, 0));
       lstResizes10.Add(new ImgResize(0, 3, 1, 0));
       lstResizes10.Add(new ImgResize(0, 2, 2, 0));
@@ -721,7 +721,7 @@ namespace FileExtractor
       lstResizes10.Add(new ImgResize());
       lstResizes10.Add(new ImgResize());
       lstResizes10.Add(new ImgResize());
-      IList<ImgResize> lstResizes11 = (IList<ImgResize>) new List<ImgResize>();
+      IList<ImgResize> lstResizes11 = new List<ImgResize>();
       lstResizes11.Add(new ImgResize(0, 5, 6, 0));
       lstResizes11.Add(new ImgResize(0, 4, 5, 0));
       lstResizes11.Add(new ImgResize(0, 3, 3, 0));
@@ -743,12 +743,12 @@ namespace FileExtractor
       OptionalActions CurrentActions4 = new OptionalActions(objList11, objList4);
       OptionalActions currentActions4 = new OptionalActions(objList5, lstResizes7);
       OptionalActions CurrentActions5 = new OptionalActions(objList6, lstResizes8);
-      OptionalActions optionalActions1 = new OptionalActions((IList<ImgResize>) lstResizes9);
+      OptionalActions optionalActions1 = new OptionalActions(lstResizes9);
       OptionalActions currentActions5 = new OptionalActions(objList7, lstResizes10);
       currentActions5.SludgerData = new SludgerData(14, 6, 7, 8, 9, 10, 11, 12, 13);
       OptionalActions CurrentActions6 = new OptionalActions(objList8, lstResizes11);
       Dictionary<int, IList<ActiveColor>> dctLstActiveColors1 = new Dictionary<int, IList<ActiveColor>>();
-      IList<ActiveColor> objList12 = (IList<ActiveColor>) new List<ActiveColor>()
+      IList<ActiveColor> objList12 = new List<ActiveColor>()
       {
         new ActiveColor(125, new List<int>()
         {
@@ -771,7 +771,7 @@ namespace FileExtractor
         })
       };
       dctLstActiveColors1.Add(712, objList12);
-      IList<ActiveColor> objList13 = (IList<ActiveColor>) new List<ActiveColor>()
+      IList<ActiveColor> objList13 = new List<ActiveColor>()
       {
         new ActiveColor(126, new List<int>()
         {
@@ -850,7 +850,7 @@ namespace FileExtractor
       Sprite sprite39 = Decode.CLUT(nbytes50, 20, 0, empty1[1]);
       Sprite sprite40 = Decode.CLUT(nbytes55, 20, 0, empty1[1]);
       IList<Asset> objList28 = Decode.CompressedSound(nbytes53, "sfx4 - {0}.wav");
-      IList<Asset> objList29 = (IList<Asset>) new List<Asset>();
+      IList<Asset> objList29 = new List<Asset>();
       objList29.Add(new Asset("img1_1.bmp", sprite1));
       objList29.Add(new Asset("img2_1.bmp", sprite2));
       objList29.Add(new Asset("img2_2.bmp", sprite3));
@@ -866,17 +866,17 @@ namespace FileExtractor
       objList29.Add(new Asset("img2_15.bmp", sprite13));
       objList29.Add(new Asset("img2_16.bmp", sprite14));
       objList29.Add(new Asset("img2_17.bmp", sprite15));
-      foreach (Asset asset in (IEnumerable<Asset>) objList14)
+      foreach (Asset asset in objList14)
         objList29.Add(asset);
-      foreach (Asset asset in (IEnumerable<Asset>) objList15)
+      foreach (Asset asset in objList15)
         objList29.Add(asset);
-      foreach (Asset asset in (IEnumerable<Asset>) objList16)
+      foreach (Asset asset in objList16)
         objList29.Add(asset);
-      foreach (Asset asset in (IEnumerable<Asset>) objList17)
+      foreach (Asset asset in objList17)
         objList29.Add(asset);
-      foreach (Asset asset in (IEnumerable<Asset>) objList18)
+      foreach (Asset asset in objList18)
         objList29.Add(asset);
-      foreach (Asset asset in (IEnumerable<Asset>) objList19)
+      foreach (Asset asset in objList19)
         objList29.Add(asset);
       objList29.Add(new Asset("img3_1.bmp", sprite16));
       objList29.Add(new Asset("img3_2.bmp", sprite17));
@@ -903,23 +903,23 @@ namespace FileExtractor
       objList29.Add(new Asset("img3_23.bmp", sprite38));
       objList29.Add(new Asset("img3_24.bmp", sprite39));
       objList29.Add(new Asset("img3_25.bmp", sprite40));
-      foreach (Asset asset in (IEnumerable<Asset>) objList20)
+      foreach (Asset asset in objList20)
         objList29.Add(asset);
-      foreach (Asset asset in (IEnumerable<Asset>) objList21)
+      foreach (Asset asset in objList21)
         objList29.Add(asset);
-      foreach (Asset asset in (IEnumerable<Asset>) objList22)
+      foreach (Asset asset in objList22)
         objList29.Add(asset);
-      foreach (Asset asset in (IEnumerable<Asset>) objList23)
+      foreach (Asset asset in objList23)
         objList29.Add(asset);
-      foreach (Asset asset in (IEnumerable<Asset>) objList24)
+      foreach (Asset asset in objList24)
         objList29.Add(asset);
-      foreach (Asset asset in (IEnumerable<Asset>) objList25)
+      foreach (Asset asset in objList25)
         objList29.Add(asset);
-      foreach (Asset asset in (IEnumerable<Asset>) objList26)
+      foreach (Asset asset in objList26)
         objList29.Add(asset);
-      foreach (Asset asset in (IEnumerable<Asset>) objList28)
+      foreach (Asset asset in objList28)
         objList29.Add(asset);
-      foreach (Asset asset in (IEnumerable<Asset>) objList27)
+      foreach (Asset asset in objList27)
         objList29.Add(asset);
       return objList29;
     }
