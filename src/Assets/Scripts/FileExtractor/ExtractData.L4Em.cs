@@ -449,13 +449,7 @@ namespace FileExtractor
 
             // heart
 
-            SpriteInfo si = new SpriteInfo(heartData, 160, 155, 1);
-
-            ImgResize ir = new ImgResize(-56, -5, -20, -14);
-
-            var rs = Functions.ResizeImage(si, ir);
-
-            byte[] imgData = rs.Data;
+            byte[] imgData = Functions.ResizeImage(new SpriteInfo(heartData, 160, 155, 1), new ImgResize(-56, -5, -20, -14)).Data;
 
             heartData = imgData;
 
