@@ -273,8 +273,7 @@ namespace FileExtractor
 		
 		public static Sector GetSector(string fileIn, int sectorNr, ref IList<string> lstErrors) {
 			byte[] sectorData = ReadFromDisc(fileIn, sectorNr, 1, ref lstErrors);
-			IList<Sector> sectors = Parser.DataBlockToSectors(sectorData);
-			return sectors[0];
+			return Parser.DataBlockToSectors(sectorData)[0];
 		}
 
 		public static IList<Asset> ExtractAssets(string fileIn, byte[] fileData, string fileName, byte[] fileData2, ref IList<string> lstErrors) {
@@ -459,7 +458,7 @@ namespace FileExtractor
 			int destinationOffset = Math.Max(0, imgResize.Left) + result.Width * Math.Max(0, imgResize.Top);
 			
 			for (i = Math.Max(0, -imgResize.Top); i < spriteInfo.Height + Math.Min(0, imgResize.Bottom); i++) {
-				Buffer.BlockCopy(spriteInfo.Data, (int)s, result.Data, (int)destinationOffset, w);
+				Buffer.BlockCopy(spriteInfo.Data, s, result.Data, destinationOffset, w);
 				destinationOffset += width;
 				s += spriteInfo.Width;
 			}

@@ -80,29 +80,24 @@ namespace FileExtractor
 
             try
             {
-                var dd2 = new DateTime(y, mm, dd, hh, min, ss, sss);
-
-                return dd2;
+                return new DateTime(y, mm, dd, hh, min, ss, sss);
             }
             catch
             {
-                var dd2 = new DateTime(0);
-                return dd2;
+                return new DateTime(0);
             }
         }
 
         public static DateTime ArrayToDate6(byte[] arr)
         {
-            Int32 y = 1900 + (byte) arr[0];
-            Int32 mm = (byte) arr[1];
-            Int32 dd = (byte) arr[2];
-            Int32 hh = (byte) arr[3];
-            Int32 min = (byte) arr[4];
-            Int32 ss = (byte) arr[5];
+            Int32 y = 1900 + arr[0];
+            Int32 mm = arr[1];
+            Int32 dd = arr[2];
+            Int32 hh = arr[3];
+            Int32 min = arr[4];
+            Int32 ss = arr[5];
 
-            var dd2 = new DateTime(y, mm, dd, hh, min, ss);
-
-            return dd2;
+            return new DateTime(y, mm, dd, hh, min, ss);
         }
 
         #endregion
@@ -398,10 +393,8 @@ namespace FileExtractor
             var numberOfSectors = ParseInteger(items[8]);
             var fileSize = ParseInteger(items[9]);
 
-            var result = string.Format("_f{0}_c{1}_bps{2}_sf{3,3:##.#}_ch{4}",
+            return string.Format("_f{0}_c{1}_bps{2}_sf{3,3:##.#}_ch{4}",
                 numberOfSectors, fileSize, bitsPerSample, sampleFrequency, channels);
-
-            return result;
         }
 
         #endregion
