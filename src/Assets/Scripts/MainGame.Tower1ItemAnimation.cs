@@ -663,18 +663,18 @@ public partial class MainGame : MonoBehaviour {
 				}
 			}
 			// mov_l type 2 is 24, type 3 is -20
-			decimal tof;
+			decimal sx;
 			int dir;
 			if(move > 0){
-				tof = 24;
+				sx = 24;
 				dir = -1;
 			} else {
-				tof = -20;
+				sx = -20;
 				dir = 1;
 			}
-			Feeler wall = detectWalls(offsetX, offsetY, endX, endY, (int)tof, 0, Parser.ParseDecimal(activeItem.parameters[4]), dir);
+			Feeler wall = detectWalls(offsetX, offsetY, endX, endY, (int)sx, 0, Parser.ParseDecimal(activeItem.parameters[4]), dir);
 			if(wall.hasHitWall){
-				endX = wall.endX - tof;
+				endX = wall.endX - sx;
 				// reverse direction (type 3)
 				activeItem.parameters[1] = -Parser.ParseInt(activeItem.parameters[1]);
 			}
@@ -753,16 +753,16 @@ public partial class MainGame : MonoBehaviour {
 					decimal endX = offsetX - activeItem.width / 2 + i_spd;
 					decimal endY = offsetY - 30;
 					Feeler floor = detectPlatforms(offsetX + 5, offsetY, endX + 5, endY, -30, false, 0);
-					bool noGround = false;
+					bool hasGround = false;
 					if(floor.hitPlatform){
-						noGround = true;
+						hasGround = true;
 					} else {
 						floor = detectPlatforms(offsetX - 5, offsetY, endX - 5, endY, -30, false, 0);
 						if(floor.hitPlatform){
-							noGround = true;
+							hasGround = true;
 						}
 					}
-					if(noGround){
+					if(hasGround){
 						activeItem.offsetX = activeItem.offsetX + i_spd;
 					} else {
 						activeItem.parameters[2] = 1;
@@ -850,9 +850,9 @@ public partial class MainGame : MonoBehaviour {
 				} else {
 					activeItem.parameters[3] = Parser.ParseInt(activeItem.parameters[3]) + 1;
 				}
-				int i_spdPlyns = 2;
+				int stepX = 2;
 				if(Parser.ParseInt(activeItem.parameters[2]) == -1){
-					activeItem.offsetX = activeItem.offsetX - i_spdPlyns;
+					activeItem.offsetX = activeItem.offsetX - stepX;
 					if(activeItem.offsetX <= activeItem.location[0] * tileH + (activeItem.width / 2)){
 						activeItem.parameters[1] = false;
 						activeItem.parameters[2] = 0;
@@ -861,24 +861,24 @@ public partial class MainGame : MonoBehaviour {
 				} else {
 					decimal offsetX = activeItem.offsetX;
 					decimal offsetY = activeItem.offsetY;
-					decimal endX = offsetX + activeItem.width / 2 + i_spdPlyns;
+					decimal endX = offsetX + activeItem.width / 2 + stepX;
 					decimal endY = offsetY - 30;
 					Feeler floor = detectPlatforms(offsetX, offsetY, endX, endY, -30, false, 0);
-					bool noGround = false;
+					bool hasGround = false;
 					if(floor.hitPlatform){
-						noGround = true;
+						hasGround = true;
 					} else {
 						floor = detectPlatforms(offsetX - 5, offsetY, endX - 5, endY, -30, false, 0);
 						if(floor.hitPlatform){
-							noGround = true;
+							hasGround = true;
 						}
 					}
-					if(noGround){
-						activeItem.offsetX = activeItem.offsetX + i_spdPlyns;
+					if(hasGround){
+						activeItem.offsetX = activeItem.offsetX + stepX;
 					} else {
 						// ist hinter der plattform ein blockade (plattform), dreht es den nicäesten bewegungen um
 						activeItem.parameters[2] = -1;
-						activeItem.offsetX = activeItem.offsetX - i_spdPlyns;
+						activeItem.offsetX = activeItem.offsetX - stepX;
 					}
 				}
 			} else {
@@ -1054,7 +1054,7 @@ public partial class MainGame : MonoBehaviour {
 		// small coyo
 		} else if(activeNr >= 895 && activeNr <= 898){
 			int i_spd = -2;
-			int exc = -5;
+			int fireShift = -5;
 			int speed = 6;
 			if(activeItem.offsetX == 0 && activeItem.offsetY == 0){
 				activeItem.offsetX = ((activeItem.location[0] + 1) * tileH) + 10;
@@ -1065,7 +1065,7 @@ public partial class MainGame : MonoBehaviour {
 				if(activeItem.frameDelay == speed){
 					activeItem.activeNr = 895;
 					activeItem.frameDelay = 1;
-					activeItem.offsetX = activeItem.offsetX + exc;
+					activeItem.offsetX = activeItem.offsetX + fireShift;
 					activeItem.parameters[3] = 0;
 					createActiveItem(activeItem.location[0], activeItem.location[1], 940);
 					DirectorSound.playSoundNumber(29);
@@ -1073,8 +1073,8 @@ public partial class MainGame : MonoBehaviour {
 					activeItem.frameDelay = speed;
 				}
 			} else if(activeNr == 895){
-				if(activeItem.offsetX == (exc + Parser.ParseInt(activeItem.parameters[2]))){
-					activeItem.offsetX = activeItem.offsetX + exc;
+				if(activeItem.offsetX == (fireShift + Parser.ParseInt(activeItem.parameters[2]))){
+					activeItem.offsetX = activeItem.offsetX + fireShift;
 				} else if(activeItem.offsetX < (i_spd + Parser.ParseInt(activeItem.parameters[2]))){
 					activeItem.offsetX = activeItem.offsetX - i_spd;
 				} else if(activeItem.offsetX == (i_spd + Parser.ParseInt(activeItem.parameters[2]))){
@@ -1115,7 +1115,7 @@ public partial class MainGame : MonoBehaviour {
 		// small coyo
 		} else if(activeNr >= 899 && activeNr <= 902){
 			int i_spd = 2;
-			int rev = 5;
+			int fireShift = 5;
 			int speed = 6;
 			if(activeItem.offsetX == 0 && activeItem.offsetY == 0){
 				activeItem.offsetX = 3 + (activeItem.location[0] + 1) * tileH;
@@ -1126,7 +1126,7 @@ public partial class MainGame : MonoBehaviour {
 				if(activeItem.frameDelay == speed){
 					activeItem.activeNr = 899;
 					activeItem.frameDelay = 1;
-					activeItem.offsetX = activeItem.offsetX + rev;
+					activeItem.offsetX = activeItem.offsetX + fireShift;
 					activeItem.parameters[3] = 0;
 					createActiveItem(activeItem.location[0], activeItem.location[1], 941);
 					DirectorSound.playSoundNumber(29);
@@ -1134,8 +1134,8 @@ public partial class MainGame : MonoBehaviour {
 					activeItem.frameDelay = speed;
 				}
 			} else if(activeNr == 899){
-				if(activeItem.offsetX == (rev + Parser.ParseInt(activeItem.parameters[2]))){
-					activeItem.offsetX = activeItem.offsetX + rev;
+				if(activeItem.offsetX == (fireShift + Parser.ParseInt(activeItem.parameters[2]))){
+					activeItem.offsetX = activeItem.offsetX + fireShift;
 				} else if(activeItem.offsetX > (i_spd + Parser.ParseInt(activeItem.parameters[2]))){
 					activeItem.offsetX = activeItem.offsetX - i_spd;
 				} else if(activeItem.offsetX == (i_spd + Parser.ParseInt(activeItem.parameters[2]))){
@@ -1529,9 +1529,9 @@ public partial class MainGame : MonoBehaviour {
 				decimal offsetY = activeItem.offsetY;
 				decimal endX = offsetX;
 				decimal endY = offsetY - 30;
-				Feeler wall = detectPlatforms(offsetX, offsetY, endX, endY, -40, false, activeItem.height);
-				if(wall.hitPlatform){
-					activeItem.offsetY = wall.endY;
+				Feeler floor = detectPlatforms(offsetX, offsetY, endX, endY, -40, false, activeItem.height);
+				if(floor.hitPlatform){
+					activeItem.offsetY = floor.endY;
 				}
 				activeItem.location[0] = activeItem.offsetX;
 				activeItem.location[1] = activeItem.offsetY;
@@ -1625,8 +1625,8 @@ public partial class MainGame : MonoBehaviour {
 				decimal offsetY = activeItem.offsetY;
 				decimal endX = offsetX + dist;
 				decimal endY = offsetY - activeItem.height;
-				Feeler wall = detectPlatforms(offsetX, offsetY, endX, endY, -activeItem.height, false, 0);
-				if(!wall.hitPlatform){
+				Feeler floor = detectPlatforms(offsetX, offsetY, endX, endY, -activeItem.height, false, 0);
+				if(!floor.hitPlatform){
 					dist = -dist;
 					activeItem.parameters[1] = -Parser.ParseInt(activeItem.parameters[1]);
 				}
@@ -1710,8 +1710,8 @@ public partial class MainGame : MonoBehaviour {
 							offsetY = activeItem.offsetY;
 							endX = offsetX;
 							endY = offsetY - 6;
-							Feeler wall = detectPlatforms(offsetX, offsetY, endX, endY, -6, true, activeItem.height);
-							if(!wall.hitPlatform){
+							Feeler floorAhead = detectPlatforms(offsetX, offsetY, endX, endY, -6, true, activeItem.height);
+							if(!floorAhead.hitPlatform){
 								activeItem.parameters[1] = 1;
 							}
 						}
@@ -2394,13 +2394,13 @@ public partial class MainGame : MonoBehaviour {
 					bossData.jump[4] = "initial";
 				} else if((levelFrameCount - (int)bossData.jump[2]) >= wavelength * .5M &&
 				(levelFrameCount - (int)bossData.jump[2]) <= wavelength * 1.5M){
-					decimal i_t = ((levelFrameCount - (int)bossData.jump[2]) - wavelength * .5M) / 2;
-					bossData.jump[3] = -(cosA + sinA) * (decimal)Math.Cos((double)(levelFrameCount - (int)bossData.jump[2] - i_t) * Math.PI / wavelength) - sinA;
+					decimal timeShift = ((levelFrameCount - (int)bossData.jump[2]) - wavelength * .5M) / 2;
+					bossData.jump[3] = -(cosA + sinA) * (decimal)Math.Cos((double)(levelFrameCount - (int)bossData.jump[2] - timeShift) * Math.PI / wavelength) - sinA;
 					bossData.jump[4] = "jumpUp";
 				} else if((levelFrameCount - (int)bossData.jump[2]) >= wavelength * 1.5M &&
 				(levelFrameCount - (int)bossData.jump[2]) <= wavelength * 2.5M){
-					decimal i_t = ((levelFrameCount - (int)bossData.jump[2]) - wavelength * .5M) / 2;
-					bossData.jump[3] = -(cosA + sinA) * (decimal)Math.Cos((double)(levelFrameCount - (int)bossData.jump[2] - i_t) * Math.PI / wavelength) - sinA;
+					decimal timeShift = ((levelFrameCount - (int)bossData.jump[2]) - wavelength * .5M) / 2;
+					bossData.jump[3] = -(cosA + sinA) * (decimal)Math.Cos((double)(levelFrameCount - (int)bossData.jump[2] - timeShift) * Math.PI / wavelength) - sinA;
 					bossData.jump[4] = "jumpDown";
 				} else if((levelFrameCount - (int)bossData.jump[2]) >= wavelength * 2.5M &&
 				(levelFrameCount - (int)bossData.jump[2]) <= wavelength * 3M){
