@@ -667,12 +667,12 @@ public partial class MainGame : MonoBehaviour
 		}
 		else if (spriteNr >= 704 && spriteNr <= 707) // moving platform: move to next point 
 		{
-			var target_up_pos = 40;
-			var target_left_pos = -10;
+			var shiftX = 40;
+			var shiftY = -10;
 			var platformNr = Parser.ParseInt(activeItem.parameters[0]);
-			activeItem.offsetX = activeItem.offsetX - target_up_pos;
-			activeItem.offsetY = activeItem.offsetY - target_left_pos;
-			if (activeItem.offsetX == -target_up_pos && activeItem.offsetY == -target_left_pos)
+			activeItem.offsetX = activeItem.offsetX - shiftX;
+			activeItem.offsetY = activeItem.offsetY - shiftY;
+			if (activeItem.offsetX == -shiftX && activeItem.offsetY == -shiftY)
 			{
 				activeItem.parameters[1] = 0;
 				activeItem.parameters[2] = 1;
@@ -713,8 +713,8 @@ public partial class MainGame : MonoBehaviour
 			}
 			activeItem.offsetX = activeItem.offsetX + xStep;
 			activeItem.offsetY = activeItem.offsetY + yStep;
-			activeItem.offsetX = activeItem.offsetX + target_up_pos;
-			activeItem.offsetY = activeItem.offsetY + target_left_pos;
+			activeItem.offsetX = activeItem.offsetX + shiftX;
+			activeItem.offsetY = activeItem.offsetY + shiftY;
 			movePlatform(platformNr, activeItem.offsetX, activeItem.offsetY, xStep, yStep, spriteNr);
 			activeItem.parameters[3] = Parser.ParseInt(activeItem.parameters[3]) + 1;
 			if (Parser.ParseInt(activeItem.parameters[3]) > 5)
