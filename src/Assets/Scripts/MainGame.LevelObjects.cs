@@ -537,35 +537,35 @@ public partial class MainGame : MonoBehaviour
 	{
 		if (((Globals.LDtower < 7) && (Globals.LDstage == 4)))
 		{
-			IList<int> tmpHidx = new List<int>();
-			IList<int> tmpPy0 = new List<int>();
-			IList<int> tmpPy1 = new List<int>();
-			IList<int> tmpPx0 = new List<int>();
-			IList<int> tmpPx1 = new List<int>();
-			IList<int> tmpWallx0 = new List<int>();
-			IList<int> tmpWallx1 = new List<int>();
-			IList<int> tmpWally0 = new List<int>();
-			IList<int> tmpWally1 = new List<int>();
+			IList<int> tmpPlatformX0 = new List<int>();
+			IList<int> tmpPlatformY0 = new List<int>();
+			IList<int> tmpPlatformX1 = new List<int>();
+			IList<int> tmpPlatformY1 = new List<int>();
+			IList<int> tmpPlatformDir = new List<int>();
+			IList<int> tmpWallX = new List<int>();
+			IList<int> tmpWallY0 = new List<int>();
+			IList<int> tmpWallY1 = new List<int>();
+			IList<int> tmpWallFacing = new List<int>();
 			if (Globals.LDtower == 1)
 			{
 				dctSprite[80].SetMember(950, 1 + Globals.LDtower);
-				tmpHidx = new List<int>
+				tmpPlatformX0 = new List<int>
 				{
 				20, 78, 78, 78, 239
 				};
-				tmpPy0 = new List<int>
+				tmpPlatformY0 = new List<int>
 				{
 				25, 50, 87, 124, 62
 				};
-				tmpPy1 = new List<int>
+				tmpPlatformX1 = new List<int>
 				{
 				340, 236, 260, 260, 324
 				};
-				tmpPx0 = new List<int>
+				tmpPlatformY1 = new List<int>
 				{
 				25, 50, 87, 124, 62
 				};
-				tmpPx1 = new List<int>
+				tmpPlatformDir = new List<int>
 				{
 				1, 1, 1, 1, 1
 				};
@@ -575,22 +575,22 @@ public partial class MainGame : MonoBehaviour
 			if ((platformList.Count == 1))
 			{
 				{
-					var tmpl1 = tmpHidx.Count;
+					var tmpl1 = tmpPlatformX0.Count;
 					for (int tmpi = 0; tmpi < tmpl1; tmpi++)
 					{
 						platformList.Add(new List<int>
 						{
-						tmpHidx[tmpi], tmpPy0[tmpi], tmpPy1[tmpi], tmpPx0[tmpi], tmpPx1[tmpi]
+						tmpPlatformX0[tmpi], tmpPlatformY0[tmpi], tmpPlatformX1[tmpi], tmpPlatformY1[tmpi], tmpPlatformDir[tmpi]
 						});
 					}
 				}
 				{
-					var tmpl1 = tmpWallx0.Count;
+					var tmpl1 = tmpWallX.Count;
 					for (int tmpi = 0; tmpi < tmpl1; tmpi++)
 					{
 						wallList.Add(new List<int>
 						{
-						tmpWallx0[tmpi], tmpWallx1[tmpi], tmpWally0[tmpi], tmpWally1[tmpi]
+						tmpWallX[tmpi], tmpWallY0[tmpi], tmpWallY1[tmpi], tmpWallFacing[tmpi]
 						});
 					}
 				}
