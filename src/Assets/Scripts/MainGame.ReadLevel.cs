@@ -348,19 +348,19 @@ public partial class MainGame : MonoBehaviour
             {
                 int mapX = Globals.tileH + innerLoop * Globals.tileH;
                 int levelLoc = loop * Globals.nrTilesH + innerLoop;
-                int tileNr = Globals.LDitems[levelLoc];
-                if (tileNr == itemIdStart)
+                int itemNr = Globals.LDitems[levelLoc];
+                if (itemNr == itemIdStart)
                 {
                     //Muur Verticaal
                     int newEY = mapY + Globals.tileH;
                     int newX = mapX;
                     int newHeight = mapY;
                     int numberOfWidths = Globals.LDitems.Count;
-                    while (tileNr != itemIdEnd && levelLoc + Globals.nrTilesH < numberOfWidths - 1)
+                    while (itemNr != itemIdEnd && levelLoc + Globals.nrTilesH < numberOfWidths - 1)
                     {
                         newHeight = newHeight - Globals.tileH;
                         levelLoc = levelLoc + Globals.nrTilesH;
-                        tileNr = Globals.LDitems[levelLoc];
+                        itemNr = Globals.LDitems[levelLoc];
                     }
 
                     tmpArray = new List<int> {newX, newHeight, newEY, 1};
@@ -482,12 +482,12 @@ public partial class MainGame : MonoBehaviour
                 for (int innerLoop = 0; innerLoop < Globals.nrTilesH; innerLoop++)
                 {
                     int levelLoc = loop * Globals.nrTilesH + innerLoop;
-                    int tileNr = Globals.LDitems[levelLoc];
-                    int itemNr = codesStart.IndexOf(tileNr);
-                    if (itemNr >= 0)
+                    int itemNr = Globals.LDitems[levelLoc];
+                    int startCodeIndex = codesStart.IndexOf(itemNr);
+                    if (startCodeIndex >= 0)
                     {
-                        int iX = codesDir[itemNr][0];
-                        int iY = codesDir[itemNr][1];
+                        int iX = codesDir[startCodeIndex][0];
+                        int iY = codesDir[startCodeIndex][1];
                         bool newPath = true;
                         int countMove = 0;
                         int countTiles = 1;
