@@ -299,9 +299,9 @@ public partial class MainGame : MonoBehaviour
 
     public void animateScreenTiles_T1()
     {
-        int LDscreenTilesLength = Globals.LDbackground.Count;
+        int backgroundCount = Globals.LDbackground.Count;
 
-        for (int j = 0; j < LDscreenTilesLength; j++)
+        for (int j = 0; j < backgroundCount; j++)
         {
             int screenTile = Globals.LDbackground[j];
 
