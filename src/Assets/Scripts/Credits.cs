@@ -659,31 +659,31 @@ public class Credits : MonoBehaviour {
             //animate charcaters
             int endSprite = Math.Min(39 + ((caFrameCount - 100) * (caCharSpriteNum - 39) / 50), caCharSpriteNum);
             for (int i = 39; i <= endSprite; i++) {
-                int ibr1;
+                int rotationStep;
                 if (i%3 == 0) {
-                    ibr1 = -7;
+                    rotationStep = -7;
                 } else if (i%3 == 1) {
-                    ibr1 = 5;
+                    rotationStep = 5;
                 } else {
-                    ibr1 = -4;
+                    rotationStep = -4;
                 }
-                int ibr2;
+                int driftX;
                 if (i%6 == 0) {
-                    ibr2 = -1;
+                    driftX = -1;
                 } else if (i%6 == 1) {
-                    ibr2 = 2;
+                    driftX = 2;
                 } else if (i%6 == 2) {
-                    ibr2 = -3;
+                    driftX = -3;
                 } else if (i%6 == 3) {
-                    ibr2 = 3;
+                    driftX = 3;
                 } else if (i%6 == 4) {
-                    ibr2 = -2;
+                    driftX = -2;
                 } else {
-                    ibr2 = 1;
+                    driftX = 1;
                 }
                 decimal freeFlight = 1 + ((caFrameCount - 100) / 10);
-                dctSprite[i].SetRotation(dctSprite[i].GetRotation() + ibr1);
-                dctSprite[i].SetLocX(dctSprite[i].GetLocX() + ibr2);                
+                dctSprite[i].SetRotation(dctSprite[i].GetRotation() + rotationStep);
+                dctSprite[i].SetLocX(dctSprite[i].GetLocX() + driftX);                
                 dctSprite[i].SetLocY(dctSprite[i].GetLocY() - freeFlight);
             }
         } else if (caFrameCount == 200) {
