@@ -113,44 +113,44 @@ namespace ApprenticeCore
         {
             public static Dictionary<string, int> getTowerStageMusic()
             {
-                int t = Globals.LDtower;
-                int s = Globals.LDstage;
-                Dictionary<string, int> arrMus = new Dictionary<string, int>();
-                if (t == 1)
+                int tower = Globals.LDtower;
+                int stage = Globals.LDstage;
+                Dictionary<string, int> towerMusic = new Dictionary<string, int>();
+                if (tower == 1)
                 {
-                    if (s == 4) { arrMus.Add("memNr", (int)StatusBar.MemberNr.MUS_TE2_G); arrMus.Add("cdaNr", (int)StatusBar.CD_A_Nr.MUSIC_TOWER1_10); }
-                    else { arrMus.Add("memNr", (int)StatusBar.MemberNr.MUS_TE1); arrMus.Add("cdaNr", (int)StatusBar.CD_A_Nr.MUSIC_TOWER1_17); }
+                    if (stage == 4) { towerMusic.Add("memNr", (int)StatusBar.MemberNr.MUS_TE2_G); towerMusic.Add("cdaNr", (int)StatusBar.CD_A_Nr.MUSIC_TOWER1_10); }
+                    else { towerMusic.Add("memNr", (int)StatusBar.MemberNr.MUS_TE1); towerMusic.Add("cdaNr", (int)StatusBar.CD_A_Nr.MUSIC_TOWER1_17); }
                 }
-                else if (t == 2)
+                else if (tower == 2)
                 {
-                    if (s == 4) { arrMus.Add("memNr", (int)StatusBar.MemberNr.MUS_TE2_S); arrMus.Add("cdaNr", (int)StatusBar.CD_A_Nr.MUSIC_TOWER2_1); }
-                    else { arrMus.Add("memNr", (int)StatusBar.MemberNr.MUS_TE2_A); arrMus.Add("cdaNr", (int)StatusBar.CD_A_Nr.MUSIC_TOWER2_18); }
+                    if (stage == 4) { towerMusic.Add("memNr", (int)StatusBar.MemberNr.MUS_TE2_S); towerMusic.Add("cdaNr", (int)StatusBar.CD_A_Nr.MUSIC_TOWER2_1); }
+                    else { towerMusic.Add("memNr", (int)StatusBar.MemberNr.MUS_TE2_A); towerMusic.Add("cdaNr", (int)StatusBar.CD_A_Nr.MUSIC_TOWER2_18); }
                 }
-                else if (t == 3)
+                else if (tower == 3)
                 {
-                    if (s == 4) { arrMus.Add("memNr", (int)StatusBar.MemberNr.MUS_TE3_C); arrMus.Add("cdaNr", (int)StatusBar.CD_A_Nr.MUSIC_TOWER3_23); }
-                    else { arrMus.Add("memNr", (int)StatusBar.MemberNr.MUS_TE3_F); arrMus.Add("cdaNr", (int)StatusBar.CD_A_Nr.MUSIC_TOWER3_19); }
+                    if (stage == 4) { towerMusic.Add("memNr", (int)StatusBar.MemberNr.MUS_TE3_C); towerMusic.Add("cdaNr", (int)StatusBar.CD_A_Nr.MUSIC_TOWER3_23); }
+                    else { towerMusic.Add("memNr", (int)StatusBar.MemberNr.MUS_TE3_F); towerMusic.Add("cdaNr", (int)StatusBar.CD_A_Nr.MUSIC_TOWER3_19); }
                 }
-                else if (t == 4)
+                else if (tower == 4)
                 {
-                    if (s == 4) { arrMus.Add("memNr", (int)StatusBar.MemberNr.MUS_TE3_S); arrMus.Add("cdaNr", (int)StatusBar.CD_A_Nr.MUSIC_TOWER4_31); }
-                    else { arrMus.Add("memNr", (int)StatusBar.MemberNr.MUS_TE4); arrMus.Add("cdaNr", (int)StatusBar.CD_A_Nr.MUSIC_TOWER4_24); }
+                    if (stage == 4) { towerMusic.Add("memNr", (int)StatusBar.MemberNr.MUS_TE3_S); towerMusic.Add("cdaNr", (int)StatusBar.CD_A_Nr.MUSIC_TOWER4_31); }
+                    else { towerMusic.Add("memNr", (int)StatusBar.MemberNr.MUS_TE4); towerMusic.Add("cdaNr", (int)StatusBar.CD_A_Nr.MUSIC_TOWER4_24); }
                 }
-                else if (t == 5)
+                else if (tower == 5)
                 {
-                    if (s == 4) { arrMus.Add("memNr", (int)StatusBar.MemberNr.MUS_TE5_G); arrMus.Add("cdaNr", (int)StatusBar.CD_A_Nr.MUSIC_TOWER5_39); }
-                    else { arrMus.Add("memNr", (int)StatusBar.MemberNr.MUS_TE4_G); arrMus.Add("cdaNr", (int)StatusBar.CD_A_Nr.MUSIC_TOWER5_32); }
+                    if (stage == 4) { towerMusic.Add("memNr", (int)StatusBar.MemberNr.MUS_TE5_G); towerMusic.Add("cdaNr", (int)StatusBar.CD_A_Nr.MUSIC_TOWER5_39); }
+                    else { towerMusic.Add("memNr", (int)StatusBar.MemberNr.MUS_TE4_G); towerMusic.Add("cdaNr", (int)StatusBar.CD_A_Nr.MUSIC_TOWER5_32); }
                 }
-                else if (t == 6)
+                else if (tower == 6)
                 {
-                    if (s == 4) { arrMus.Add("memNr", (int)StatusBar.MemberNr.MUS_TE5_S); arrMus.Add("cdaNr", (int)StatusBar.CD_A_Nr.MUSIC_TOWER6_46); }
-                    else { arrMus.Add("memNr", (int)StatusBar.MemberNr.MUS_TE4_S); arrMus.Add("cdaNr", (int)StatusBar.CD_A_Nr.MUSIC_TOWER6_40); }
+                    if (stage == 4) { towerMusic.Add("memNr", (int)StatusBar.MemberNr.MUS_TE5_S); towerMusic.Add("cdaNr", (int)StatusBar.CD_A_Nr.MUSIC_TOWER6_46); }
+                    else { towerMusic.Add("memNr", (int)StatusBar.MemberNr.MUS_TE4_S); towerMusic.Add("cdaNr", (int)StatusBar.CD_A_Nr.MUSIC_TOWER6_40); }
                 }
-                else if (t == 7)
+                else if (tower == 7)
                 {
-                    arrMus.Add("memNr", (int)StatusBar.MemberNr.MUS_TE5_F); arrMus.Add("cdaNr", (int)StatusBar.CD_A_Nr.MUSIC_TOWER7); // last level of last tower
+                    towerMusic.Add("memNr", (int)StatusBar.MemberNr.MUS_TE5_F); towerMusic.Add("cdaNr", (int)StatusBar.CD_A_Nr.MUSIC_TOWER7); // last level of last tower
                 }
-                return arrMus;
+                return towerMusic;
             }
         }
     }
