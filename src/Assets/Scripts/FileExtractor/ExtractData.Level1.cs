@@ -261,9 +261,9 @@ namespace FileExtractor
             #endregion
 
             // Define active palettes
-            IList<bool> activePaletteIndicesRequired0 = new List<bool>(); for (int i = 0; i <= 1500; ++i) activePaletteIndicesRequired0.Add(false);
+            IList<bool> batch2_3Flags = new List<bool>(); for (int i = 0; i <= 1500; ++i) batch2_3Flags.Add(false);
             foreach (int index in new List<int>() { 0x01, 0x03, 0x04, 0x15 })
-                activePaletteIndicesRequired0[index] = true;
+                batch2_3Flags[index] = true;
 
             IList<bool> activePaletteIndicesRequired1 = new List<bool>(); for (int i = 0; i <= 200; ++i) activePaletteIndicesRequired1.Add(false);
             foreach (int index in new List<int>() { 0x00, 0x01, 0x02, 0x03, 0x0C, 0x1C, 0x1D, 0x25, 0x40, 0x41, 0x42, 0x43, 0x4B, 0x4D, 0x4F, 0x51, 0x53, 0x5C, 0x5D, 0x64, 0x66, 0x68, 0x6A, 0x6C, 0x6E, 0x70, 0x7F, 0x81, 0x82 })
@@ -282,7 +282,7 @@ namespace FileExtractor
                 activePaletteIndicesRequired4[index] = true;
 
             // Sprite concatenation specifications
-            IList<SpriteConcatenationData> comp0ScaleFunction0 = new List<SpriteConcatenationData>();
+            IList<SpriteConcatenationData> batch2_1Concatenation = new List<SpriteConcatenationData>();
 
             SpriteConcatenationData spriteData = new SpriteConcatenationData();
             spriteData.Mode = 'V';
@@ -291,7 +291,7 @@ namespace FileExtractor
                 spriteData.LstNrSprites.Add(4);
                 spriteData.LstDimensions.Add(new List<int>() { 20, 20 });
             }
-            comp0ScaleFunction0.Add(spriteData);
+            batch2_1Concatenation.Add(spriteData);
 
 
             IList<SpriteConcatenationData> comp1ScaleFunction0 = new List<SpriteConcatenationData>();
@@ -333,7 +333,7 @@ namespace FileExtractor
             comp2ScaleFunction0.Add(spriteData);
 
             // Per-sprite values for the compiled sprite batches
-            IList<int> spriteFlags2_1 = new List<int>(); for (int i = 0; i <= 750; ++i) spriteFlags2_1.Add(1);
+            IList<int> batch2_1PaletteIndexes = new List<int>(); for (int i = 0; i <= 750; ++i) batch2_1PaletteIndexes.Add(1);
             IList<int> spriteFlags2_2 = new List<int>(); for (int i = 0; i <= 10; ++i) spriteFlags2_2.Add(0);
             IList<int> spriteFlags2_3 = new List<int>(); for (int i = 0; i <= 20; ++i) spriteFlags2_3.Add(0);
             IList<int> spriteFlags2_4 = new List<int>(); for (int i = 0; i <= 30; ++i) spriteFlags2_4.Add(0);
@@ -456,8 +456,8 @@ namespace FileExtractor
                 new ImgResize(0, 0, 0, -1) };
 
             // Optional actions for the compiled sprite batches
-            OptionalActions actions2_1 = new OptionalActions(comp0ScaleFunction0);
-            OptionalActions actions2_3 = new OptionalActions(comp1ScaleFunction0, activePaletteIndicesRequired0, resizes2_3);
+            OptionalActions actions2_1 = new OptionalActions(batch2_1Concatenation);
+            OptionalActions actions2_3 = new OptionalActions(comp1ScaleFunction0, batch2_3Flags, resizes2_3);
             actions2_3.WallNumber = 1;
             OptionalActions actions2_4 = new OptionalActions(resizes2_4);
             OptionalActions actions2_5 = new OptionalActions(resizes2_5);
@@ -471,7 +471,7 @@ namespace FileExtractor
 
             #region Compiled sprites
 
-            IList<Asset> imgFile1Comp0ScaleFunction0 = Decode.CompiledSprite("batch 2-1 - {0}.bmp", imgMaze3x3, ctLst, spriteFlags2_1, actions2_1);
+            IList<Asset> imgFile1Comp0ScaleFunction0 = Decode.CompiledSprite("batch 2-1 - {0}.bmp", imgMaze3x3, ctLst, batch2_1PaletteIndexes, actions2_1);
             IList<Asset> imgFile1Comp1ScaleFunction0 = Decode.CompiledSprite("batch 2-2 - {0}.bmp", imgBatch2_2, ctLst, spriteFlags2_2);
             IList<Asset> imgFile1Comp2ScaleFunction0 = Decode.CompiledSprite("batch 2-3 - {0}.bmp", imgBatch2_3, ctLst, spriteFlags2_3, actions2_3);
             IList<Asset> imgFile1Comp4ScaleFunction0 = Decode.CompiledSprite("batch 2-4 - {0}.bmp", imgBatch2_4, ctLst, spriteFlags2_4, actions2_4);
@@ -582,18 +582,18 @@ namespace FileExtractor
             IList<UnityEngine.Sprite> pacmanSprites = Decode.ActivePalette(sprite3_34, 80, 0, ctLst[1], activeColors, 'c');
 
             for (int i = 0; i < pacmanSprites.Count(); ++i) ret.Add(new Asset(String.Format("img3_34_{0}.bmp", i), pacmanSprites[i]));
-            IList<UnityEngine.Sprite> pacmanIncliniedSprites = Decode.ActivePalette(sprite3_35, 80, 0, ctLst[1], activeColors, 'c');
+            IList<UnityEngine.Sprite> pacmanInclinedSprites = Decode.ActivePalette(sprite3_35, 80, 0, ctLst[1], activeColors, 'c');
 
-            for (int i = 0; i < pacmanIncliniedSprites.Count(); ++i) ret.Add(new Asset(String.Format("img3_35_{0}.bmp", i), pacmanIncliniedSprites[i]));
+            for (int i = 0; i < pacmanInclinedSprites.Count(); ++i) ret.Add(new Asset(String.Format("img3_35_{0}.bmp", i), pacmanInclinedSprites[i]));
 
-            IList<Asset> gameplayImgBeer1 = Decode.CompressedSound(sub18Sound, "sfx4 - {0}.wav");
+            IList<Asset> soundAssets = Decode.CompressedSound(sub18Sound, "sfx4 - {0}.wav");
 
             foreach (Asset assets in imgFile2File0) ret.Add(assets);
             foreach (Asset assets in imgFile2File1) ret.Add(assets);
             foreach (Asset assets in imgFile2File2) ret.Add(assets);
             foreach (Asset assets in imgFile2File3) ret.Add(assets);
 
-            foreach (Asset file in gameplayImgBeer1) ret.Add(file);
+            foreach (Asset file in soundAssets) ret.Add(file);
 
 #endregion
 
