@@ -46,7 +46,7 @@ namespace FileExtractor
 				startIndex += size;
 			}
 
-			IList<Dictionary<int, byte[]>> lstPalleteData0 = Parser.DataBlockToColorTables(Functions.GetNBytes(fileData, sizes1[0][0] + 120, 0x300), 128, false);
+			IList<Dictionary<int, byte[]>> lstPaletteData0 = Parser.DataBlockToColorTables(Functions.GetNBytes(fileData, sizes1[0][0] + 120, 0x300), 128, false);
 			IList<Dictionary<int, byte[]>> lstPalleteData0_2 = Parser.DataBlockToColorTables(Functions.GetNBytes(fileData2, sizes2[0][0] + 120, 0x300), 128, false);
 			int index = 0;
 			int length = 0x1A40;
@@ -189,22 +189,22 @@ namespace FileExtractor
 			//Sounds
 			byte[] dataSnd = Functions.GetNBytes(fileData, sizes1[4][0], sizes1[4][1]);
 
-			IList<bool> lstRows0_10 = new List<bool>();
+			IList<bool> lstBatch2_6Flags = new List<bool>();
 			for (int i = 0; i <= 100; i++)
 			{
-				lstRows0_10.Add(false);
+				lstBatch2_6Flags.Add(false);
 			}
 			foreach (int rowIndex in new List<int> { 12, 29, 37, 68, 81, 83, 85, 87, 89, 91, 93, 95, 97 })
 			{
-				lstRows0_10[rowIndex] = true;
+				lstBatch2_6Flags[rowIndex] = true;
 			}
 			foreach (int rowIndex in new List<int> { 0, 1, 2, 3 })
 			{
-				lstRows0_10[rowIndex] = true;
+				lstBatch2_6Flags[rowIndex] = true;
 			}
 			foreach (int rowIndex in new List<int> { 45, 47, 49, 51, 53, 55, 57 })
 			{
-				lstRows0_10[rowIndex] = true;
+				lstBatch2_6Flags[rowIndex] = true;
 			}
 
 			IList<bool> lstRows0_11 = new List<bool>();
@@ -268,10 +268,10 @@ namespace FileExtractor
 			}
 
 			//rows15-22 width&height
-			IList<int> lstRows15_10 = new List<int>();
+			IList<int> lstBatch2_1PaletteIndexes = new List<int>();
 			for (int i = 0; i <= 10; i++)
 			{
-				lstRows15_10.Add(0);
+				lstBatch2_1PaletteIndexes.Add(0);
 			}
 			IList<int> lstRows15_11 = new List<int>();
 			for (int i = 0; i <= 20; i++)
@@ -744,7 +744,7 @@ namespace FileExtractor
 			OptionalActions ao1 = new OptionalActions(lstResize1);
 			OptionalActions ao2 = new OptionalActions(lstResize2);
 			OptionalActions ao3 = new OptionalActions(lstResize3);
-			OptionalActions ao4 = new OptionalActions(lstRows0_10, lstResize4);
+			OptionalActions ao4 = new OptionalActions(lstBatch2_6Flags, lstResize4);
 			OptionalActions ao5 = new OptionalActions(lstRows0_11, lstResize5);
 			OptionalActions ao6 = new OptionalActions(lstRows0_12, lstResize6);
 			OptionalActions ao7 = new OptionalActions(lstRows0_13, lstResize7);
@@ -777,85 +777,85 @@ namespace FileExtractor
 			ao10_0.DctLstActiveColors = dctLstActiveColors;
 
 
-			IList<Asset> lstImg2_1 = Decode.CompiledSprite("batch 2-1 - {0}.bmp", dataPic14, lstPalleteData0, lstRows15_10);
-			IList<Asset> lstImg2_2 = Decode.CompiledSprite("batch 2-2 - {0}.bmp", dataPic19, lstPalleteData0, lstRows15_11, ao0);
-			IList<Asset> lstImg2_3 = Decode.CompiledSprite("batch 2-3 - {0}.bmp", dataPic20, lstPalleteData0, lstRows15_12, ao1);
-			IList<Asset> lstImg2_4 = Decode.CompiledSprite("batch 2-4 - {0}.bmp", dataPic21, lstPalleteData0, lstRows15_13, ao2);
-			IList<Asset> lstImg2_5 = Decode.CompiledSprite("batch 2-5 - {0}.bmp", dataPic22, lstPalleteData0, lstRows15_14, ao3);
-			IList<Asset> lstImg2_6 = Decode.CompiledSprite("batch 2-6 - {0}.bmp", dataPic23, lstPalleteData0, lstRows15_15, ao4);
-			IList<Asset> lstImg2_7 = Decode.CompiledSprite("batch 2-7 - {0}.bmp", dataPic24, lstPalleteData0, lstRows15_16, ao5);
-			IList<Asset> lstImg2_8 = Decode.CompiledSprite("batch 2-8 - {0}.bmp", dataPic27, lstPalleteData0, lstRows15_20, ao6);
-			IList<Asset> lstImg2_9 = Decode.CompiledSprite("batch 2-9 - {0}.bmp", dataPic26, lstPalleteData0, lstRows15_21, ao7);
-			IList<Asset> lstImg3_1 = Decode.CompiledSprite("batch 3-1 - {0}.bmp", dataPic28, lstPalleteData0, lstRows15_22, ao10_0);
-			IList<Asset> lstImg3_2 = Decode.CompiledSprite("batch 3-2 - {0}.bmp", dataPic57, lstPalleteData0, lstRows21_10, ao8);
-			IList<Asset> lstImg3_3 = Decode.CompiledSprite("batch 3-3 - {0}.bmp", dataPic58, lstPalleteData0, lstRows21_20, ao9);
-			IList<Asset> lstImg3_4 = Decode.CompiledSprite("batch 3-4 - {0}.bmp", dataPic59, lstPalleteData0, lstRows21_21, ao15);
+			IList<Asset> lstImg2_1 = Decode.CompiledSprite("batch 2-1 - {0}.bmp", dataPic14, lstPaletteData0, lstBatch2_1PaletteIndexes);
+			IList<Asset> lstImg2_2 = Decode.CompiledSprite("batch 2-2 - {0}.bmp", dataPic19, lstPaletteData0, lstRows15_11, ao0);
+			IList<Asset> lstImg2_3 = Decode.CompiledSprite("batch 2-3 - {0}.bmp", dataPic20, lstPaletteData0, lstRows15_12, ao1);
+			IList<Asset> lstImg2_4 = Decode.CompiledSprite("batch 2-4 - {0}.bmp", dataPic21, lstPaletteData0, lstRows15_13, ao2);
+			IList<Asset> lstImg2_5 = Decode.CompiledSprite("batch 2-5 - {0}.bmp", dataPic22, lstPaletteData0, lstRows15_14, ao3);
+			IList<Asset> lstImg2_6 = Decode.CompiledSprite("batch 2-6 - {0}.bmp", dataPic23, lstPaletteData0, lstRows15_15, ao4);
+			IList<Asset> lstImg2_7 = Decode.CompiledSprite("batch 2-7 - {0}.bmp", dataPic24, lstPaletteData0, lstRows15_16, ao5);
+			IList<Asset> lstImg2_8 = Decode.CompiledSprite("batch 2-8 - {0}.bmp", dataPic27, lstPaletteData0, lstRows15_20, ao6);
+			IList<Asset> lstImg2_9 = Decode.CompiledSprite("batch 2-9 - {0}.bmp", dataPic26, lstPaletteData0, lstRows15_21, ao7);
+			IList<Asset> lstImg3_1 = Decode.CompiledSprite("batch 3-1 - {0}.bmp", dataPic28, lstPaletteData0, lstRows15_22, ao10_0);
+			IList<Asset> lstImg3_2 = Decode.CompiledSprite("batch 3-2 - {0}.bmp", dataPic57, lstPaletteData0, lstRows21_10, ao8);
+			IList<Asset> lstImg3_3 = Decode.CompiledSprite("batch 3-3 - {0}.bmp", dataPic58, lstPaletteData0, lstRows21_20, ao9);
+			IList<Asset> lstImg3_4 = Decode.CompiledSprite("batch 3-4 - {0}.bmp", dataPic59, lstPaletteData0, lstRows21_21, ao15);
 			IList<Asset> lstImg23_4 = Decode.CompiledSprite("batch 23-4 - {0}.bmp", dataPic60, lstPalleteData0_2, lstRows21_11, ao21);
 
-			Sprite imgICLUT = Decode.CLUT(data, 320, 21, lstPalleteData0[0]);
+			Sprite imgICLUT = Decode.CLUT(data, 320, 21, lstPaletteData0[0]);
 
-			Sprite imgY2X1 = Decode.CLUT(dataPic2, 10, 12, lstPalleteData0[0]);
-			Sprite imgY2X2 = Decode.CLUT(dataPic3, 10, 12, lstPalleteData0[0]);
-			Sprite imgY2X3 = Decode.CLUT(dataPic4, 10, 12, lstPalleteData0[0]);
-			Sprite imgY2X4 = Decode.CLUT(dataPic5, 10, 12, lstPalleteData0[0]);
-			Sprite imgY2X5 = Decode.CLUT(dataPic6, 10, 12, lstPalleteData0[0]);
-			Sprite imgY2X6 = Decode.CLUT(dataPic7, 10, 12, lstPalleteData0[0]);
-			Sprite imgY2X7 = Decode.CLUT(dataPic8, 10, 12, lstPalleteData0[0]);
-			Sprite imgY2X8 = Decode.CLUT(dataPic9, 10, 12, lstPalleteData0[0]);
-			Sprite imgY2X9 = Decode.CLUT(dataPic10, 10, 12, lstPalleteData0[0]);
-			Sprite imgY2X10 = Decode.CLUT(dataPic11, 10, 12, lstPalleteData0[0]);
-			Sprite imgY2X14 = Decode.CLUT(dataPic15, 10, 12, lstPalleteData0[0], new ImgResize(0, -1, 0, 0));
-			Sprite imgY2X15 = Decode.CLUT(dataPic16, 10, 12, lstPalleteData0[0], new ImgResize(0, -1, 0, 0));
-			Sprite imgY2X16 = Decode.CLUT(dataPic17, 10, 12, lstPalleteData0[0], new ImgResize(0, -1, 0, 0));
-			Sprite imgY2X17 = Decode.CLUT(dataPic18, 10, 12, lstPalleteData0[0], new ImgResize(0, -1, 0, 0));
+			Sprite sprite2_1 = Decode.CLUT(dataPic2, 10, 12, lstPaletteData0[0]);
+			Sprite sprite2_2 = Decode.CLUT(dataPic3, 10, 12, lstPaletteData0[0]);
+			Sprite sprite2_3 = Decode.CLUT(dataPic4, 10, 12, lstPaletteData0[0]);
+			Sprite sprite2_4 = Decode.CLUT(dataPic5, 10, 12, lstPaletteData0[0]);
+			Sprite sprite2_5 = Decode.CLUT(dataPic6, 10, 12, lstPaletteData0[0]);
+			Sprite sprite2_6 = Decode.CLUT(dataPic7, 10, 12, lstPaletteData0[0]);
+			Sprite sprite2_7 = Decode.CLUT(dataPic8, 10, 12, lstPaletteData0[0]);
+			Sprite sprite2_8 = Decode.CLUT(dataPic9, 10, 12, lstPaletteData0[0]);
+			Sprite sprite2_9 = Decode.CLUT(dataPic10, 10, 12, lstPaletteData0[0]);
+			Sprite sprite2_10 = Decode.CLUT(dataPic11, 10, 12, lstPaletteData0[0]);
+			Sprite sprite2_14 = Decode.CLUT(dataPic15, 10, 12, lstPaletteData0[0], new ImgResize(0, -1, 0, 0));
+			Sprite sprite2_15 = Decode.CLUT(dataPic16, 10, 12, lstPaletteData0[0], new ImgResize(0, -1, 0, 0));
+			Sprite sprite2_16 = Decode.CLUT(dataPic17, 10, 12, lstPaletteData0[0], new ImgResize(0, -1, 0, 0));
+			Sprite sprite2_17 = Decode.CLUT(dataPic18, 10, 12, lstPaletteData0[0], new ImgResize(0, -1, 0, 0));
 
-			Sprite imgY3X1 = Decode.CLUT(dataPic29, 80, 0, lstPalleteData0[1]);
-			Sprite imgY3X2 = Decode.CLUT(dataPic30, 80, 0, lstPalleteData0[1]);
-			Sprite imgY3X3 = Decode.CLUT(dataPic31, 80, 0, lstPalleteData0[1]);
-			Sprite imgY3X4 = Decode.CLUT(dataPic32, 80, 0, lstPalleteData0[1]);
-			Sprite imgY3X5 = Decode.CLUT(dataPic33, 80, 0, lstPalleteData0[1]);
-			Sprite imgY3X6 = Decode.CLUT(dataPic34, 80, 0, lstPalleteData0[1]);
-			Sprite imgY3X7 = Decode.CLUT(dataPic35, 80, 0, lstPalleteData0[1]);
-			Sprite imgY3X8 = Decode.CLUT(dataPic36, 80, 0, lstPalleteData0[1]);
-			Sprite imgY3X9 = Decode.CLUT(dataPic37, 80, 0, lstPalleteData0[1]);
-			Sprite imgY3X10 = Decode.CLUT(dataPic38, 80, 0, lstPalleteData0[1]);
-			Sprite imgY3X11 = Decode.CLUT(dataPic39, 80, 0, lstPalleteData0[1]);
-			Sprite imgY3X12 = Decode.CLUT(dataPic40, 80, 0, lstPalleteData0[1]);
-			Sprite imgY3X13 = Decode.CLUT(dataPic41, 80, 0, lstPalleteData0[1]);
-			Sprite imgY3X14 = Decode.CLUT(dataPic42, 80, 0, lstPalleteData0[1]);
-			Sprite imgY3X15 = Decode.CLUT(dataPic43, 80, 0, lstPalleteData0[1]);
-			Sprite imgY3X16 = Decode.CLUT(dataPic44, 80, 0, lstPalleteData0[1]);
-			Sprite imgY3X17 = Decode.CLUT(dataPic45, 20, 0, lstPalleteData0[1]);
-			Sprite imgY3X18 = Decode.CLUT(dataPic46, 20, 0, lstPalleteData0[1]);
-			Sprite imgY3X19 = Decode.CLUT(dataPic47, 20, 0, lstPalleteData0[1]);
-			Sprite imgY3X20 = Decode.CLUT(dataPic48, 20, 0, lstPalleteData0[1]);
-			Sprite imgY3X21 = Decode.CLUT(dataPic49, 20, 0, lstPalleteData0[1]);
-			Sprite imgY3X22 = Decode.CLUT(dataPic50, 20, 0, lstPalleteData0[1]);
-			Sprite imgY3X23 = Decode.CLUT(dataPic51, 20, 0, lstPalleteData0[1]);
-			Sprite imgY3X24 = Decode.CLUT(dataPic52, 20, 0, lstPalleteData0[1]);
-			Sprite imgY3X25 = Decode.CLUT(dataPic53, 20, 0, lstPalleteData0[1]);
-			Sprite imgY3X26 = Decode.CLUT(dataPic54, 20, 0, lstPalleteData0[1]);
-			Sprite imgY3X27 = Decode.CLUT(dataPic55, 20, 0, lstPalleteData0[1]);
+			Sprite sprite3_1 = Decode.CLUT(dataPic29, 80, 0, lstPaletteData0[1]);
+			Sprite sprite3_2 = Decode.CLUT(dataPic30, 80, 0, lstPaletteData0[1]);
+			Sprite sprite3_3 = Decode.CLUT(dataPic31, 80, 0, lstPaletteData0[1]);
+			Sprite sprite3_4 = Decode.CLUT(dataPic32, 80, 0, lstPaletteData0[1]);
+			Sprite sprite3_5 = Decode.CLUT(dataPic33, 80, 0, lstPaletteData0[1]);
+			Sprite sprite3_6 = Decode.CLUT(dataPic34, 80, 0, lstPaletteData0[1]);
+			Sprite sprite3_7 = Decode.CLUT(dataPic35, 80, 0, lstPaletteData0[1]);
+			Sprite sprite3_8 = Decode.CLUT(dataPic36, 80, 0, lstPaletteData0[1]);
+			Sprite sprite3_9 = Decode.CLUT(dataPic37, 80, 0, lstPaletteData0[1]);
+			Sprite sprite3_10 = Decode.CLUT(dataPic38, 80, 0, lstPaletteData0[1]);
+			Sprite sprite3_11 = Decode.CLUT(dataPic39, 80, 0, lstPaletteData0[1]);
+			Sprite sprite3_12 = Decode.CLUT(dataPic40, 80, 0, lstPaletteData0[1]);
+			Sprite sprite3_13 = Decode.CLUT(dataPic41, 80, 0, lstPaletteData0[1]);
+			Sprite sprite3_14 = Decode.CLUT(dataPic42, 80, 0, lstPaletteData0[1]);
+			Sprite sprite3_15 = Decode.CLUT(dataPic43, 80, 0, lstPaletteData0[1]);
+			Sprite sprite3_16 = Decode.CLUT(dataPic44, 80, 0, lstPaletteData0[1]);
+			Sprite sprite3_17 = Decode.CLUT(dataPic45, 20, 0, lstPaletteData0[1]);
+			Sprite sprite3_18 = Decode.CLUT(dataPic46, 20, 0, lstPaletteData0[1]);
+			Sprite sprite3_19 = Decode.CLUT(dataPic47, 20, 0, lstPaletteData0[1]);
+			Sprite sprite3_20 = Decode.CLUT(dataPic48, 20, 0, lstPaletteData0[1]);
+			Sprite sprite3_21 = Decode.CLUT(dataPic49, 20, 0, lstPaletteData0[1]);
+			Sprite sprite3_22 = Decode.CLUT(dataPic50, 20, 0, lstPaletteData0[1]);
+			Sprite sprite3_23 = Decode.CLUT(dataPic51, 20, 0, lstPaletteData0[1]);
+			Sprite sprite3_24 = Decode.CLUT(dataPic52, 20, 0, lstPaletteData0[1]);
+			Sprite sprite3_25 = Decode.CLUT(dataPic53, 20, 0, lstPaletteData0[1]);
+			Sprite sprite3_26 = Decode.CLUT(dataPic54, 20, 0, lstPaletteData0[1]);
+			Sprite sprite3_27 = Decode.CLUT(dataPic55, 20, 0, lstPaletteData0[1]);
 
 			IList<Asset> lsSound4 = Decode.CompressedSound(dataSnd, "sfx4 - {0}.wav");
 
 			IList<Asset> lstAssets = new List<Asset>();
 			lstAssets.Add(new Asset("img1_1.bmp", imgICLUT));
 
-			lstAssets.Add(new Asset("img2_1.bmp", imgY2X1));
-			lstAssets.Add(new Asset("img2_2.bmp", imgY2X2));
-			lstAssets.Add(new Asset("img2_3.bmp", imgY2X3));
-			lstAssets.Add(new Asset("img2_4.bmp", imgY2X4));
-			lstAssets.Add(new Asset("img2_5.bmp", imgY2X5));
-			lstAssets.Add(new Asset("img2_6.bmp", imgY2X6));
-			lstAssets.Add(new Asset("img2_7.bmp", imgY2X7));
-			lstAssets.Add(new Asset("img2_8.bmp", imgY2X8));
-			lstAssets.Add(new Asset("img2_9.bmp", imgY2X9));
-			lstAssets.Add(new Asset("img2_10.bmp", imgY2X10));
-			lstAssets.Add(new Asset("img2_14.bmp", imgY2X14));
-			lstAssets.Add(new Asset("img2_15.bmp", imgY2X15));
-			lstAssets.Add(new Asset("img2_16.bmp", imgY2X16));
-			lstAssets.Add(new Asset("img2_17.bmp", imgY2X17));
+			lstAssets.Add(new Asset("img2_1.bmp", sprite2_1));
+			lstAssets.Add(new Asset("img2_2.bmp", sprite2_2));
+			lstAssets.Add(new Asset("img2_3.bmp", sprite2_3));
+			lstAssets.Add(new Asset("img2_4.bmp", sprite2_4));
+			lstAssets.Add(new Asset("img2_5.bmp", sprite2_5));
+			lstAssets.Add(new Asset("img2_6.bmp", sprite2_6));
+			lstAssets.Add(new Asset("img2_7.bmp", sprite2_7));
+			lstAssets.Add(new Asset("img2_8.bmp", sprite2_8));
+			lstAssets.Add(new Asset("img2_9.bmp", sprite2_9));
+			lstAssets.Add(new Asset("img2_10.bmp", sprite2_10));
+			lstAssets.Add(new Asset("img2_14.bmp", sprite2_14));
+			lstAssets.Add(new Asset("img2_15.bmp", sprite2_15));
+			lstAssets.Add(new Asset("img2_16.bmp", sprite2_16));
+			lstAssets.Add(new Asset("img2_17.bmp", sprite2_17));
 
 			foreach (Asset asset in lstImg2_1)
 			{
@@ -895,33 +895,33 @@ namespace FileExtractor
 			}
 
 			//Img3
-			lstAssets.Add(new Asset("img3_1.bmp", imgY3X1));
-			lstAssets.Add(new Asset("img3_2.bmp", imgY3X2));
-			lstAssets.Add(new Asset("img3_3.bmp", imgY3X3));
-			lstAssets.Add(new Asset("img3_4.bmp", imgY3X4));
-			lstAssets.Add(new Asset("img3_5.bmp", imgY3X5));
-			lstAssets.Add(new Asset("img3_6.bmp", imgY3X6));
-			lstAssets.Add(new Asset("img3_7.bmp", imgY3X7));
-			lstAssets.Add(new Asset("img3_8.bmp", imgY3X8));
-			lstAssets.Add(new Asset("img3_9.bmp", imgY3X9));
-			lstAssets.Add(new Asset("img3_10.bmp", imgY3X10));
-			lstAssets.Add(new Asset("img3_11.bmp", imgY3X11));
-			lstAssets.Add(new Asset("img3_12.bmp", imgY3X12));
-			lstAssets.Add(new Asset("img3_13.bmp", imgY3X13));
-			lstAssets.Add(new Asset("img3_14.bmp", imgY3X14));
-			lstAssets.Add(new Asset("img3_15.bmp", imgY3X15));
-			lstAssets.Add(new Asset("img3_16.bmp", imgY3X16));
-			lstAssets.Add(new Asset("img3_17.bmp", imgY3X17));
-			lstAssets.Add(new Asset("img3_18.bmp", imgY3X18));
-			lstAssets.Add(new Asset("img3_19.bmp", imgY3X19));
-			lstAssets.Add(new Asset("img3_20.bmp", imgY3X20));
-			lstAssets.Add(new Asset("img3_21.bmp", imgY3X21));
-			lstAssets.Add(new Asset("img3_22.bmp", imgY3X22));
-			lstAssets.Add(new Asset("img3_23.bmp", imgY3X23));
-			lstAssets.Add(new Asset("img3_24.bmp", imgY3X24));
-			lstAssets.Add(new Asset("img3_25.bmp", imgY3X25));
-			lstAssets.Add(new Asset("img3_26.bmp", imgY3X26));
-			lstAssets.Add(new Asset("img3_27.bmp", imgY3X27));
+			lstAssets.Add(new Asset("img3_1.bmp", sprite3_1));
+			lstAssets.Add(new Asset("img3_2.bmp", sprite3_2));
+			lstAssets.Add(new Asset("img3_3.bmp", sprite3_3));
+			lstAssets.Add(new Asset("img3_4.bmp", sprite3_4));
+			lstAssets.Add(new Asset("img3_5.bmp", sprite3_5));
+			lstAssets.Add(new Asset("img3_6.bmp", sprite3_6));
+			lstAssets.Add(new Asset("img3_7.bmp", sprite3_7));
+			lstAssets.Add(new Asset("img3_8.bmp", sprite3_8));
+			lstAssets.Add(new Asset("img3_9.bmp", sprite3_9));
+			lstAssets.Add(new Asset("img3_10.bmp", sprite3_10));
+			lstAssets.Add(new Asset("img3_11.bmp", sprite3_11));
+			lstAssets.Add(new Asset("img3_12.bmp", sprite3_12));
+			lstAssets.Add(new Asset("img3_13.bmp", sprite3_13));
+			lstAssets.Add(new Asset("img3_14.bmp", sprite3_14));
+			lstAssets.Add(new Asset("img3_15.bmp", sprite3_15));
+			lstAssets.Add(new Asset("img3_16.bmp", sprite3_16));
+			lstAssets.Add(new Asset("img3_17.bmp", sprite3_17));
+			lstAssets.Add(new Asset("img3_18.bmp", sprite3_18));
+			lstAssets.Add(new Asset("img3_19.bmp", sprite3_19));
+			lstAssets.Add(new Asset("img3_20.bmp", sprite3_20));
+			lstAssets.Add(new Asset("img3_21.bmp", sprite3_21));
+			lstAssets.Add(new Asset("img3_22.bmp", sprite3_22));
+			lstAssets.Add(new Asset("img3_23.bmp", sprite3_23));
+			lstAssets.Add(new Asset("img3_24.bmp", sprite3_24));
+			lstAssets.Add(new Asset("img3_25.bmp", sprite3_25));
+			lstAssets.Add(new Asset("img3_26.bmp", sprite3_26));
+			lstAssets.Add(new Asset("img3_27.bmp", sprite3_27));
 
 			foreach (Asset asset in lstImg3_1)
 			{
