@@ -60,11 +60,11 @@ public static IList<Asset> L3_em(string fileName, byte[] fileData)
     offset = 11960; location += offset; // 36
     offset = 19114; location += offset; // 37
     offset = 27836; // 38
-    byte[] lstData35A = Functions.GetNBytes(fileData, lstSectionsInfo[0][0] + location, offset);
+    byte[] batch06Data = Functions.GetNBytes(fileData, lstSectionsInfo[0][0] + location, offset);
     location += offset;
     location += 1440;
     offset = 79200; // 39
-    byte[] lstData36A = Functions.GetNBytes(fileData, lstSectionsInfo[0][0] + location, offset);
+    byte[] img0_19Data = Functions.GetNBytes(fileData, lstSectionsInfo[0][0] + location, offset);
     location += offset;
 
     location += 11520;
@@ -72,37 +72,37 @@ public static IList<Asset> L3_em(string fileName, byte[] fileData)
     // Sectiunea 5 y
     location = 2376;
     offset = 137830; // 40
-    byte[] lstData40 = Functions.GetNBytes(fileData, lstSectionsInfo[1][0] + location, offset);
+    byte[] batch11Data = Functions.GetNBytes(fileData, lstSectionsInfo[1][0] + location, offset);
     location += offset;
     // Sectiunea 5 z
     offset = 5920;
-    byte[] lstData41 = Functions.GetNBytes(fileData, lstSectionsInfo[1][0] + location, lstSectionsInfo[1][1] - location);
+    byte[] batch12Data = Functions.GetNBytes(fileData, lstSectionsInfo[1][0] + location, lstSectionsInfo[1][1] - location);
 
     // Sectiunea 7
-    byte[] lstData50 = Functions.GetNBytes(fileData, lstSectionsInfo[2][0], 768);
-    IList<Dictionary<int, byte[]>> lstLstColorTables = Parser.DataBlockToColorTables(lstData50, 128, false);
-    Parser.DataBlockToColorTables(lstData50, 256, false);
+    byte[] colorTableData = Functions.GetNBytes(fileData, lstSectionsInfo[2][0], 768);
+    IList<Dictionary<int, byte[]>> lstLstColorTables = Parser.DataBlockToColorTables(colorTableData, 128, false);
+    Parser.DataBlockToColorTables(colorTableData, 256, false);
     
     // Sectiunea 8
-    byte[] lstData51 = Functions.GetNBytes(fileData, lstSectionsInfo[3][0], lstSectionsInfo[3][1]);
+    byte[] soundData = Functions.GetNBytes(fileData, lstSectionsInfo[3][0], lstSectionsInfo[3][1]);
 
     
     // batch 0-1
-    IList<int> lstNrSpritesBatch01 = new List<int>();
+    IList<int> lstPaletteIndexesBatch06 = new List<int>();
     for (int i = 0; i <= 10; i++)
-        lstNrSpritesBatch01.Add(0);
+        lstPaletteIndexesBatch06.Add(0);
     
     // batch 0-6
-    IList<bool> lstFlagsDirRight = new List<bool>();
+    IList<bool> lstFlagsBatch06 = new List<bool>();
     for (int i = 0; i <= 100; i++)
-        lstFlagsDirRight.Add(false);
+        lstFlagsBatch06.Add(false);
     IList<int> lstDirRightIndexes = new List<int>();
     for (int i = 0; i <= 29; i++)
         lstDirRightIndexes.Add(i);
     for (int i = 31; i <= 51; i++)
         lstDirRightIndexes.Add(i);
     foreach (int s in lstDirRightIndexes)
-        lstFlagsDirRight[s] = true;
+        lstFlagsBatch06[s] = true;
     
     IList<ImgResize> lstResizeActionsBatch06 = new List<ImgResize>(
         new[] {
@@ -367,7 +367,7 @@ public static IList<Asset> L3_em(string fileName, byte[] fileData)
     
     
     // batch 0-6-full
-    OptionalActions opt01_06 = new OptionalActions(lstFlagsDirRight, lstResizeActionsBatch06);
+    OptionalActions opt01_06 = new OptionalActions(lstFlagsBatch06, lstResizeActionsBatch06);
     
     // batch 1-1-full
     OptionalActions opt11 = new OptionalActions(lstSpriteConcatenationData, lstFlagsDirRightBatch11,
@@ -379,24 +379,24 @@ public static IList<Asset> L3_em(string fileName, byte[] fileData)
     
     
     // extract batches
-    IList<Asset> lstAssets01 = Decode.CompiledSprite("batch 0-6 - {0}.bmp", lstData35A, lstLstColorTables, 
-        lstNrSpritesBatch01, opt01_06);
+    IList<Asset> lstAssets01 = Decode.CompiledSprite("batch 0-6 - {0}.bmp", batch06Data, lstLstColorTables, 
+        lstPaletteIndexesBatch06, opt01_06);
     
-    IList<Asset> lstAssets11 = Decode.CompiledSprite("batch 1-1 - {0}.bmp", lstData40, lstLstColorTables, 
+    IList<Asset> lstAssets11 = Decode.CompiledSprite("batch 1-1 - {0}.bmp", batch11Data, lstLstColorTables, 
         lstNrSpritesBatch11, opt11);
     
-    IList<Asset> lstAssets12 = Decode.CompiledSprite("batch 1-2 - {0}.bmp", lstData41, lstLstColorTables, 
+    IList<Asset> lstAssets12 = Decode.CompiledSprite("batch 1-2 - {0}.bmp", batch12Data, lstLstColorTables, 
         lstNrSpritesBatch12, opt12);
     
-    byte[] lstDataImg019a = Functions.ResizeImage(
-        new SpriteInfo(lstData36A, 360, 220, 1),
+    byte[] img0_19aData = Functions.ResizeImage(
+        new SpriteInfo(img0_19Data, 360, 220, 1),
         new ImgResize(-135, -138, 0, -142)).Data;
     
-    UnityEngine.Sprite spr36A = Decode.CLUT(lstData36A, 360, 0, lstLstColorTables[1]);
-    UnityEngine.Sprite spr36A1 = Decode.CLUT(lstDataImg019a, 80, 0, lstLstColorTables[1]);
+    UnityEngine.Sprite spr36A = Decode.CLUT(img0_19Data, 360, 0, lstLstColorTables[1]);
+    UnityEngine.Sprite spr36A1 = Decode.CLUT(img0_19aData, 80, 0, lstLstColorTables[1]);
     
     // extract sounds
-    IList<Asset> lstAssets4 = Decode.CompressedSound(lstData51, "sfx4 - {0}.wav");
+    IList<Asset> lstAssets4 = Decode.CompressedSound(soundData, "sfx4 - {0}.wav");
     
     
     IList<Asset> result = new List<Asset>();
