@@ -52,53 +52,53 @@ namespace FileExtractor
 
             byte[] palettes = Functions.GetNBytes(fileData, innerFileInfo[0][0] + 120, 768*2);
             IList<Dictionary<int, byte[]>> clut = Parser.DataBlockToColorTables(palettes, 128, false);
-            IList<Dictionary<int, byte[]>> clhd = Parser.DataBlockToColorTables(palettes, 256, false);
-            IList<Dictionary<int, byte[]>> clone = Parser.DataBlockToColorTables(Functions.GetNBytes(fileData2, innerFileInfo2[0][0] + 120, 768), 128, false);
+            IList<Dictionary<int, byte[]>> clut256 = Parser.DataBlockToColorTables(palettes, 256, false);
+            IList<Dictionary<int, byte[]>> clut2 = Parser.DataBlockToColorTables(Functions.GetNBytes(fileData2, innerFileInfo2[0][0] + 120, 768), 128, false);
 
 
             int WinStartB3i0, WinLenB3i0;
             WinStartB3i0 = 0;
             WinLenB3i0 = 320*21;
 
-            byte[] WinB3i0 = Functions.GetNBytes(fileData, innerFileInfo[1][0] + WinStartB3i0, WinLenB3i0);
+            byte[] headerImageData = Functions.GetNBytes(fileData, innerFileInfo[1][0] + WinStartB3i0, WinLenB3i0);
             WinStartB3i0 += WinLenB3i0;
 
             int CostPartsStart, CostPartsLen;
             CostPartsStart = 3812;
             CostPartsLen = 120;
 
-            byte[] CostPart0 = Functions.GetNBytes(fileData, innerFileInfo[2][0] + CostPartsStart, CostPartsLen);
+            byte[] img2_1Data = Functions.GetNBytes(fileData, innerFileInfo[2][0] + CostPartsStart, CostPartsLen);
             CostPartsStart += CostPartsLen;
 
-            byte[] CostPart1 = Functions.GetNBytes(fileData, innerFileInfo[2][0] + CostPartsStart, CostPartsLen);
+            byte[] img2_2Data = Functions.GetNBytes(fileData, innerFileInfo[2][0] + CostPartsStart, CostPartsLen);
             CostPartsStart += CostPartsLen;
 
-            byte[] CostPart2 = Functions.GetNBytes(fileData, innerFileInfo[2][0] + CostPartsStart, CostPartsLen);
+            byte[] img2_3Data = Functions.GetNBytes(fileData, innerFileInfo[2][0] + CostPartsStart, CostPartsLen);
             CostPartsStart += CostPartsLen;
 
-            byte[] CostPart3 = Functions.GetNBytes(fileData, innerFileInfo[2][0] + CostPartsStart, CostPartsLen);
+            byte[] img2_4Data = Functions.GetNBytes(fileData, innerFileInfo[2][0] + CostPartsStart, CostPartsLen);
             CostPartsStart += CostPartsLen;
 
-            byte[] CostPart4 = Functions.GetNBytes(fileData, innerFileInfo[2][0] + CostPartsStart, CostPartsLen);
+            byte[] img2_5Data = Functions.GetNBytes(fileData, innerFileInfo[2][0] + CostPartsStart, CostPartsLen);
             CostPartsStart += CostPartsLen;
 
-            byte[] CostPart5 = Functions.GetNBytes(fileData, innerFileInfo[2][0] + CostPartsStart, CostPartsLen);
+            byte[] img2_6Data = Functions.GetNBytes(fileData, innerFileInfo[2][0] + CostPartsStart, CostPartsLen);
             CostPartsStart += CostPartsLen;
 
-            byte[] CostPart6 = Functions.GetNBytes(fileData, innerFileInfo[2][0] + CostPartsStart, CostPartsLen);
+            byte[] img2_7Data = Functions.GetNBytes(fileData, innerFileInfo[2][0] + CostPartsStart, CostPartsLen);
             CostPartsStart += CostPartsLen;
 
-            byte[] CostPart7 = Functions.GetNBytes(fileData, innerFileInfo[2][0] + CostPartsStart, CostPartsLen);
+            byte[] img2_8Data = Functions.GetNBytes(fileData, innerFileInfo[2][0] + CostPartsStart, CostPartsLen);
             CostPartsStart += CostPartsLen;
 
-            byte[] CostPart8 = Functions.GetNBytes(fileData, innerFileInfo[2][0] + CostPartsStart, CostPartsLen);
+            byte[] img2_9Data = Functions.GetNBytes(fileData, innerFileInfo[2][0] + CostPartsStart, CostPartsLen);
             CostPartsStart += CostPartsLen;
 
-            byte[] CostPart9 = Functions.GetNBytes(fileData, innerFileInfo[2][0] + CostPartsStart, CostPartsLen);
+            byte[] img2_10Data = Functions.GetNBytes(fileData, innerFileInfo[2][0] + CostPartsStart, CostPartsLen);
             CostPartsStart += CostPartsLen;
 
             CostPartsLen = 1514;
-            byte[] CostPart10 = Functions.GetNBytes(fileData, innerFileInfo[2][0] + CostPartsStart, CostPartsLen);
+            byte[] batch21Data = Functions.GetNBytes(fileData, innerFileInfo[2][0] + CostPartsStart, CostPartsLen);
             CostPartsStart += CostPartsLen;
 
             CostPartsLen = 120;
@@ -108,157 +108,157 @@ namespace FileExtractor
 
             CostPartsStart += CostPartsLen;
 
-            byte[] CostPart11 = Functions.GetNBytes(fileData, innerFileInfo[2][0] + CostPartsStart, CostPartsLen);
+            byte[] img2_14Data = Functions.GetNBytes(fileData, innerFileInfo[2][0] + CostPartsStart, CostPartsLen);
             CostPartsStart += CostPartsLen;
 
-            byte[] CostPart12 = Functions.GetNBytes(fileData, innerFileInfo[2][0] + CostPartsStart, CostPartsLen);
+            byte[] img2_15Data = Functions.GetNBytes(fileData, innerFileInfo[2][0] + CostPartsStart, CostPartsLen);
             CostPartsStart += CostPartsLen;
 
-            byte[] CostPart13 = Functions.GetNBytes(fileData, innerFileInfo[2][0] + CostPartsStart, CostPartsLen);
+            byte[] img2_16Data = Functions.GetNBytes(fileData, innerFileInfo[2][0] + CostPartsStart, CostPartsLen);
             CostPartsStart += CostPartsLen;
 
-            byte[] CostPart14 = Functions.GetNBytes(fileData, innerFileInfo[2][0] + CostPartsStart, CostPartsLen);
+            byte[] img2_17Data = Functions.GetNBytes(fileData, innerFileInfo[2][0] + CostPartsStart, CostPartsLen);
             CostPartsStart += CostPartsLen;
 
             CostPartsStart += CostPartsLen;
 
             CostPartsLen = 117052;
-            byte[] CostPart15 = Functions.GetNBytes(fileData, innerFileInfo[2][0] + CostPartsStart, CostPartsLen);
+            byte[] batch22Data = Functions.GetNBytes(fileData, innerFileInfo[2][0] + CostPartsStart, CostPartsLen);
             CostPartsStart += CostPartsLen;
 
             CostPartsLen = 16778;
-            byte[] CostPart16 = Functions.GetNBytes(fileData, innerFileInfo[2][0] + CostPartsStart, CostPartsLen);
+            byte[] batch23Data = Functions.GetNBytes(fileData, innerFileInfo[2][0] + CostPartsStart, CostPartsLen);
             CostPartsStart += CostPartsLen;
 
             CostPartsLen = 9572;
-            byte[] CostPart17 = Functions.GetNBytes(fileData, innerFileInfo[2][0] + CostPartsStart, CostPartsLen);
+            byte[] batch24Data = Functions.GetNBytes(fileData, innerFileInfo[2][0] + CostPartsStart, CostPartsLen);
             CostPartsStart += CostPartsLen;
 
             CostPartsLen = 18758;
-            byte[] CostPart18 = Functions.GetNBytes(fileData, innerFileInfo[2][0] + CostPartsStart, CostPartsLen);
+            byte[] batch25Data = Functions.GetNBytes(fileData, innerFileInfo[2][0] + CostPartsStart, CostPartsLen);
             CostPartsStart += CostPartsLen;
 
             CostPartsLen = 29510;
-            byte[] CostPart19 = Functions.GetNBytes(fileData, innerFileInfo[2][0] + CostPartsStart, CostPartsLen);
+            byte[] batch26Data = Functions.GetNBytes(fileData, innerFileInfo[2][0] + CostPartsStart, CostPartsLen);
             CostPartsStart += CostPartsLen;
 
             CostPartsLen = 11960;
-            byte[] CostPart20 = Functions.GetNBytes(fileData, innerFileInfo[2][0] + CostPartsStart, CostPartsLen);
+            byte[] batch27Data = Functions.GetNBytes(fileData, innerFileInfo[2][0] + CostPartsStart, CostPartsLen);
             CostPartsStart += CostPartsLen;
 
             CostPartsLen = 28030;
-            byte[] CostPart21 = Functions.GetNBytes(fileData, innerFileInfo[2][0] + CostPartsStart, CostPartsLen);
+            byte[] batch28Data = Functions.GetNBytes(fileData, innerFileInfo[2][0] + CostPartsStart, CostPartsLen);
             CostPartsStart += CostPartsLen;
 
             CostPartsStart = 5524;
             CostPartsLen = 68958;
-            byte[] CostPart0_2 = Functions.GetNBytes(fileData, innerFileInfo[3][0] + CostPartsStart, CostPartsLen);
+            byte[] batch31Data = Functions.GetNBytes(fileData, innerFileInfo[3][0] + CostPartsStart, CostPartsLen);
             CostPartsStart += CostPartsLen;
 
             CostPartsLen = 492;
             CostPartsStart += CostPartsLen;
 
             CostPartsLen = 1600;
-            byte[] CostPart1_2 = Functions.GetNBytes(fileData, innerFileInfo[3][0] + CostPartsStart, CostPartsLen);
+            byte[] img3_1Data = Functions.GetNBytes(fileData, innerFileInfo[3][0] + CostPartsStart, CostPartsLen);
             CostPartsStart += CostPartsLen;
 
-            byte[] CostPart2_2 = Functions.GetNBytes(fileData, innerFileInfo[3][0] + CostPartsStart, CostPartsLen);
+            byte[] img3_2Data = Functions.GetNBytes(fileData, innerFileInfo[3][0] + CostPartsStart, CostPartsLen);
             CostPartsStart += CostPartsLen;
 
-            byte[] CostPart3_2 = Functions.GetNBytes(fileData, innerFileInfo[3][0] + CostPartsStart, CostPartsLen);
+            byte[] img3_3Data = Functions.GetNBytes(fileData, innerFileInfo[3][0] + CostPartsStart, CostPartsLen);
             CostPartsStart += CostPartsLen;
 
-            byte[] CostPart4_2 = Functions.GetNBytes(fileData, innerFileInfo[3][0] + CostPartsStart, CostPartsLen);
+            byte[] img3_4Data = Functions.GetNBytes(fileData, innerFileInfo[3][0] + CostPartsStart, CostPartsLen);
             CostPartsStart += CostPartsLen;
 
-            byte[] CostPart5_2 = Functions.GetNBytes(fileData, innerFileInfo[3][0] + CostPartsStart, CostPartsLen);
+            byte[] img3_5Data = Functions.GetNBytes(fileData, innerFileInfo[3][0] + CostPartsStart, CostPartsLen);
             CostPartsStart += CostPartsLen;
 
-            byte[] CostPart6_2 = Functions.GetNBytes(fileData, innerFileInfo[3][0] + CostPartsStart, CostPartsLen);
+            byte[] img3_6Data = Functions.GetNBytes(fileData, innerFileInfo[3][0] + CostPartsStart, CostPartsLen);
             CostPartsStart += CostPartsLen;
 
-            byte[] CostPart7_2 = Functions.GetNBytes(fileData, innerFileInfo[3][0] + CostPartsStart, CostPartsLen);
+            byte[] img3_7Data = Functions.GetNBytes(fileData, innerFileInfo[3][0] + CostPartsStart, CostPartsLen);
             CostPartsStart += CostPartsLen;
 
-            byte[] CostPart8_2 = Functions.GetNBytes(fileData, innerFileInfo[3][0] + CostPartsStart, CostPartsLen);
+            byte[] img3_8Data = Functions.GetNBytes(fileData, innerFileInfo[3][0] + CostPartsStart, CostPartsLen);
             CostPartsStart += CostPartsLen;
 
-            byte[] CostPart9_2 = Functions.GetNBytes(fileData, innerFileInfo[3][0] + CostPartsStart, CostPartsLen);
+            byte[] img3_9Data = Functions.GetNBytes(fileData, innerFileInfo[3][0] + CostPartsStart, CostPartsLen);
             CostPartsStart += CostPartsLen;
 
-            byte[] CostPart10_2 = Functions.GetNBytes(fileData, innerFileInfo[3][0] + CostPartsStart, CostPartsLen);
+            byte[] img3_10Data = Functions.GetNBytes(fileData, innerFileInfo[3][0] + CostPartsStart, CostPartsLen);
             CostPartsStart += CostPartsLen;
 
-            byte[] CostPart11_2 = Functions.GetNBytes(fileData, innerFileInfo[3][0] + CostPartsStart, CostPartsLen);
+            byte[] img3_11Data = Functions.GetNBytes(fileData, innerFileInfo[3][0] + CostPartsStart, CostPartsLen);
             CostPartsStart += CostPartsLen;
 
-            byte[] CostPart12_2 = Functions.GetNBytes(fileData, innerFileInfo[3][0] + CostPartsStart, CostPartsLen);
+            byte[] img3_12Data = Functions.GetNBytes(fileData, innerFileInfo[3][0] + CostPartsStart, CostPartsLen);
             CostPartsStart += CostPartsLen;
 
-            byte[] CostPart13_2 = Functions.GetNBytes(fileData, innerFileInfo[3][0] + CostPartsStart, CostPartsLen);
+            byte[] img3_13Data = Functions.GetNBytes(fileData, innerFileInfo[3][0] + CostPartsStart, CostPartsLen);
             CostPartsStart += CostPartsLen;
 
-            byte[] CostPart14_2 = Functions.GetNBytes(fileData, innerFileInfo[3][0] + CostPartsStart, CostPartsLen);
+            byte[] img3_14Data = Functions.GetNBytes(fileData, innerFileInfo[3][0] + CostPartsStart, CostPartsLen);
             CostPartsStart += CostPartsLen;
 
-            byte[] CostPart15_2 = Functions.GetNBytes(fileData, innerFileInfo[3][0] + CostPartsStart, CostPartsLen);
+            byte[] img3_15Data = Functions.GetNBytes(fileData, innerFileInfo[3][0] + CostPartsStart, CostPartsLen);
             CostPartsStart += CostPartsLen;
 
-            byte[] CostPart16_2 = Functions.GetNBytes(fileData, innerFileInfo[3][0] + CostPartsStart, CostPartsLen);
+            byte[] img3_16Data = Functions.GetNBytes(fileData, innerFileInfo[3][0] + CostPartsStart, CostPartsLen);
             CostPartsStart += CostPartsLen;
 
             CostPartsLen = 400;
-            byte[] CostPart17_2 = Functions.GetNBytes(fileData, innerFileInfo[3][0] + CostPartsStart, CostPartsLen);
+            byte[] img3_17Data = Functions.GetNBytes(fileData, innerFileInfo[3][0] + CostPartsStart, CostPartsLen);
             CostPartsStart += CostPartsLen;
 
-            byte[] CostPart18_2 = Functions.GetNBytes(fileData, innerFileInfo[3][0] + CostPartsStart, CostPartsLen);
+            byte[] img3_18Data = Functions.GetNBytes(fileData, innerFileInfo[3][0] + CostPartsStart, CostPartsLen);
             CostPartsStart += CostPartsLen;
 
-            byte[] CostPart19_2 = Functions.GetNBytes(fileData, innerFileInfo[3][0] + CostPartsStart, CostPartsLen);
+            byte[] img3_19Data = Functions.GetNBytes(fileData, innerFileInfo[3][0] + CostPartsStart, CostPartsLen);
             CostPartsStart += CostPartsLen;
 
-            byte[] CostPart20_2 = Functions.GetNBytes(fileData, innerFileInfo[3][0] + CostPartsStart, CostPartsLen);
+            byte[] img3_20Data = Functions.GetNBytes(fileData, innerFileInfo[3][0] + CostPartsStart, CostPartsLen);
             CostPartsStart += CostPartsLen;
 
-            byte[] CostPart21_2 = Functions.GetNBytes(fileData, innerFileInfo[3][0] + CostPartsStart, CostPartsLen);
+            byte[] img3_21Data = Functions.GetNBytes(fileData, innerFileInfo[3][0] + CostPartsStart, CostPartsLen);
             CostPartsStart += CostPartsLen;
 
-            byte[] CostPart22_2 = Functions.GetNBytes(fileData, innerFileInfo[3][0] + CostPartsStart, CostPartsLen);
+            byte[] img3_22Data = Functions.GetNBytes(fileData, innerFileInfo[3][0] + CostPartsStart, CostPartsLen);
             CostPartsStart += CostPartsLen;
 
-            byte[] CostPart23_2 = Functions.GetNBytes(fileData, innerFileInfo[3][0] + CostPartsStart, CostPartsLen);
+            byte[] img3_23Data = Functions.GetNBytes(fileData, innerFileInfo[3][0] + CostPartsStart, CostPartsLen);
             CostPartsStart += CostPartsLen;
 
-            byte[] CostPart24_2 = Functions.GetNBytes(fileData, innerFileInfo[3][0] + CostPartsStart, CostPartsLen);
+            byte[] img3_24Data = Functions.GetNBytes(fileData, innerFileInfo[3][0] + CostPartsStart, CostPartsLen);
             CostPartsStart += CostPartsLen;
 
-            byte[] CostPart25_2 = Functions.GetNBytes(fileData, innerFileInfo[3][0] + CostPartsStart, CostPartsLen);
+            byte[] img3_25Data = Functions.GetNBytes(fileData, innerFileInfo[3][0] + CostPartsStart, CostPartsLen);
             CostPartsStart += CostPartsLen;
 
-            byte[] CostPart26_2 = Functions.GetNBytes(fileData, innerFileInfo[3][0] + CostPartsStart, innerFileInfo[3][1] - CostPartsStart);
+            byte[] batch33Data = Functions.GetNBytes(fileData, innerFileInfo[3][0] + CostPartsStart, innerFileInfo[3][1] - CostPartsStart);
             CostPartsStart = 176780;
 
 
-            byte[] CostPartN = Functions.GetNBytes(fileData2, innerFileInfo2[3][0] + CostPartsStart, innerFileInfo2[3][1] - CostPartsStart);
+            byte[] batch234Data = Functions.GetNBytes(fileData2, innerFileInfo2[3][0] + CostPartsStart, innerFileInfo2[3][1] - CostPartsStart);
 
 
 
             byte[] sfx = Functions.GetNBytes(fileData, innerFileInfo[4][0], innerFileInfo[4][1]);
 
-            IList<bool> checkMask = new List<bool>();
-            for(int i = 0; i <= 250; i++) checkMask.Add(false);
+            IList<bool> batch22Flags = new List<bool>();
+            for(int i = 0; i <= 250; i++) batch22Flags.Add(false);
             IList<int> mask = new List<int> {16,24,51,66,75,76,97,106,117,118,119,120,121,122,180,196,198,200,202,204,206,208,210,212,214,216,218,220,222,224,226,228, 32,34,36,38,40,42,44};
-            foreach(int i in mask) checkMask[i] = true;
+            foreach(int i in mask) batch22Flags[i] = true;
 
-            IList<bool> checkMask2 = new List<bool>();
-            for(int i = 0; i <= 20; i++) checkMask2.Add(false);
+            IList<bool> batch23Flags = new List<bool>();
+            for(int i = 0; i <= 20; i++) batch23Flags.Add(false);
             mask = new List<int> {0};
-            foreach(int i in mask) checkMask2[i] = true;
+            foreach(int i in mask) batch23Flags[i] = true;
 
-            IList<bool> checkMask3 = new List<bool>();
-            for(int i = 0; i <= 10; i++) checkMask3.Add(false);
+            IList<bool> batch24Flags = new List<bool>();
+            for(int i = 0; i <= 10; i++) batch24Flags.Add(false);
             mask = new List<int> {0};
-            foreach(int i in mask) checkMask3[i] = true;
+            foreach(int i in mask) batch24Flags[i] = true;
 
             IList<bool> checkMask4 = new List<bool>();
             for(int i = 0; i <= 20; i++) checkMask4.Add(false);
@@ -279,22 +279,22 @@ namespace FileExtractor
 
             #region ---- sequence 35
             // sequence 35 from txt file
-            SpriteConcatenationData SCD35 = new SpriteConcatenationData();
-            SCD35.Mode = 'V';
+            SpriteConcatenationData concatenationData = new SpriteConcatenationData();
+            concatenationData.Mode = 'V';
             for(int i = 0; i <= 500; i++)
             {
-                SCD35.LstNrSprites.Add(4);
-                SCD35.LstDimensions.Add(new List<int>{20,20});
+                concatenationData.LstNrSprites.Add(4);
+                concatenationData.LstDimensions.Add(new List<int>{20,20});
             }
-            listSCD.Add(SCD35);
+            listSCD.Add(concatenationData);
 
             #endregion
 
 
 
             // c377_3
-            IList<int> c3773mask1 = new List<int>();
-            for(int i = 0; i <= 15; i++) c3773mask1.Add(0);
+            IList<int> batch21PaletteIndexes = new List<int>();
+            for(int i = 0; i <= 15; i++) batch21PaletteIndexes.Add(0);
             
             // c377_5
             IList<int> c3775mask1 = new List<int>();
@@ -781,9 +781,9 @@ namespace FileExtractor
 
             #region ---- sequence 43
             // sequence 43 from txt file
-            OptionalActions oa0 = new OptionalActions(checkMask, seq43SpriteResize);
-            OptionalActions oa1 = new OptionalActions(checkMask2, batch23Resize);
-            OptionalActions oa2 = new OptionalActions(checkMask3);
+            OptionalActions oa0 = new OptionalActions(batch22Flags, seq43SpriteResize);
+            OptionalActions oa1 = new OptionalActions(batch23Flags, batch23Resize);
+            OptionalActions oa2 = new OptionalActions(batch24Flags);
             OptionalActions oa3 = new OptionalActions(checkMask4, batch25Resize);
             OptionalActions oa4 = new OptionalActions(batch26Resize);
             OptionalActions oa5 = new OptionalActions(batch27Resize);
@@ -800,60 +800,60 @@ namespace FileExtractor
 
 
 
-            IList<Asset> sprites37c2_1 = Decode.CompiledSprite("batch 2-1 - {0}.bmp", CostPart10, clut, c3773mask1);
-            IList<Asset> sprites37c2_2 = Decode.CompiledSprite("batch 2-2 - {0}.bmp", CostPart15, clut, c3775mask1, oa0);
-            IList<Asset> sprites37c2_4 = Decode.CompiledSprite("batch 2-3 - {0}.bmp", CostPart16, clut, c37721mask1, oa1);
-            IList<Asset> sprites37c2_5 = Decode.CompiledSprite("batch 2-4 - {0}.bmp", CostPart17, clut, c37722mask1, oa2);
-            IList<Asset> sprites37c2_6 = Decode.CompiledSprite("batch 2-5 - {0}.bmp", CostPart18, clut, c37723mask1, oa3);
-            IList<Asset> sprites37c2_7 = Decode.CompiledSprite("batch 2-6 - {0}.bmp", CostPart19, clut, c3881mask1, oa4);
-            IList<Asset> sprites37c2_8 = Decode.CompiledSprite("batch 2-7 - {0}.bmp", CostPart20, clut, c3882mask1, oa5);
-            IList<Asset> sprites37c2_9 = Decode.CompiledSprite("batch 2-8 - {0}.bmp", CostPart21, clut, c3883mask1, oa6);
-            IList<Asset> sprites37c3_1 = Decode.CompiledSprite("batch 3-1 - {0}.bmp", CostPart0_2, clut, c3886mask1, oa7);
-            IList<Asset> sprites37c3_3 = Decode.CompiledSprite("batch 3-3 - {0}.bmp", CostPart26_2, clut, c3d43_3mask, oa8);
-            IList<Asset> sprites37c3_4 = Decode.CompiledSprite("batch 23-4 - {0}.bmp", CostPartN, clone, c3d4264mask1, oa9);
+            IList<Asset> sprites37c2_1 = Decode.CompiledSprite("batch 2-1 - {0}.bmp", batch21Data, clut, batch21PaletteIndexes);
+            IList<Asset> sprites37c2_2 = Decode.CompiledSprite("batch 2-2 - {0}.bmp", batch22Data, clut, c3775mask1, oa0);
+            IList<Asset> sprites37c2_4 = Decode.CompiledSprite("batch 2-3 - {0}.bmp", batch23Data, clut, c37721mask1, oa1);
+            IList<Asset> sprites37c2_5 = Decode.CompiledSprite("batch 2-4 - {0}.bmp", batch24Data, clut, c37722mask1, oa2);
+            IList<Asset> sprites37c2_6 = Decode.CompiledSprite("batch 2-5 - {0}.bmp", batch25Data, clut, c37723mask1, oa3);
+            IList<Asset> sprites37c2_7 = Decode.CompiledSprite("batch 2-6 - {0}.bmp", batch26Data, clut, c3881mask1, oa4);
+            IList<Asset> sprites37c2_8 = Decode.CompiledSprite("batch 2-7 - {0}.bmp", batch27Data, clut, c3882mask1, oa5);
+            IList<Asset> sprites37c2_9 = Decode.CompiledSprite("batch 2-8 - {0}.bmp", batch28Data, clut, c3883mask1, oa6);
+            IList<Asset> sprites37c3_1 = Decode.CompiledSprite("batch 3-1 - {0}.bmp", batch31Data, clut, c3886mask1, oa7);
+            IList<Asset> sprites37c3_3 = Decode.CompiledSprite("batch 3-3 - {0}.bmp", batch33Data, clut, c3d43_3mask, oa8);
+            IList<Asset> sprites37c3_4 = Decode.CompiledSprite("batch 23-4 - {0}.bmp", batch234Data, clut2, c3d4264mask1, oa9);
 
-            Sprite asWinB3i0_0 = Decode.CLUT(WinB3i0, 320,21, clut[0]);
-            Sprite as37c2_1_0 = Decode.CLUT(CostPart0, 10,12, clut[0]);
-            Sprite as37c2_1_1 = Decode.CLUT(CostPart1, 10,12, clut[0]);
-            Sprite as37c2_1_2 = Decode.CLUT(CostPart2, 10,12, clut[0]);
-            Sprite as37c2_1_3 = Decode.CLUT(CostPart3, 10,12, clut[0]);
-            Sprite as37c2_1_4 = Decode.CLUT(CostPart4, 10,12, clut[0]);
-            Sprite as37c2_1_5 = Decode.CLUT(CostPart5, 10,12, clut[0]);
-            Sprite as37c2_1_6 = Decode.CLUT(CostPart6, 10,12, clut[0]);
-            Sprite as37c2_1_7 = Decode.CLUT(CostPart7, 10,12, clut[0]);
-            Sprite as37c2_1_8 = Decode.CLUT(CostPart8, 10,12, clut[0]);
-            Sprite as37c2_1_9 = Decode.CLUT(CostPart9, 10,12, clut[0]);
+            Sprite asWinB3i0_0 = Decode.CLUT(headerImageData, 320,21, clut[0]);
+            Sprite as37c2_1_0 = Decode.CLUT(img2_1Data, 10,12, clut[0]);
+            Sprite as37c2_1_1 = Decode.CLUT(img2_2Data, 10,12, clut[0]);
+            Sprite as37c2_1_2 = Decode.CLUT(img2_3Data, 10,12, clut[0]);
+            Sprite as37c2_1_3 = Decode.CLUT(img2_4Data, 10,12, clut[0]);
+            Sprite as37c2_1_4 = Decode.CLUT(img2_5Data, 10,12, clut[0]);
+            Sprite as37c2_1_5 = Decode.CLUT(img2_6Data, 10,12, clut[0]);
+            Sprite as37c2_1_6 = Decode.CLUT(img2_7Data, 10,12, clut[0]);
+            Sprite as37c2_1_7 = Decode.CLUT(img2_8Data, 10,12, clut[0]);
+            Sprite as37c2_1_8 = Decode.CLUT(img2_9Data, 10,12, clut[0]);
+            Sprite as37c2_1_9 = Decode.CLUT(img2_10Data, 10,12, clut[0]);
 
-            Sprite as37c2_1_10 = Decode.CLUT(CostPart11, 10,12, clut[0], new ImgResize(0,-1,0,0));
-            Sprite as37c2_1_11 = Decode.CLUT(CostPart12, 10,12, clut[0], new ImgResize(0,-1,0,0));
-            Sprite as37c2_1_12 = Decode.CLUT(CostPart13, 10,12, clut[0], new ImgResize(0,-1,0,0));
-            Sprite as37c2_1_13 = Decode.CLUT(CostPart14, 10,12, clut[0], new ImgResize(0,-1,0,0));
+            Sprite as37c2_1_10 = Decode.CLUT(img2_14Data, 10,12, clut[0], new ImgResize(0,-1,0,0));
+            Sprite as37c2_1_11 = Decode.CLUT(img2_15Data, 10,12, clut[0], new ImgResize(0,-1,0,0));
+            Sprite as37c2_1_12 = Decode.CLUT(img2_16Data, 10,12, clut[0], new ImgResize(0,-1,0,0));
+            Sprite as37c2_1_13 = Decode.CLUT(img2_17Data, 10,12, clut[0], new ImgResize(0,-1,0,0));
 
-            Sprite as37c3_1_0 = Decode.CLUT(CostPart1_2, 80,0, clhd[0]);
-            Sprite as37c3_1_1 = Decode.CLUT(CostPart2_2, 80,0, clhd[0]);
-            Sprite as37c3_1_2 = Decode.CLUT(CostPart3_2, 80,0, clhd[0]);
-            Sprite as37c3_1_3 = Decode.CLUT(CostPart4_2, 80,0, clhd[0]);
-            Sprite as37c3_1_4 = Decode.CLUT(CostPart5_2, 80,0, clhd[0]);
-            Sprite as37c3_1_5 = Decode.CLUT(CostPart6_2, 80,0, clhd[0]);
-            Sprite as37c3_1_6 = Decode.CLUT(CostPart7_2, 80,0, clhd[0]);
-            Sprite as37c3_1_7 = Decode.CLUT(CostPart8_2, 80,0, clhd[0]);
-            Sprite as37c3_1_8 = Decode.CLUT(CostPart9_2, 80,0, clhd[0]);
-            Sprite as37c3_1_9 = Decode.CLUT(CostPart10_2, 80,0, clhd[0]);
-            Sprite as37c3_1_10 = Decode.CLUT(CostPart11_2, 80,0, clhd[0]);
-            Sprite as37c3_1_11 = Decode.CLUT(CostPart12_2, 80,0, clhd[0]);
-            Sprite as37c3_1_12 = Decode.CLUT(CostPart13_2, 80,0, clhd[0]);
-            Sprite as37c3_1_13 = Decode.CLUT(CostPart14_2, 80,0, clhd[0]);
-            Sprite as37c3_1_14 = Decode.CLUT(CostPart15_2, 80,0, clhd[0]);
-            Sprite as37c3_1_15 = Decode.CLUT(CostPart16_2, 80,0, clhd[0]);
-            Sprite as37c3_1_16 = Decode.CLUT(CostPart17_2, 20,0, clhd[0]);
-            Sprite as37c3_1_17 = Decode.CLUT(CostPart18_2, 20,0, clhd[0]);
-            Sprite as37c3_1_18 = Decode.CLUT(CostPart19_2, 20,0, clhd[0]);
-            Sprite as37c3_1_19 = Decode.CLUT(CostPart20_2, 20,0, clhd[0]);
-            Sprite as37c3_1_20 = Decode.CLUT(CostPart21_2, 20,0, clhd[0]);
-            Sprite as37c3_1_21 = Decode.CLUT(CostPart22_2, 20,0, clhd[0]);
-            Sprite as37c3_1_22 = Decode.CLUT(CostPart23_2, 20,0, clhd[0]);
-            Sprite as37c3_1_23 = Decode.CLUT(CostPart24_2, 20,0, clhd[0]);
-            Sprite as37c3_1_24 = Decode.CLUT(CostPart25_2, 20,0, clhd[0]);
+            Sprite as37c3_1_0 = Decode.CLUT(img3_1Data, 80,0, clut256[0]);
+            Sprite as37c3_1_1 = Decode.CLUT(img3_2Data, 80,0, clut256[0]);
+            Sprite as37c3_1_2 = Decode.CLUT(img3_3Data, 80,0, clut256[0]);
+            Sprite as37c3_1_3 = Decode.CLUT(img3_4Data, 80,0, clut256[0]);
+            Sprite as37c3_1_4 = Decode.CLUT(img3_5Data, 80,0, clut256[0]);
+            Sprite as37c3_1_5 = Decode.CLUT(img3_6Data, 80,0, clut256[0]);
+            Sprite as37c3_1_6 = Decode.CLUT(img3_7Data, 80,0, clut256[0]);
+            Sprite as37c3_1_7 = Decode.CLUT(img3_8Data, 80,0, clut256[0]);
+            Sprite as37c3_1_8 = Decode.CLUT(img3_9Data, 80,0, clut256[0]);
+            Sprite as37c3_1_9 = Decode.CLUT(img3_10Data, 80,0, clut256[0]);
+            Sprite as37c3_1_10 = Decode.CLUT(img3_11Data, 80,0, clut256[0]);
+            Sprite as37c3_1_11 = Decode.CLUT(img3_12Data, 80,0, clut256[0]);
+            Sprite as37c3_1_12 = Decode.CLUT(img3_13Data, 80,0, clut256[0]);
+            Sprite as37c3_1_13 = Decode.CLUT(img3_14Data, 80,0, clut256[0]);
+            Sprite as37c3_1_14 = Decode.CLUT(img3_15Data, 80,0, clut256[0]);
+            Sprite as37c3_1_15 = Decode.CLUT(img3_16Data, 80,0, clut256[0]);
+            Sprite as37c3_1_16 = Decode.CLUT(img3_17Data, 20,0, clut256[0]);
+            Sprite as37c3_1_17 = Decode.CLUT(img3_18Data, 20,0, clut256[0]);
+            Sprite as37c3_1_18 = Decode.CLUT(img3_19Data, 20,0, clut256[0]);
+            Sprite as37c3_1_19 = Decode.CLUT(img3_20Data, 20,0, clut256[0]);
+            Sprite as37c3_1_20 = Decode.CLUT(img3_21Data, 20,0, clut256[0]);
+            Sprite as37c3_1_21 = Decode.CLUT(img3_22Data, 20,0, clut256[0]);
+            Sprite as37c3_1_22 = Decode.CLUT(img3_23Data, 20,0, clut256[0]);
+            Sprite as37c3_1_23 = Decode.CLUT(img3_24Data, 20,0, clut256[0]);
+            Sprite as37c3_1_24 = Decode.CLUT(img3_25Data, 20,0, clut256[0]);
 
             IList<Asset> soundsSfx = Decode.CompressedSound(sfx, "sfx4 - {0}.wav");
             
