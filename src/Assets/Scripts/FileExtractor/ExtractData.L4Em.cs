@@ -141,11 +141,11 @@ namespace FileExtractor
 
             byte[] soundData = Functions.GetNBytes(fileData, lstCompSectionsOffsets[3][0], lstCompSectionsOffsets[3][1]);
 
-            IList<bool> lstSectionsToDecompress = new List<bool>();
+            IList<bool> lstBatch02Flags = new List<bool>();
 
             for (int i = 0; i <= 100; i ++ )
             {
-                lstSectionsToDecompress.Add(false);
+                lstBatch02Flags.Add(false);
             }
 
             IList<int> idxs1 = new List<int>();
@@ -162,7 +162,7 @@ namespace FileExtractor
 
             foreach (int idx in idxs1)
             {
-                lstSectionsToDecompress[idx] = true;
+                lstBatch02Flags[idx] = true;
             }
 
             IList<bool> lstSectionsToDecompress2 = new List<bool>();
@@ -341,11 +341,11 @@ namespace FileExtractor
 
             // Images / sections / slices in image2use
 
-            IList<int> lstInteger5 = new List<int>();
+            IList<int> lstBatch02PaletteIndexes = new List<int>();
 
             for (int i = 0; i <= 10; i ++ )
             {
-                lstInteger5.Add(0);
+                lstBatch02PaletteIndexes.Add(0);
             }
 
             IList<int> lstInteger6 = new List<int>();
@@ -371,7 +371,7 @@ namespace FileExtractor
 
             // Images / sections / color tables
 
-            OptionalActions oa2 = new OptionalActions(lstSectionsToDecompress, lstPostSections2);
+            OptionalActions oa2 = new OptionalActions(lstBatch02Flags, lstPostSections2);
             OptionalActions oa4 = new OptionalActions(lstSectionsToDecompress2, lstPostSections4);
             OptionalActions oa5 = new OptionalActions(lstSectionGroupings, lstSectionsToDecompress3, lstPostSections5);
 
@@ -442,7 +442,7 @@ namespace FileExtractor
 
             // Images
 
-            IList<Asset> lstSprites2 = Decode.CompiledSprite("batch 0-2 - {0}.bmp", gaugesData, lstColorTables, lstInteger5, oa2);
+            IList<Asset> lstSprites2 = Decode.CompiledSprite("batch 0-2 - {0}.bmp", gaugesData, lstColorTables, lstBatch02PaletteIndexes, oa2);
             IList<Asset> lstSprites4 = Decode.CompiledSprite("batch 1-1 - {0}.bmp", inGameData, lstColorTables, lstInteger6, oa4);
             IList<Asset> lstSprites5 = Decode.CompiledSprite("batch 1-1 - {0}a.bmp", inGameData, lstColorTables256, lstInteger8, oa8);
             IList<Asset> lstSprites7 = Decode.CompiledSprite("batch 1-2 - {0}.bmp", enemyBodiesData, lstColorTables, lstInteger7, oa5);
