@@ -16,25 +16,25 @@ namespace FileExtractor
 
             IList<IList<int>> lstPositions = new List<IList<int>>();
 
-            int aux = 2 * 1024, aux2;
+            int entryOffset = 2 * 1024, entrySize;
 
             for (int index = 0; index < nrFiles; index++)
             {
 
-                aux2 = Parser.ArrayToInt(Functions.GetNBytes(fileData, index * 4 + 2, 4));
+                entrySize = Parser.ArrayToInt(Functions.GetNBytes(fileData, index * 4 + 2, 4));
 
-                IList<int> audit = new List<int>();
-                audit.Add(aux);
-                audit.Add(aux2);
+                IList<int> entry = new List<int>();
+                entry.Add(entryOffset);
+                entry.Add(entrySize);
 
-                lstPositions.Add(audit);
+                lstPositions.Add(entry);
 
-                if (aux2 % (2048) > 0)
+                if (entrySize % (2048) > 0)
                 {
-                    aux2 += 2048 - aux2 % (2048);
+                    entrySize += 2048 - entrySize % (2048);
                 }
 
-                aux += aux2;
+                entryOffset += entrySize;
 
             }
 
@@ -44,25 +44,25 @@ namespace FileExtractor
 
             IList<IList<int>> lstPositions2 = new List<IList<int>>();
 
-            aux = 2 * 1024; aux2 = 0;
+            entryOffset = 2 * 1024; entrySize = 0;
 
             for (int index = 0; index < nrFiles; index++)
             {
 
-                aux2 = Parser.ArrayToInt(Functions.GetNBytes(fileData2, index * 4 + 2, 4));
+                entrySize = Parser.ArrayToInt(Functions.GetNBytes(fileData2, index * 4 + 2, 4));
 
-                IList<int> audit = new List<int> ();
-                audit.Add(aux);
-                audit.Add(aux2);
+                IList<int> entry = new List<int> ();
+                entry.Add(entryOffset);
+                entry.Add(entrySize);
 
-                lstPositions2.Add(audit);
+                lstPositions2.Add(entry);
 
-                if (aux2 % (2048) > 0)
+                if (entrySize % (2048) > 0)
                 {
-                    aux2 += 2048 - aux2 % (2048);
+                    entrySize += 2048 - entrySize % (2048);
                 }
 
-                aux += aux2;
+                entryOffset += entrySize;
 
             }
 
@@ -236,14 +236,14 @@ namespace FileExtractor
 
 
             ///the active color index for lvl5batch2img17
-            IList<bool> lstLvl5Batch2img17Colors = new List<bool>();
+            IList<bool> lstLvl5Batch2img17Flags = new List<bool>();
             for (int index = 0; index <= 30; index++)
             {
-                lstLvl5Batch2img17Colors.Add(false);
+                lstLvl5Batch2img17Flags.Add(false);
             }
             foreach (int i in new List<int> { 1, 3, 4, 21 })
             {
-                lstLvl5Batch2img17Colors[i] = true;
+                lstLvl5Batch2img17Flags[i] = true;
             }
 
             ///the active color index for lvl5batch2img22
@@ -385,10 +385,10 @@ namespace FileExtractor
 
 
             ///lvl5batch2img1 editing
-            IList<int> lstLvl5Batch2img1EditingIndexes = new List<int>();
+            IList<int> lstLvl5Batch2img1PaletteIndexes = new List<int>();
             for (int index = 0; index <= 1000; index++)
             {
-                lstLvl5Batch2img1EditingIndexes.Add(1);
+                lstLvl5Batch2img1PaletteIndexes.Add(1);
             }
 
             ///lvl5batch2img12 editing
@@ -891,7 +891,7 @@ namespace FileExtractor
 
             OptionalActions actions2_1 = new OptionalActions(lstLvl5Batch2img1ConcatenationData);
 
-            OptionalActions actions2_3 = new OptionalActions(lstLvl5Batch2img17ConcatenationData, lstLvl5Batch2img17Colors, lstLvl5Batch2img17Resize);
+            OptionalActions actions2_3 = new OptionalActions(lstLvl5Batch2img17ConcatenationData, lstLvl5Batch2img17Flags, lstLvl5Batch2img17Resize);
             actions2_3.WallNumber = 1;
 
             OptionalActions actions2_4 = new OptionalActions(lstLvl5Batch2img18Resize);
@@ -919,23 +919,23 @@ namespace FileExtractor
 
             Dictionary<int, IList<ActiveColor>> dctLstActiveColors = new Dictionary<int, IList<ActiveColor>>();
 
-            IList<ActiveColor> aux2Editing = new List<ActiveColor>();
+            IList<ActiveColor> activeColors = new List<ActiveColor>();
 
-            aux2Editing.Add(new ActiveColor(72, new List<int> { 72, 71, 70, 69, 68, 67, 66, 65, 64 }));
-            aux2Editing.Add(new ActiveColor(71, new List<int> { 71, 70, 69, 68, 67, 66, 65, 64, 72 }));
-            aux2Editing.Add(new ActiveColor(70, new List<int> { 70, 69, 68, 67, 66, 65, 64, 72, 71 }));
-            aux2Editing.Add(new ActiveColor(69, new List<int> { 69, 68, 67, 66, 65, 64, 72, 71, 70 }));
-            aux2Editing.Add(new ActiveColor(68, new List<int> { 68, 67, 66, 65, 64, 72, 71, 70, 69 }));
-            aux2Editing.Add(new ActiveColor(67, new List<int> { 67, 66, 65, 64, 72, 71, 70, 69, 68 }));
-            aux2Editing.Add(new ActiveColor(66, new List<int> { 66, 65, 64, 72, 71, 70, 69, 68, 67 }));
-            aux2Editing.Add(new ActiveColor(65, new List<int> { 65, 64, 72, 71, 70, 69, 68, 67, 66 }));
-            aux2Editing.Add(new ActiveColor(64, new List<int> { 64, 72, 71, 70, 69, 68, 67, 66, 65 }));
+            activeColors.Add(new ActiveColor(72, new List<int> { 72, 71, 70, 69, 68, 67, 66, 65, 64 }));
+            activeColors.Add(new ActiveColor(71, new List<int> { 71, 70, 69, 68, 67, 66, 65, 64, 72 }));
+            activeColors.Add(new ActiveColor(70, new List<int> { 70, 69, 68, 67, 66, 65, 64, 72, 71 }));
+            activeColors.Add(new ActiveColor(69, new List<int> { 69, 68, 67, 66, 65, 64, 72, 71, 70 }));
+            activeColors.Add(new ActiveColor(68, new List<int> { 68, 67, 66, 65, 64, 72, 71, 70, 69 }));
+            activeColors.Add(new ActiveColor(67, new List<int> { 67, 66, 65, 64, 72, 71, 70, 69, 68 }));
+            activeColors.Add(new ActiveColor(66, new List<int> { 66, 65, 64, 72, 71, 70, 69, 68, 67 }));
+            activeColors.Add(new ActiveColor(65, new List<int> { 65, 64, 72, 71, 70, 69, 68, 67, 66 }));
+            activeColors.Add(new ActiveColor(64, new List<int> { 64, 72, 71, 70, 69, 68, 67, 66, 65 }));
 
 
 
             foreach (int file in specialModeFiles)
             {
-                dctLstActiveColors.Add(file, aux2Editing);
+                dctLstActiveColors.Add(file, activeColors);
             }
 
             actions2_1.DctLstActiveColors = dctLstActiveColors;
@@ -943,7 +943,7 @@ namespace FileExtractor
             IList<Asset> lstLvl5Batch3img30Frames = Decode.CompiledSprite("batch 3-5 - {0}.bmp", lvl5batch3img30, colorBlocks, lstLvl5Batch3img30EditingIndexes, actions3_5);
             actions2_8.DoorData.DoorSpriteInfo = actions3_5.DoorData.DoorSpriteInfo;
 
-            IList<Asset> lstLvl5Batch2img1Frames = Decode.CompiledSprite("batch 2-1 - {0}.bmp", lvl5batch2img1, colorBlocks, lstLvl5Batch2img1EditingIndexes, actions2_1);
+            IList<Asset> lstLvl5Batch2img1Frames = Decode.CompiledSprite("batch 2-1 - {0}.bmp", lvl5batch2img1, colorBlocks, lstLvl5Batch2img1PaletteIndexes, actions2_1);
             IList<Asset> lstLvl5Batch2img12Frames = Decode.CompiledSprite("batch 2-2 - {0}.bmp", lvl5batch2img12, colorBlocks, lstLvl5Batch2img12EditingIndexes);
             IList<Asset> lstLvl5Batch2img17Frames = Decode.CompiledSprite("batch 2-3 - {0}.bmp", lvl5batch2img17, colorBlocks, lstLvl5Batch2img17EditingIndexes, actions2_3);
             IList<Asset> lstLvl5Batch2img18Frames = Decode.CompiledSprite("batch 2-4 - {0}.bmp", lvl5batch2img18, colorBlocks, lstLvl5Batch2img18EditingIndexes, actions2_4);
