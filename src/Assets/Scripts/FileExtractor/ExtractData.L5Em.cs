@@ -89,10 +89,10 @@ namespace FileExtractor
 			Parser.DataBlockToColorTables(clutData, 256, false);
 			byte[] soundData = Functions.GetNBytes(fileData, entries[3][0], entries[3][1]);
 			
-			IList<bool> imgOptional = new List<bool>();
+			IList<bool> batch07Flags = new List<bool>();
 			for (int j = 0; j <= 60; j++)
 			{
-				imgOptional.Add(item: false);
+				batch07Flags.Add(item: false);
 			}
 			IList<int> optionalIndices = new List<int>
 			{
@@ -108,7 +108,7 @@ namespace FileExtractor
 			}
 			foreach (int index in optionalIndices)
 			{
-				imgOptional[index] = true;
+				batch07Flags[index] = true;
 			}
 
 			IList<bool> batch12Optional = new List<bool>();
@@ -472,14 +472,14 @@ namespace FileExtractor
 				batch15Resizes.Add(new ImgResize());
 			}
 			
-			IList<int> batch07Flags = new List<int>();
+			IList<int> batch07PaletteIndexes = new List<int>();
 			for (int index = 19; index <= 38; index++)
 			{
-				batch07Flags.Add(1);
+				batch07PaletteIndexes.Add(1);
 			}
 			for (int index = 39; index <= 60; index++)
 			{
-				batch07Flags.Add(0);
+				batch07PaletteIndexes.Add(0);
 			}
 			
 			IList<int> batch12Flags = new List<int>();
@@ -514,25 +514,25 @@ namespace FileExtractor
 				batch15Flags.Add(0);
 			}
 			
-			OptionalActions action = new OptionalActions(imgOptional, batch07Resizes);
+			OptionalActions action = new OptionalActions(batch07Flags, batch07Resizes);
 			OptionalActions action2 = new OptionalActions(builder, batch12Optional, batch12Resizes);
 			OptionalActions action3 = new OptionalActions(builder2, batch13Optional, batch13Resizes);
 			OptionalActions action4 = new OptionalActions(batch14Resizes);
 			OptionalActions action5 = new OptionalActions(builder3, batch15Optional, batch15Resizes);
-			IList<Asset> assetsFromProtectedCompiledSprite = Decode.CompiledSprite("batch 0-7 - {0}.bmp", batch07Data, clutTables, batch07Flags, action);
+			IList<Asset> batch07Assets = Decode.CompiledSprite("batch 0-7 - {0}.bmp", batch07Data, clutTables, batch07PaletteIndexes, action);
 			IList<Asset> assetsFromProtectedCompiledSprite2 = Decode.CompiledSprite("batch 1-2 - {0}.bmp", batch12Data, clutTables, batch12Flags, action2);
 			IList<Asset> assetsFromProtectedCompiledSprite3 = Decode.CompiledSprite("batch 1-3 - {0}.bmp", batch13Data, clutTables, batch13Flags, action3);
 			IList<Asset> assetsFromProtectedCompiledSprite4 = Decode.CompiledSprite("batch 1-4 - {0}.bmp", batch14Data, clutTables, batch14Flags, action4);
 			IList<Asset> assetsFromProtectedCompiledSprite5 = Decode.CompiledSprite("batch 1-5 - {0}.bmp", batch15Data, clutTables, batch15Flags, action5);
 			
-			byte[] sectorsData = Functions.ResizeImage(new SpriteInfo(sprite, 360, 220, 1), new ImgResize(-188, -219, 0, -80)).Data;
+			byte[] croppedImageData = Functions.ResizeImage(new SpriteInfo(sprite, 360, 220, 1), new ImgResize(-188, -219, 0, -80)).Data;
 			Sprite fullImage = Decode.CLUT(sprite, 360, 0, clutTables[1]);
-			Sprite croppedImage = Decode.CLUT(sectorsData, 61, 0, clutTables[1]);
+			Sprite croppedImage = Decode.CLUT(croppedImageData, 61, 0, clutTables[1]);
 			IList<Asset> soundsFromProtectedCompressedSound = Decode.CompressedSound(soundData, "sfx4 - {0}.wav");
 			IList<Asset> assets = new List<Asset>();
 			assets.Add(new Asset("img0_19.bmp", fullImage));
 			assets.Add(new Asset("img0_19a.bmp", croppedImage));
-			foreach (Asset asset in assetsFromProtectedCompiledSprite)
+			foreach (Asset asset in batch07Assets)
 			{
 				assets.Add(asset);
 			}
