@@ -47,97 +47,97 @@ namespace FileExtractor {
 						
 			l_fileIndex += (6 * 8); //  48
 			l_sectionSize = (120);
-			byte[] pan1 = Functions.GetNBytes(fileData, sectionRef[2][0] + l_fileIndex, l_sectionSize);
+			byte[] img2_1Data = Functions.GetNBytes(fileData, sectionRef[2][0] + l_fileIndex, l_sectionSize);
 			l_fileIndex += l_sectionSize;
-			byte[] pan2 = Functions.GetNBytes(fileData, sectionRef[2][0] + l_fileIndex, l_sectionSize);
+			byte[] img2_2Data = Functions.GetNBytes(fileData, sectionRef[2][0] + l_fileIndex, l_sectionSize);
 			l_fileIndex += l_sectionSize;
-			byte[] pan3 = Functions.GetNBytes(fileData, sectionRef[2][0] + l_fileIndex, l_sectionSize);
+			byte[] img2_3Data = Functions.GetNBytes(fileData, sectionRef[2][0] + l_fileIndex, l_sectionSize);
 			l_fileIndex += l_sectionSize;
-			byte[] pan4 = Functions.GetNBytes(fileData, sectionRef[2][0] + l_fileIndex, l_sectionSize);
+			byte[] img2_4Data = Functions.GetNBytes(fileData, sectionRef[2][0] + l_fileIndex, l_sectionSize);
 			l_fileIndex += l_sectionSize;
-			byte[] pan5 = Functions.GetNBytes(fileData, sectionRef[2][0] + l_fileIndex, l_sectionSize);
+			byte[] img2_5Data = Functions.GetNBytes(fileData, sectionRef[2][0] + l_fileIndex, l_sectionSize);
 			l_fileIndex += l_sectionSize;
-			byte[] pan6 = Functions.GetNBytes(fileData, sectionRef[2][0] + l_fileIndex, l_sectionSize);
+			byte[] img2_6Data = Functions.GetNBytes(fileData, sectionRef[2][0] + l_fileIndex, l_sectionSize);
 			l_fileIndex += l_sectionSize;
-			byte[] pan7 = Functions.GetNBytes(fileData, sectionRef[2][0] + l_fileIndex, l_sectionSize);
+			byte[] img2_7Data = Functions.GetNBytes(fileData, sectionRef[2][0] + l_fileIndex, l_sectionSize);
 			l_fileIndex += l_sectionSize;
-			byte[] pan8 = Functions.GetNBytes(fileData, sectionRef[2][0] + l_fileIndex, l_sectionSize);
+			byte[] img2_8Data = Functions.GetNBytes(fileData, sectionRef[2][0] + l_fileIndex, l_sectionSize);
 			l_fileIndex += l_sectionSize;
-			byte[] pan9 = Functions.GetNBytes(fileData, sectionRef[2][0] + l_fileIndex, l_sectionSize);
+			byte[] img2_9Data = Functions.GetNBytes(fileData, sectionRef[2][0] + l_fileIndex, l_sectionSize);
 			l_fileIndex += l_sectionSize;
-			byte[] pan10 = Functions.GetNBytes(fileData, sectionRef[2][0] + l_fileIndex, l_sectionSize);
+			byte[] img2_10Data = Functions.GetNBytes(fileData, sectionRef[2][0] + l_fileIndex, l_sectionSize);
 			l_fileIndex += l_sectionSize;
 
 			l_sectionSize = (1514);
-			byte[] pan11 = Functions.GetNBytes(fileData, sectionRef[2][0] + l_fileIndex, l_sectionSize);
+			byte[] batch2Data = Functions.GetNBytes(fileData, sectionRef[2][0] + l_fileIndex, l_sectionSize);
 			l_fileIndex += l_sectionSize;
 
 			l_sectionSize = (120);
 			l_fileIndex += l_sectionSize;
 			l_fileIndex += l_sectionSize;
 			l_fileIndex += l_sectionSize;
-			byte[] pan12 = Functions.GetNBytes(fileData, sectionRef[2][0] + l_fileIndex, l_sectionSize);
+			byte[] img2_14Data = Functions.GetNBytes(fileData, sectionRef[2][0] + l_fileIndex, l_sectionSize);
 			l_fileIndex += l_sectionSize;
-			byte[] pan13 = Functions.GetNBytes(fileData, sectionRef[2][0] + l_fileIndex, l_sectionSize);
+			byte[] img2_15Data = Functions.GetNBytes(fileData, sectionRef[2][0] + l_fileIndex, l_sectionSize);
 			l_fileIndex += l_sectionSize;
-			byte[] pan14 = Functions.GetNBytes(fileData, sectionRef[2][0] + l_fileIndex, l_sectionSize);
+			byte[] img2_16Data = Functions.GetNBytes(fileData, sectionRef[2][0] + l_fileIndex, l_sectionSize);
 			l_fileIndex += l_sectionSize;
-			byte[] pan15 = Functions.GetNBytes(fileData, sectionRef[2][0] + l_fileIndex, l_sectionSize);
+			byte[] img2_17Data = Functions.GetNBytes(fileData, sectionRef[2][0] + l_fileIndex, l_sectionSize);
 			l_fileIndex += l_sectionSize;
 			l_fileIndex += l_sectionSize;
 
 			l_sectionSize = (19120);
-			byte[] pan16 = Functions.GetNBytes(fileData, sectionRef[2][0] + l_fileIndex, l_sectionSize);
+			byte[] batch3Data = Functions.GetNBytes(fileData, sectionRef[2][0] + l_fileIndex, l_sectionSize);
 			l_fileIndex += l_sectionSize;
 			
 			l_sectionSize = (17134);
-			byte[] pan17 = Functions.GetNBytes(fileData, sectionRef[2][0] + l_fileIndex, l_sectionSize);
+			byte[] batch4Data = Functions.GetNBytes(fileData, sectionRef[2][0] + l_fileIndex, l_sectionSize);
 			l_fileIndex += l_sectionSize;
 			
 			l_sectionSize = (16928);
-			byte[] pan18 = Functions.GetNBytes(fileData, sectionRef[2][0] + l_fileIndex, l_sectionSize);
+			byte[] batch5Data = Functions.GetNBytes(fileData, sectionRef[2][0] + l_fileIndex, l_sectionSize);
 			l_fileIndex += l_sectionSize;
 			
 			l_sectionSize = (16798);
-			byte[] pan19 = Functions.GetNBytes(fileData, sectionRef[2][0] + l_fileIndex, l_sectionSize);
+			byte[] batch6Data = Functions.GetNBytes(fileData, sectionRef[2][0] + l_fileIndex, l_sectionSize);
 			l_fileIndex += l_sectionSize;
 			
-			byte[] pan20 = Functions.GetNBytes(fileData, sectionRef[2][0] + l_fileIndex, sectionRef[2][1] - l_fileIndex);
+			byte[] batch7Data = Functions.GetNBytes(fileData, sectionRef[2][0] + l_fileIndex, sectionRef[2][1] - l_fileIndex);
 			
 			// Section 4
 			l_fileIndex = (2940);
 			l_sectionSize = (1600);
-			byte[] bub1 = Functions.GetNBytes(fileData, sectionRef[3][0] + l_fileIndex, l_sectionSize);
+			byte[] img3_1Data = Functions.GetNBytes(fileData, sectionRef[3][0] + l_fileIndex, l_sectionSize);
 			l_fileIndex += l_sectionSize;
-			byte[] bub2 = Functions.GetNBytes(fileData, sectionRef[3][0] + l_fileIndex, l_sectionSize);
+			byte[] img3_2Data = Functions.GetNBytes(fileData, sectionRef[3][0] + l_fileIndex, l_sectionSize);
 			l_fileIndex += l_sectionSize;
-			byte[] bub3 = Functions.GetNBytes(fileData, sectionRef[3][0] + l_fileIndex, l_sectionSize);
+			byte[] img3_3Data = Functions.GetNBytes(fileData, sectionRef[3][0] + l_fileIndex, l_sectionSize);
 			l_fileIndex += l_sectionSize;
-			byte[] bub4 = Functions.GetNBytes(fileData, sectionRef[3][0] + l_fileIndex, l_sectionSize);
+			byte[] img3_4Data = Functions.GetNBytes(fileData, sectionRef[3][0] + l_fileIndex, l_sectionSize);
 			l_fileIndex += l_sectionSize;
-			byte[] bub5 = Functions.GetNBytes(fileData, sectionRef[3][0] + l_fileIndex, l_sectionSize);
+			byte[] img3_5Data = Functions.GetNBytes(fileData, sectionRef[3][0] + l_fileIndex, l_sectionSize);
 			l_fileIndex += l_sectionSize;
-			byte[] bub6 = Functions.GetNBytes(fileData, sectionRef[3][0] + l_fileIndex, l_sectionSize);
+			byte[] img3_6Data = Functions.GetNBytes(fileData, sectionRef[3][0] + l_fileIndex, l_sectionSize);
 			l_fileIndex += l_sectionSize;
-			byte[] bub7 = Functions.GetNBytes(fileData, sectionRef[3][0] + l_fileIndex, l_sectionSize);
+			byte[] img3_7Data = Functions.GetNBytes(fileData, sectionRef[3][0] + l_fileIndex, l_sectionSize);
 			l_fileIndex += l_sectionSize;
-			byte[] bub8 = Functions.GetNBytes(fileData, sectionRef[3][0] + l_fileIndex, l_sectionSize);
+			byte[] img3_8Data = Functions.GetNBytes(fileData, sectionRef[3][0] + l_fileIndex, l_sectionSize);
 			l_fileIndex += l_sectionSize;
-			byte[] bub9 = Functions.GetNBytes(fileData, sectionRef[3][0] + l_fileIndex, l_sectionSize);
+			byte[] img3_9Data = Functions.GetNBytes(fileData, sectionRef[3][0] + l_fileIndex, l_sectionSize);
 			l_fileIndex += l_sectionSize;
-			byte[] bub10 = Functions.GetNBytes(fileData, sectionRef[3][0] + l_fileIndex, l_sectionSize);
+			byte[] img3_10Data = Functions.GetNBytes(fileData, sectionRef[3][0] + l_fileIndex, l_sectionSize);
 			l_fileIndex += l_sectionSize;
-			byte[] bub11 = Functions.GetNBytes(fileData, sectionRef[3][0] + l_fileIndex, l_sectionSize);
+			byte[] img3_11Data = Functions.GetNBytes(fileData, sectionRef[3][0] + l_fileIndex, l_sectionSize);
 			l_fileIndex += l_sectionSize;
-			byte[] bub12 = Functions.GetNBytes(fileData, sectionRef[3][0] + l_fileIndex, l_sectionSize);
+			byte[] img3_12Data = Functions.GetNBytes(fileData, sectionRef[3][0] + l_fileIndex, l_sectionSize);
 			l_fileIndex += l_sectionSize;
-			byte[] bub13 = Functions.GetNBytes(fileData, sectionRef[3][0] + l_fileIndex, l_sectionSize);
+			byte[] img3_13Data = Functions.GetNBytes(fileData, sectionRef[3][0] + l_fileIndex, l_sectionSize);
 			l_fileIndex += l_sectionSize;
-			byte[] bub14 = Functions.GetNBytes(fileData, sectionRef[3][0] + l_fileIndex, l_sectionSize);
+			byte[] img3_14Data = Functions.GetNBytes(fileData, sectionRef[3][0] + l_fileIndex, l_sectionSize);
 			l_fileIndex += l_sectionSize;
-			byte[] bub15 = Functions.GetNBytes(fileData, sectionRef[3][0] + l_fileIndex, l_sectionSize);
+			byte[] img3_15Data = Functions.GetNBytes(fileData, sectionRef[3][0] + l_fileIndex, l_sectionSize);
 			l_fileIndex += l_sectionSize;
-			byte[] bub16 = Functions.GetNBytes(fileData, sectionRef[3][0] + l_fileIndex, l_sectionSize);
+			byte[] img3_16Data = Functions.GetNBytes(fileData, sectionRef[3][0] + l_fileIndex, l_sectionSize);
 			l_fileIndex += l_sectionSize;
 
 			l_sectionSize = (400);
@@ -177,13 +177,13 @@ namespace FileExtractor {
 			// Section 5
 			byte[] section5 = Functions.GetNBytes(fileData, sectionRef[4][0], sectionRef[4][1]);
 			
-			IList<bool>flgSameIndex1 = new List<bool>();
+			IList<bool>batch7Flags = new List<bool>();
 			for (int i = 0; i <= 70; i++) {
-				flgSameIndex1.Add(false);
+				batch7Flags.Add(false);
 			}
 			IList<int> tmpIdx1 = new List<int>(new int[]{0, 1, 2, 3, 12, 29, 37, 39, 41, 58, 61});
 			foreach (int index in tmpIdx1) {
-				flgSameIndex1[index] = true;
+				batch7Flags[index] = true;
 			}
 			
 			IList<bool>flgSameIndex2 = new List<bool>();
@@ -227,9 +227,9 @@ namespace FileExtractor {
 			}			
 			optionalConcatenation2.Add(tmpDimensions1);
 			
-			IList<int> subSectors1 = new List<int>();
+			IList<int> batch1PaletteIndexes = new List<int>();
 			for (int i = 0; i <= 1060; i++) {
-				subSectors1.Add(1);
+				batch1PaletteIndexes.Add(1);
 			}
 			IList<int> subSectors2 = new List<int>();
 			for (int i = 0; i <= 20; i++) {
@@ -260,18 +260,18 @@ namespace FileExtractor {
 				subSectors8.Add(0);
 			}
 			
-			IList<ImgResize> nonOptionalImgResize1 = new List<ImgResize>();
+			IList<ImgResize> batch3ImgResize = new List<ImgResize>();
 			for (int i = 0; i <= 7; i++) {
-				nonOptionalImgResize1.Add(new ImgResize());
+				batch3ImgResize.Add(new ImgResize());
 			}
-			nonOptionalImgResize1.Add(new ImgResize(0, 1, 0, 0));
-			nonOptionalImgResize1.Add(new ImgResize(0, 0, 0, 0));
-			nonOptionalImgResize1.Add(new ImgResize(0, 0, 0, 0));
-			nonOptionalImgResize1.Add(new ImgResize(0, 0, 0, 0));
-			nonOptionalImgResize1.Add(new ImgResize(0, 1, 0, 0));
-			nonOptionalImgResize1.Add(new ImgResize(0, 0, 0, 0));
-			nonOptionalImgResize1.Add(new ImgResize(0, 0, 0, 0));
-			nonOptionalImgResize1.Add(new ImgResize(0, 0, 0, 0));
+			batch3ImgResize.Add(new ImgResize(0, 1, 0, 0));
+			batch3ImgResize.Add(new ImgResize(0, 0, 0, 0));
+			batch3ImgResize.Add(new ImgResize(0, 0, 0, 0));
+			batch3ImgResize.Add(new ImgResize(0, 0, 0, 0));
+			batch3ImgResize.Add(new ImgResize(0, 1, 0, 0));
+			batch3ImgResize.Add(new ImgResize(0, 0, 0, 0));
+			batch3ImgResize.Add(new ImgResize(0, 0, 0, 0));
+			batch3ImgResize.Add(new ImgResize(0, 0, 0, 0));
 
 			IList<ImgResize> optionalImgResize1 = new List<ImgResize>();			
 			for (int i = 0; i <= 7; i++) {
@@ -593,56 +593,56 @@ namespace FileExtractor {
 			optionalImgResize4.Add(new ImgResize(0, 0, 0, 0));
 			
 			OptionalActions optionalActions1 = new OptionalActions(optionalConcatenation1);
-			OptionalActions optionalActions2 = new OptionalActions(nonOptionalImgResize1);
+			OptionalActions optionalActions2 = new OptionalActions(batch3ImgResize);
 			OptionalActions optionalActions3 = new OptionalActions(optionalImgResize1);
 			OptionalActions optionalActions4 = new OptionalActions(nonOptionalImgResize2);
 			OptionalActions optionalActions5 = new OptionalActions(optionalImgResize2);
-			OptionalActions optionalActions6 = new OptionalActions(flgSameIndex1, optionalImgResize3);
+			OptionalActions optionalActions6 = new OptionalActions(batch7Flags, optionalImgResize3);
 			OptionalActions optionalActions7 = new OptionalActions(optionalConcatenation2, flgSameIndex2, optionalImgResize4);
 			
-			IList<Asset> batch1 = Decode.CompiledSprite("batch 2-1 - {0}.bmp", section3, clutLib1, subSectors1, optionalActions1);
-			IList<Asset> batch2 = Decode.CompiledSprite("batch 2-2 - {0}.bmp", pan11, clutLib1, subSectors2);
-			IList<Asset> batch3 = Decode.CompiledSprite("batch 2-3 - {0}.bmp", pan16, clutLib1, subSectors3, optionalActions2);
-			IList<Asset> batch4 = Decode.CompiledSprite("batch 2-4 - {0}.bmp", pan17, clutLib1, subSectors4, optionalActions3);
-			IList<Asset> batch5 = Decode.CompiledSprite("batch 2-5 - {0}.bmp", pan18, clutLib1, subSectors5, optionalActions4);
-			IList<Asset> batch6 = Decode.CompiledSprite("batch 2-6 - {0}.bmp", pan19, clutLib1, subSectors6, optionalActions5);
-			IList<Asset> batch7 = Decode.CompiledSprite("batch 2-7 - {0}.bmp", pan20, clutLib1, subSectors7, optionalActions6);
+			IList<Asset> batch1 = Decode.CompiledSprite("batch 2-1 - {0}.bmp", section3, clutLib1, batch1PaletteIndexes, optionalActions1);
+			IList<Asset> batch2 = Decode.CompiledSprite("batch 2-2 - {0}.bmp", batch2Data, clutLib1, subSectors2);
+			IList<Asset> batch3 = Decode.CompiledSprite("batch 2-3 - {0}.bmp", batch3Data, clutLib1, subSectors3, optionalActions2);
+			IList<Asset> batch4 = Decode.CompiledSprite("batch 2-4 - {0}.bmp", batch4Data, clutLib1, subSectors4, optionalActions3);
+			IList<Asset> batch5 = Decode.CompiledSprite("batch 2-5 - {0}.bmp", batch5Data, clutLib1, subSectors5, optionalActions4);
+			IList<Asset> batch6 = Decode.CompiledSprite("batch 2-6 - {0}.bmp", batch6Data, clutLib1, subSectors6, optionalActions5);
+			IList<Asset> batch7 = Decode.CompiledSprite("batch 2-7 - {0}.bmp", batch7Data, clutLib1, subSectors7, optionalActions6);
 			IList<Asset> batch8 = Decode.CompiledSprite("batch 3-1 - {0}.bmp", bubRest, clutLib1, subSectors8, optionalActions7);
 			
 			Sprite sprite_1 = Decode.CLUT(section2, 320, 21, clutLib1[0]);
 	
-			Sprite sprite_2 = Decode.CLUT(pan1, 10, 12, clutLib1[0]);
-			Sprite sprite_3 = Decode.CLUT(pan2, 10, 12, clutLib1[0]);
-			Sprite sprite_4 = Decode.CLUT(pan3, 10, 12, clutLib1[0]);
-			Sprite sprite_5 = Decode.CLUT(pan4, 10, 12, clutLib1[0]);
-			Sprite sprite_6 = Decode.CLUT(pan5, 10, 12, clutLib1[0]);
-			Sprite sprite_7 = Decode.CLUT(pan6, 10, 12, clutLib1[0]);
-			Sprite sprite_8 = Decode.CLUT(pan7, 10, 12, clutLib1[0]);
-			Sprite sprite_9 = Decode.CLUT(pan8, 10, 12, clutLib1[0]);
-			Sprite sprite_10 = Decode.CLUT(pan9, 10, 12, clutLib1[0]);
-			Sprite sprite_11 = Decode.CLUT(pan10, 10, 12, clutLib1[0]);
-			Sprite sprite_13 = Decode.CLUT(pan12, 10, 12, clutLib1[0], new ImgResize(0, -1, 0, 0));
-			Sprite sprite_14 = Decode.CLUT(pan13, 10, 12, clutLib1[0], new ImgResize(0, -1, 0, 0));
-			Sprite sprite_15 = Decode.CLUT(pan14, 10, 12, clutLib1[0], new ImgResize(0, -1, 0, 0));
-			Sprite sprite_16 = Decode.CLUT(pan15, 10, 12, clutLib1[0], new ImgResize(0, -1, 0, 0));
+			Sprite sprite_2 = Decode.CLUT(img2_1Data, 10, 12, clutLib1[0]);
+			Sprite sprite_3 = Decode.CLUT(img2_2Data, 10, 12, clutLib1[0]);
+			Sprite sprite_4 = Decode.CLUT(img2_3Data, 10, 12, clutLib1[0]);
+			Sprite sprite_5 = Decode.CLUT(img2_4Data, 10, 12, clutLib1[0]);
+			Sprite sprite_6 = Decode.CLUT(img2_5Data, 10, 12, clutLib1[0]);
+			Sprite sprite_7 = Decode.CLUT(img2_6Data, 10, 12, clutLib1[0]);
+			Sprite sprite_8 = Decode.CLUT(img2_7Data, 10, 12, clutLib1[0]);
+			Sprite sprite_9 = Decode.CLUT(img2_8Data, 10, 12, clutLib1[0]);
+			Sprite sprite_10 = Decode.CLUT(img2_9Data, 10, 12, clutLib1[0]);
+			Sprite sprite_11 = Decode.CLUT(img2_10Data, 10, 12, clutLib1[0]);
+			Sprite sprite_13 = Decode.CLUT(img2_14Data, 10, 12, clutLib1[0], new ImgResize(0, -1, 0, 0));
+			Sprite sprite_14 = Decode.CLUT(img2_15Data, 10, 12, clutLib1[0], new ImgResize(0, -1, 0, 0));
+			Sprite sprite_15 = Decode.CLUT(img2_16Data, 10, 12, clutLib1[0], new ImgResize(0, -1, 0, 0));
+			Sprite sprite_16 = Decode.CLUT(img2_17Data, 10, 12, clutLib1[0], new ImgResize(0, -1, 0, 0));
 						
 						
-			Sprite sprite_17 = Decode.CLUT(bub1, 80, 0, clutLib1[1]);
-			Sprite sprite_18 = Decode.CLUT(bub2, 80, 0, clutLib1[1]);
-			Sprite sprite_19 = Decode.CLUT(bub3, 80, 0, clutLib1[1]);
-			Sprite sprite_20 = Decode.CLUT(bub4, 80, 0, clutLib1[1]);
-			Sprite sprite_21 = Decode.CLUT(bub5, 80, 0, clutLib1[1]);
-			Sprite sprite_22 = Decode.CLUT(bub6, 80, 0, clutLib1[1]);
-			Sprite sprite_23 = Decode.CLUT(bub7, 80, 0, clutLib1[1]);
-			Sprite sprite_24 = Decode.CLUT(bub8, 80, 0, clutLib1[1]);
-			Sprite sprite_25 = Decode.CLUT(bub9, 80, 0, clutLib1[1]);
-			Sprite sprite_26 = Decode.CLUT(bub10, 80, 0, clutLib1[1]);
-			Sprite sprite_27 = Decode.CLUT(bub11, 80, 0, clutLib1[1]);
-			Sprite sprite_28 = Decode.CLUT(bub12, 80, 0, clutLib1[1]);
-			Sprite sprite_29 = Decode.CLUT(bub13, 80, 0, clutLib1[1]);
-			Sprite sprite_30 = Decode.CLUT(bub14, 80, 0, clutLib1[1]);
-			Sprite sprite_31 = Decode.CLUT(bub15, 80, 0, clutLib1[1]);
-			Sprite sprite_32 = Decode.CLUT(bub16, 80, 0, clutLib1[1]);
+			Sprite sprite_17 = Decode.CLUT(img3_1Data, 80, 0, clutLib1[1]);
+			Sprite sprite_18 = Decode.CLUT(img3_2Data, 80, 0, clutLib1[1]);
+			Sprite sprite_19 = Decode.CLUT(img3_3Data, 80, 0, clutLib1[1]);
+			Sprite sprite_20 = Decode.CLUT(img3_4Data, 80, 0, clutLib1[1]);
+			Sprite sprite_21 = Decode.CLUT(img3_5Data, 80, 0, clutLib1[1]);
+			Sprite sprite_22 = Decode.CLUT(img3_6Data, 80, 0, clutLib1[1]);
+			Sprite sprite_23 = Decode.CLUT(img3_7Data, 80, 0, clutLib1[1]);
+			Sprite sprite_24 = Decode.CLUT(img3_8Data, 80, 0, clutLib1[1]);
+			Sprite sprite_25 = Decode.CLUT(img3_9Data, 80, 0, clutLib1[1]);
+			Sprite sprite_26 = Decode.CLUT(img3_10Data, 80, 0, clutLib1[1]);
+			Sprite sprite_27 = Decode.CLUT(img3_11Data, 80, 0, clutLib1[1]);
+			Sprite sprite_28 = Decode.CLUT(img3_12Data, 80, 0, clutLib1[1]);
+			Sprite sprite_29 = Decode.CLUT(img3_13Data, 80, 0, clutLib1[1]);
+			Sprite sprite_30 = Decode.CLUT(img3_14Data, 80, 0, clutLib1[1]);
+			Sprite sprite_31 = Decode.CLUT(img3_15Data, 80, 0, clutLib1[1]);
+			Sprite sprite_32 = Decode.CLUT(img3_16Data, 80, 0, clutLib1[1]);
 			
 			Sprite sprite_33 = Decode.CLUT(icon1, 20, 0, clutLib1[1]);
 			Sprite sprite_34 = Decode.CLUT(icon2, 20, 0, clutLib1[1]);
