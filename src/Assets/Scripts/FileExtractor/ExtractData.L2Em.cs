@@ -8,10 +8,10 @@ namespace FileExtractor
         public static IList<Asset> L2_em(string fileName, byte[] fileData)
         {
             fileData = Functions.GetSectorsData(fileData);
-            int nrOfSectioons = Parser.ArrayToInt(Functions.GetNBytes(fileData, 0, 2));
+            int nrOfSections = Parser.ArrayToInt(Functions.GetNBytes(fileData, 0, 2));
             IList<IList<int>> all = new List<IList<int>>();
             int position = 2048;
-            for (int n = 0; n < nrOfSectioons; n++)
+            for (int n = 0; n < nrOfSections; n++)
             {
                 int length = Parser.ArrayToInt(Functions.GetNBytes(fileData, n * 4 + 2, 4));
                 IList<int> lpos = new List<int>();
@@ -75,12 +75,12 @@ namespace FileExtractor
 
             // optional action per img
             // indexes that need to decompress the image bytes block
-            IList<bool> decompressIndexss = new List<bool>();for (int n = 0; n <= 60; n++) { decompressIndexss.Add(false); }
+            IList<bool> loseFlags = new List<bool>();for (int n = 0; n <= 60; n++) { loseFlags.Add(false); }
             IList<int> indexLZ = new List<int> { };for (int n = 0; n <= 50; n++){indexLZ.Add(n);}
-            foreach (int indexn in indexLZ){decompressIndexss[indexn] = true;}
-            IList<bool> isBitmapss = new List<bool>();for (int n = 0; n <= 30; n++){isBitmapss.Add(false);}
+            foreach (int indexn in indexLZ){loseFlags[indexn] = true;}
+            IList<bool> winFlags = new List<bool>();for (int n = 0; n <= 30; n++){winFlags.Add(false);}
             IList<int> indexBitmapss = new List<int> { 0, 17 }; 
-            foreach (int indexn in indexBitmapss) { isBitmapss[indexn] = true; }
+            foreach (int indexn in indexBitmapss) { winFlags[indexn] = true; }
             // concatenate sprites
             IList<bool> isConcatenatess = new List<bool>();for (int n = 0; n <= 130; n++){isConcatenatess.Add(false);}
             IList<int> indexConcatenatess = new List<int> { 51 };
@@ -135,77 +135,77 @@ namespace FileExtractor
             winBackgroundMods.Add(new ImgResize(0,0,0,-1));
             winBackgroundMods.Add(new ImgResize());
 
-            IList<ImgResize> loseBackgroundMods = new List<ImgResize>();
-            for (int n = 0; n <= 16; n++) { loseBackgroundMods.Add(new ImgResize()); }
-            loseBackgroundMods.Add(new ImgResize(0, 0, -1, -1));
-            for (int n = 18; n <= 31; n++) { loseBackgroundMods.Add(new ImgResize()); }
-            loseBackgroundMods.Add(new ImgResize(0, 0, 0, -1));
-            loseBackgroundMods.Add(new ImgResize(-23, 0, 0, -1));
-            loseBackgroundMods.Add(new ImgResize(-20, 0, 0, 0));
-            loseBackgroundMods.Add(new ImgResize(-16, 0, 0, -4));
-            loseBackgroundMods.Add(new ImgResize(-7, 0, 0, -9));
-            loseBackgroundMods.Add(new ImgResize(-3, 0, 0, -21));
-            loseBackgroundMods.Add(new ImgResize(0, 0, 0, -25));
-            loseBackgroundMods.Add(new ImgResize(0, 0, 0, -28));
-            loseBackgroundMods.Add(new ImgResize(-5, 0, 0, -29));
-            loseBackgroundMods.Add(new ImgResize(-14, 0, 0, -33));
-            loseBackgroundMods.Add(new ImgResize(-24, 0, 0, -39));
-            loseBackgroundMods.Add(new ImgResize(-25, 0, 0, -40));
-            loseBackgroundMods.Add(new ImgResize(-27, 0, 0, -40));
-            loseBackgroundMods.Add(new ImgResize());
-            loseBackgroundMods.Add(new ImgResize(-23, 0, 0, -28));
-            loseBackgroundMods.Add(new ImgResize(-20, 0, 0, -28));
-            loseBackgroundMods.Add(new ImgResize(-16, 0, 0, -28));
-            loseBackgroundMods.Add(new ImgResize(-7, 0, 0, -28));
-            loseBackgroundMods.Add(new ImgResize(-3, 0, 0, -27));
-            loseBackgroundMods.Add(new ImgResize(0, 0, 0, -27));
-            loseBackgroundMods.Add(new ImgResize(0, 0, 0, -26));
-            loseBackgroundMods.Add(new ImgResize(-5, 0, 0, -19));
-            loseBackgroundMods.Add(new ImgResize(-14, 0, 0, -9));
-            loseBackgroundMods.Add(new ImgResize(-24, 0, 0, 0));
-            loseBackgroundMods.Add(new ImgResize(-25, 0, 0, -1));
-            loseBackgroundMods.Add(new ImgResize(-27, 0, 0, -1));
-            loseBackgroundMods.Add(new ImgResize());
-            loseBackgroundMods.Add(new ImgResize(0, 0, 0, -46));
-            loseBackgroundMods.Add(new ImgResize(0, 0, 0, -46));
-            loseBackgroundMods.Add(new ImgResize(0, 0, 0, -46));
-            loseBackgroundMods.Add(new ImgResize(0, 0, 0, -43));
-            loseBackgroundMods.Add(new ImgResize(0, 0, 0, -35));
-            loseBackgroundMods.Add(new ImgResize(0, 0, 0, -31));
-            loseBackgroundMods.Add(new ImgResize(0, 0, 0, -26));
-            loseBackgroundMods.Add(new ImgResize(0, 0, 0, -21));
-            loseBackgroundMods.Add(new ImgResize(0, 0, 0, -16));
-            loseBackgroundMods.Add(new ImgResize(0, 0, 0, -12));
-            loseBackgroundMods.Add(new ImgResize(0, 0, 0, -6));
-            loseBackgroundMods.Add(new ImgResize(0, 0, 0, -1));
-            loseBackgroundMods.Add(new ImgResize(-29, 0, 0, -6));
-            loseBackgroundMods.Add(new ImgResize(-28, 0, 0, -1));
-            loseBackgroundMods.Add(new ImgResize(-25, 0, 0, -1));
-            loseBackgroundMods.Add(new ImgResize(-21, 0, 0, -4));
-            loseBackgroundMods.Add(new ImgResize(-9, 0, 0, -8));
-            loseBackgroundMods.Add(new ImgResize(-4, 0, 0, -17));
-            loseBackgroundMods.Add(new ImgResize(0, 0, 0, -21));
-            loseBackgroundMods.Add(new ImgResize(-1, 0, 0, -24));
-            loseBackgroundMods.Add(new ImgResize(-33, 0, 0, -15));
-            loseBackgroundMods.Add(new ImgResize(-33, 0, 0, -25));
-            loseBackgroundMods.Add(new ImgResize(-34, 0, 0, -26));
-            loseBackgroundMods.Add(new ImgResize(-34, 0, 0, -28));
-            loseBackgroundMods.Add(new ImgResize());
-            for (int n = 84; n <= 95; n++) { loseBackgroundMods.Add(new ImgResize()); }
-            loseBackgroundMods.Add(new ImgResize(-29, 0, 0, -2));
-            loseBackgroundMods.Add(new ImgResize(-28, 0, 0, -2));
-            loseBackgroundMods.Add(new ImgResize(-25, 0, 0, -2));
-            loseBackgroundMods.Add(new ImgResize(-21, 0, 0, -2));
-            loseBackgroundMods.Add(new ImgResize(-9, 0, 0, -2));
-            loseBackgroundMods.Add(new ImgResize(-4, 0, 0, -2));
-            loseBackgroundMods.Add(new ImgResize(0, 0, 0, -2));
-            loseBackgroundMods.Add(new ImgResize(-1, 0, 0, -2));
-            loseBackgroundMods.Add(new ImgResize(-33, 0, 0, -2));
-            loseBackgroundMods.Add(new ImgResize(-33, 0, 0, -1));
-            loseBackgroundMods.Add(new ImgResize(-34, 0, 0, -1));
-            loseBackgroundMods.Add(new ImgResize(-34, 0, 0, -1));
-            loseBackgroundMods.Add(new ImgResize());
-            loseBackgroundMods.Add(new ImgResize());
+            IList<ImgResize> rightResizeMods = new List<ImgResize>();
+            for (int n = 0; n <= 16; n++) { rightResizeMods.Add(new ImgResize()); }
+            rightResizeMods.Add(new ImgResize(0, 0, -1, -1));
+            for (int n = 18; n <= 31; n++) { rightResizeMods.Add(new ImgResize()); }
+            rightResizeMods.Add(new ImgResize(0, 0, 0, -1));
+            rightResizeMods.Add(new ImgResize(-23, 0, 0, -1));
+            rightResizeMods.Add(new ImgResize(-20, 0, 0, 0));
+            rightResizeMods.Add(new ImgResize(-16, 0, 0, -4));
+            rightResizeMods.Add(new ImgResize(-7, 0, 0, -9));
+            rightResizeMods.Add(new ImgResize(-3, 0, 0, -21));
+            rightResizeMods.Add(new ImgResize(0, 0, 0, -25));
+            rightResizeMods.Add(new ImgResize(0, 0, 0, -28));
+            rightResizeMods.Add(new ImgResize(-5, 0, 0, -29));
+            rightResizeMods.Add(new ImgResize(-14, 0, 0, -33));
+            rightResizeMods.Add(new ImgResize(-24, 0, 0, -39));
+            rightResizeMods.Add(new ImgResize(-25, 0, 0, -40));
+            rightResizeMods.Add(new ImgResize(-27, 0, 0, -40));
+            rightResizeMods.Add(new ImgResize());
+            rightResizeMods.Add(new ImgResize(-23, 0, 0, -28));
+            rightResizeMods.Add(new ImgResize(-20, 0, 0, -28));
+            rightResizeMods.Add(new ImgResize(-16, 0, 0, -28));
+            rightResizeMods.Add(new ImgResize(-7, 0, 0, -28));
+            rightResizeMods.Add(new ImgResize(-3, 0, 0, -27));
+            rightResizeMods.Add(new ImgResize(0, 0, 0, -27));
+            rightResizeMods.Add(new ImgResize(0, 0, 0, -26));
+            rightResizeMods.Add(new ImgResize(-5, 0, 0, -19));
+            rightResizeMods.Add(new ImgResize(-14, 0, 0, -9));
+            rightResizeMods.Add(new ImgResize(-24, 0, 0, 0));
+            rightResizeMods.Add(new ImgResize(-25, 0, 0, -1));
+            rightResizeMods.Add(new ImgResize(-27, 0, 0, -1));
+            rightResizeMods.Add(new ImgResize());
+            rightResizeMods.Add(new ImgResize(0, 0, 0, -46));
+            rightResizeMods.Add(new ImgResize(0, 0, 0, -46));
+            rightResizeMods.Add(new ImgResize(0, 0, 0, -46));
+            rightResizeMods.Add(new ImgResize(0, 0, 0, -43));
+            rightResizeMods.Add(new ImgResize(0, 0, 0, -35));
+            rightResizeMods.Add(new ImgResize(0, 0, 0, -31));
+            rightResizeMods.Add(new ImgResize(0, 0, 0, -26));
+            rightResizeMods.Add(new ImgResize(0, 0, 0, -21));
+            rightResizeMods.Add(new ImgResize(0, 0, 0, -16));
+            rightResizeMods.Add(new ImgResize(0, 0, 0, -12));
+            rightResizeMods.Add(new ImgResize(0, 0, 0, -6));
+            rightResizeMods.Add(new ImgResize(0, 0, 0, -1));
+            rightResizeMods.Add(new ImgResize(-29, 0, 0, -6));
+            rightResizeMods.Add(new ImgResize(-28, 0, 0, -1));
+            rightResizeMods.Add(new ImgResize(-25, 0, 0, -1));
+            rightResizeMods.Add(new ImgResize(-21, 0, 0, -4));
+            rightResizeMods.Add(new ImgResize(-9, 0, 0, -8));
+            rightResizeMods.Add(new ImgResize(-4, 0, 0, -17));
+            rightResizeMods.Add(new ImgResize(0, 0, 0, -21));
+            rightResizeMods.Add(new ImgResize(-1, 0, 0, -24));
+            rightResizeMods.Add(new ImgResize(-33, 0, 0, -15));
+            rightResizeMods.Add(new ImgResize(-33, 0, 0, -25));
+            rightResizeMods.Add(new ImgResize(-34, 0, 0, -26));
+            rightResizeMods.Add(new ImgResize(-34, 0, 0, -28));
+            rightResizeMods.Add(new ImgResize());
+            for (int n = 84; n <= 95; n++) { rightResizeMods.Add(new ImgResize()); }
+            rightResizeMods.Add(new ImgResize(-29, 0, 0, -2));
+            rightResizeMods.Add(new ImgResize(-28, 0, 0, -2));
+            rightResizeMods.Add(new ImgResize(-25, 0, 0, -2));
+            rightResizeMods.Add(new ImgResize(-21, 0, 0, -2));
+            rightResizeMods.Add(new ImgResize(-9, 0, 0, -2));
+            rightResizeMods.Add(new ImgResize(-4, 0, 0, -2));
+            rightResizeMods.Add(new ImgResize(0, 0, 0, -2));
+            rightResizeMods.Add(new ImgResize(-1, 0, 0, -2));
+            rightResizeMods.Add(new ImgResize(-33, 0, 0, -2));
+            rightResizeMods.Add(new ImgResize(-33, 0, 0, -1));
+            rightResizeMods.Add(new ImgResize(-34, 0, 0, -1));
+            rightResizeMods.Add(new ImgResize(-34, 0, 0, -1));
+            rightResizeMods.Add(new ImgResize());
+            rightResizeMods.Add(new ImgResize());
             
             IList<ImgResize> winMods = new List<ImgResize>(); 
             for (int n = 0; n <= 7; n++) {winMods.Add(new ImgResize());}
@@ -227,9 +227,9 @@ namespace FileExtractor
             winMods.Add(new ImgResize());
             for (int n = 36; n <= 49; n++) { winMods.Add(new ImgResize()); }
 
-            OptionalActions loseActions = new OptionalActions(decompressIndexss);
-            OptionalActions winActions = new OptionalActions(isBitmapss, winBackgroundMods);
-            OptionalActions rightActions = new OptionalActions(winConcatenationMods, isConcatenatess, loseBackgroundMods);
+            OptionalActions loseActions = new OptionalActions(loseFlags);
+            OptionalActions winActions = new OptionalActions(winFlags, winBackgroundMods);
+            OptionalActions rightActions = new OptionalActions(winConcatenationMods, isConcatenatess, rightResizeMods);
             OptionalActions leftActions = new OptionalActions(loseConcatenationMods, isBackgroundss, winMods);
             
             IList<Asset> loseData = Decode.CompiledSprite("batch 0-5 - {0}.bmp", spriteDataLose, clut128, loseCLUTScreen, loseActions);
