@@ -72,7 +72,7 @@ namespace FileExtractor{
 			offset += sectionLength;
 			offset += 1080 * 4;
 			sectionLength = 79200;
-			byte[] clutData = Functions.GetNBytes(fileData, lstDataBlockInfo[0][0] + offset, sectionLength);
+			byte[] backgroundData = Functions.GetNBytes(fileData, lstDataBlockInfo[0][0] + offset, sectionLength);
 			offset += sectionLength;
 
 			offset = 1932;
@@ -104,11 +104,11 @@ namespace FileExtractor{
 			byte[] fileData19 = Functions.GetNBytes(fileData, lstDataBlockInfo[3][0], lstDataBlockInfo[3][1]);
 
 			//Other variables that are hard to determine (section index and data for each sprite)
-			IList<bool> lstSectionsFormat06 = new List<bool>();
+			IList<bool> lstFlags06 = new List<bool>();
 			//The sections that use the new format
 			for (int i = 0; i <= 15; i++)
 			{
-				lstSectionsFormat06.Add(false);
+				lstFlags06.Add(false);
 			}
 			List<int> lstSectionsFormat06B = new List<int>
 			{
@@ -116,7 +116,7 @@ namespace FileExtractor{
 			};
 			foreach (int idx in lstSectionsFormat06B)
 			{
-				lstSectionsFormat06[idx] = true;
+				lstFlags06[idx] = true;
 			}
 
 			//At the end sections that use the new format
@@ -438,7 +438,7 @@ namespace FileExtractor{
 			lstTexturePositionExtra12.Add(new ImgResize(0, 18, 0, 0));
 
 			//Data stream options
-			OptionalActions optActions06 = new OptionalActions(lstSpriteConcatenationInfo06, lstSectionsFormat06);
+			OptionalActions optActions06 = new OptionalActions(lstSpriteConcatenationInfo06, lstFlags06);
 			OptionalActions optActions07 = new OptionalActions(lstSpriteConcatenationInfo07);
 			OptionalActions optActions08 = new OptionalActions(lstSectionsFormat07, lstTexturePositionExtra06);
 			OptionalActions optActions09 = new OptionalActions(lstSectionsFormat08, lstTexturePositionExtra07);
@@ -461,7 +461,7 @@ namespace FileExtractor{
 			IList<Asset> lstSprites17 = Decode.CompiledSprite("batch 1-7 - {0}.bmp", fileData17, lstColors, lstColorTableIDs15, optActions14);
 
 			//BackGround CLUT
-			Sprite clutSprite = Decode.CLUT(clutData, 360, 0, lstColors[1]);
+			Sprite clutSprite = Decode.CLUT(backgroundData, 360, 0, lstColors[1]);
 
 			//Sound effects
 			IList<Asset> lstSounds04 = Decode.CompressedSound(fileData19, "sfx4 - {0}.wav");
