@@ -14,12 +14,12 @@ public partial class ExtractData{
 		int numBytesBlock = 2048; //Block with block of size = 0 is the header
 
 		for(int i=0;i<numAssets;i++){
-			int numSectorsAsset = Parser.ArrayToInt(Functions.GetNBytes(fileData, (i*4)+2, 4));
-			dataBlocks.Add(new List<int>{numBytesBlock,numSectorsAsset});
-			if(numSectorsAsset%2048>0){
-				numSectorsAsset+= 2048-numSectorsAsset%2048;
+			int numBytesAsset = Parser.ArrayToInt(Functions.GetNBytes(fileData, (i*4)+2, 4));
+			dataBlocks.Add(new List<int>{numBytesBlock,numBytesAsset});
+			if(numBytesAsset%2048>0){
+				numBytesAsset+= 2048-numBytesAsset%2048;
 			}
-			numBytesBlock += numSectorsAsset;
+			numBytesBlock += numBytesAsset;
 		}
 
 		//Obtenemos todas las CLUT de la textura
@@ -220,7 +220,7 @@ public partial class ExtractData{
 		length = 49178;
 		byte[] letras = Functions.GetNBytes(fileData, dataBlocks[3][0]+index, length);
 		index += length;
-		byte[] paralax = Functions.GetNBytes(fileData, dataBlocks[3][0]+index, dataBlocks[3][1]-index);
+		byte[] parallax = Functions.GetNBytes(fileData, dataBlocks[3][0]+index, dataBlocks[3][1]-index);
 		
 		//Batch 4
 		//Index 4 Sonido
@@ -229,9 +229,9 @@ public partial class ExtractData{
 		//Lista resize para conseguir normalizar todos los sprites compilados
 		
 		//No resizing
-		IList<bool> requierenResizing = new List<bool>();
+		IList<bool> lstFlagsBatch2_4 = new List<bool>();
 		for(int i=0;i<=60;i++){
-			requierenResizing.Add(false);
+			lstFlagsBatch2_4.Add(false);
 		}
 		List<int> mustsResizing = new List<int>(){17,34,40,41,42};
 		mustsResizing.Add(5);
@@ -244,7 +244,7 @@ public partial class ExtractData{
 		}
 		
 		foreach(int index_requier in mustsResizing){
-			requierenResizing[index_requier] = true;
+			lstFlagsBatch2_4[index_requier] = true;
 		}
 		
 		IList<bool> onlyNotWidth = new List<bool>();
@@ -277,9 +277,9 @@ public partial class ExtractData{
 		}
 		lstSCD.Add(scd);
 		
-		IList<int> lstResizesSprite = new List<int>();
+		IList<int> lstPaletteIndexesBatch2_1 = new List<int>();
 		for(int i = 0;i<=1300;i++){
-			lstResizesSprite.Add(0);
+			lstPaletteIndexesBatch2_1.Add(0);
 		}
 		
 		IList<int> lstResizesImagesBatch2_2 = new List<int>();
@@ -463,12 +463,12 @@ public partial class ExtractData{
 		OptionalActions opSpriteSideLoad = new OptionalActions(lstSCD);
 		OptionalActions opSpriteResize = new OptionalActions(lstResizes_Batch2_1);
 		OptionalActions opSpriteResize2 = new OptionalActions(lstResizes_Batch2_2);
-		OptionalActions opSpriteResize3 = new OptionalActions(requierenResizing, lstResizes_Batch2_3);
+		OptionalActions opSpriteResize3 = new OptionalActions(lstFlagsBatch2_4, lstResizes_Batch2_3);
 		OptionalActions opSpriteResize4 = new OptionalActions(onlyNotWidth, lstResizes_Batch2_4);
 		OptionalActions opSpriteResize5 = new OptionalActions(requierePosX, lstResizes_Batch3_1);
 
 		//Decode's and storage
-		IList<Asset> tortoiseMovingBox = Decode.CompiledSprite("batch 2-1 - {0}.bmp", tortoiseMovingBox_A, CLUTSelectWorld, lstResizesSprite, opSpriteSideLoad);
+		IList<Asset> tortoiseMovingBox = Decode.CompiledSprite("batch 2-1 - {0}.bmp", tortoiseMovingBox_A, CLUTSelectWorld, lstPaletteIndexesBatch2_1, opSpriteSideLoad);
 		IList<Asset> rinoCorriendoAssets = Decode.CompiledSprite("batch 2-2 - {0}.bmp", rinoCorriendo, CLUTImages, lstResizesImagesBatch2_2, opSpriteResize);
 		IList<Asset> pajaroArribaDelRinoceronteAssets = Decode.CompiledSprite("batch 2-3 - {0}.bmp", pajaroArribaDelRinoceronte, CLUTImages, lstResizesImagesBatch2_3, opSpriteResize2);
 		IList<Asset> spriteRestanteAssets = Decode.CompiledSprite("batch 2-4 - {0}.bmp", spriteRestante, CLUTImages, lstResizesImagesBatch2_4, opSpriteResize3 );
@@ -556,7 +556,7 @@ public partial class ExtractData{
 		Sprite img3_53 = Decode.CLUT(gatoDeCuerda_Q, 20, 0, CLUTSprite[1]);
 		Sprite img3_54 = Decode.CLUT(gatoDeCuerda_R, 20, 0, CLUTSprite[1]);
 		
-		Sprite img3_55 = Decode.CLUT(paralax, 360, 0, CLUTImages[1]);
+		Sprite img3_55 = Decode.CLUT(parallax, 360, 0, CLUTImages[1]);
 		
 		//Sound0
 		IList<Asset> soundL = Decode.CompressedSound(soundData, "sfx4 - {0}.wav");
