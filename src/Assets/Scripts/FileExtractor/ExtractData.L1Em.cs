@@ -27,51 +27,51 @@ namespace FileExtractor
                 startsAt += size;
             }
 
-            int DataOffset, lenght;
+            int DataOffset, length;
             DataOffset = 1776;
-            lenght = 18438;
-            DataOffset += lenght; // OAT_1_CHPX_
-            lenght = 29510;
-            DataOffset += lenght; // OAT_2_CHPX_
-            lenght = 11960;
-            DataOffset += lenght; // OAT_3_CHPX_
-            lenght = 22274;
-            DataOffset += lenght; // OAT_4_CHPX_
-            lenght = 1258;
-            DataOffset += lenght; // OAT_+13_CHPX_
-            lenght = 120;
-            DataOffset += lenght;
-            DataOffset += lenght;
-            DataOffset += lenght;
-            DataOffset += lenght;
-            DataOffset += lenght;
-            DataOffset += lenght;
-            DataOffset += lenght;
-            DataOffset += lenght;
-            DataOffset += lenght;
-            DataOffset += lenght;
-            lenght = 1514;
-            Functions.GetNBytes(fileData, table[0][0] + DataOffset, lenght); // Batch
-            DataOffset += lenght;
-            lenght = 120;
-            DataOffset += lenght;
-            DataOffset += lenght;
-            DataOffset += lenght;
-            DataOffset += lenght;
-            DataOffset += lenght;
-            DataOffset += lenght;
-            DataOffset += lenght;
-            DataOffset += lenght;
+            length = 18438;
+            DataOffset += length; // OAT_1_CHPX_
+            length = 29510;
+            DataOffset += length; // OAT_2_CHPX_
+            length = 11960;
+            DataOffset += length; // OAT_3_CHPX_
+            length = 22274;
+            DataOffset += length; // OAT_4_CHPX_
+            length = 1258;
+            DataOffset += length; // OAT_+13_CHPX_
+            length = 120;
+            DataOffset += length;
+            DataOffset += length;
+            DataOffset += length;
+            DataOffset += length;
+            DataOffset += length;
+            DataOffset += length;
+            DataOffset += length;
+            DataOffset += length;
+            DataOffset += length;
+            DataOffset += length;
+            length = 1514;
+            Functions.GetNBytes(fileData, table[0][0] + DataOffset, length); // Batch
+            DataOffset += length;
+            length = 120;
+            DataOffset += length;
+            DataOffset += length;
+            DataOffset += length;
+            DataOffset += length;
+            DataOffset += length;
+            DataOffset += length;
+            DataOffset += length;
+            DataOffset += length;
 
-            lenght = 42996;
-            byte[] batch = Functions.GetNBytes(fileData, table[0][0] + DataOffset, lenght); // Batch 0-7
-            DataOffset += lenght;
+            length = 42996;
+            byte[] batch = Functions.GetNBytes(fileData, table[0][0] + DataOffset, length); // Batch 0-7
+            DataOffset += length;
             DataOffset = 7644;
-            lenght = 79200;
-            byte[] batch1_1 = Functions.GetNBytes(fileData, table[1][0] + DataOffset, lenght);
-            DataOffset += lenght;
+            length = 79200;
+            byte[] batch1_1 = Functions.GetNBytes(fileData, table[1][0] + DataOffset, length);
+            DataOffset += length;
             DataOffset += 6840;
-            byte[] ongmate = Functions.GetNBytes(fileData, table[1][0] + DataOffset, table[1][1] - DataOffset);
+            byte[] batch1_1Code = Functions.GetNBytes(fileData, table[1][0] + DataOffset, table[1][1] - DataOffset);
             IList<Dictionary<int, byte[]>> allColorTables = Parser.DataBlockToColorTables(Functions.GetNBytes(fileData, table[2][0], 768), 128, false);
             byte[] volumes = Functions.GetNBytes(fileData, table[3][0], table[3][1]);
 
@@ -88,16 +88,16 @@ namespace FileExtractor
                 batch1CLUTs.Add(0);
             }
 
-            IList<bool> batch0Double = new List<bool>();
+            IList<bool> batch0Flags = new List<bool>();
             for(int i = 0; i <= 60; i++){
-                batch0Double.Add(false);
+                batch0Flags.Add(false);
             }
             IList<int> batch0DoubleCount = new List<int>{ 56, 58 };
             for(int i = 0; i <= 50; i++){
                 batch0DoubleCount.Add(i);
             }
             foreach(int i in batch0DoubleCount){
-                batch0Double[i] = true;
+                batch0Flags[i] = true;
             }
 
             IList<bool> batch1_1Double = new List<bool>();
@@ -224,11 +224,11 @@ namespace FileExtractor
             batch1_1SizeAdjustments.Add(new ImgResize(0, 0, 4, 0));
             batch1_1SizeAdjustments.Add(new ImgResize(0, 0, 5, 0));
 
-            OptionalActions batch0Actions = new OptionalActions(batch0Double, batch0SizeAdjustments);
+            OptionalActions batch0Actions = new OptionalActions(batch0Flags, batch0SizeAdjustments);
             OptionalActions batch1_1Actions = new OptionalActions(batch1_1Double, batch1_1SizeAdjustments);
 
             IList<Asset> batch0Sprites = Decode.CompiledSprite("batch 0-7 - {0}.bmp", batch, allColorTables, batch0CLUTs, batch0Actions);
-            IList<Asset> batch1_1Sprites = Decode.CompiledSprite("batch 1-1 - {0}.bmp", ongmate, allColorTables, batch1CLUTs, batch1_1Actions);
+            IList<Asset> batch1_1Sprites = Decode.CompiledSprite("batch 1-1 - {0}.bmp", batch1_1Code, allColorTables, batch1CLUTs, batch1_1Actions);
             Sprite ongmateSprite = Decode.CLUT(batch1_1, 360, 0, allColorTables[1]);
             IList<Asset> volumesSounds = Decode.CompressedSound(volumes, "sfx4 - {0}.wav");
 
