@@ -87,14 +87,14 @@ namespace FileExtractor
 
             var batch211 = Functions.GetNBytes(fileData, filesOffset[3][0], filesOffset[3][1]);
 
-            var compressionList = new List<bool>();
-            for (var i = 0; i <= 60; i++) compressionList.Add(false);
+            var batch11Flags = new List<bool>();
+            for (var i = 0; i <= 60; i++) batch11Flags.Add(false);
 
             var compressionListTrue = new[] {1, 3, 5, 7, 9, 11, 13, 15, 17, 19, 21, 23, 25, 27, 29};
             
             foreach (var i in compressionListTrue)
             {
-                compressionList[i] = true;
+                batch11Flags[i] = true;
             }
 
             var compressionList2 = new List<bool>();
@@ -138,26 +138,26 @@ namespace FileExtractor
             }
 
 
-            var actionList = new List<int>();
+            var batch213PaletteIndexes = new List<int>();
 
             for (var i = 0; i <= 7; i++)
             {
-                actionList.Add(3);
+                batch213PaletteIndexes.Add(3);
             }
 
             for (var i = 8; i <= 14; i++)
             {
-                actionList.Add(5);
+                batch213PaletteIndexes.Add(5);
             }
 
             for (var i = 15; i <= 48; i++)
             {
-                actionList.Add(0);
+                batch213PaletteIndexes.Add(0);
             }
 
             for (var i = 49; i <= 55; i++)
             {
-                actionList.Add(11);
+                batch213PaletteIndexes.Add(11);
             }
 
             var batch11_ImageResizeList = new List<ImgResize>
@@ -228,7 +228,7 @@ namespace FileExtractor
             batch213ImageResizeList.Add(new ImgResize(-40, 0, 0, -11));
             for (int i = 42; i <= 55; i++) batch213ImageResizeList.Add(new ImgResize());
 
-            var batch11_Actions = new OptionalActions(compressionList, batch11_ImageResizeList);
+            var batch11_Actions = new OptionalActions(batch11Flags, batch11_ImageResizeList);
             var batch12_Actions = new OptionalActions(batch12ImageResizeList);
             var batch212_Actions = new OptionalActions(compressionList2, batch212ImageResizeList);
             var batch213_Actions = new OptionalActions(compressionList3, batch213ImageResizeList);
@@ -236,7 +236,7 @@ namespace FileExtractor
             var batch11Images = Decode.CompiledSprite("batch 1-1 - {0}.bmp", batch11, clutTables, clutList, batch11_Actions);
             var batch12Images = Decode.CompiledSprite("batch 1-2 - {0}.bmp", batch12, clutTables, clutList2, batch12_Actions);
             var batch212Images = Decode.CompiledSprite("batch 1-3 - {0}.bmp", batch12_Tiles, clutTables, clutList3, batch212_Actions);
-            var batch213Images = Decode.CompiledSprite("batch 2 - {0}.bmp", batch213, clutTables, actionList, batch213_Actions);
+            var batch213Images = Decode.CompiledSprite("batch 2 - {0}.bmp", batch213, clutTables, batch213PaletteIndexes, batch213_Actions);
 
             
             batch12_misc_ImgIceEngineIced = ICE.Unpack(batch12_misc_ImgIceEngineIced);
