@@ -12,11 +12,11 @@ namespace FileExtractor
 
             fileData = Functions.GetSectorsData(fileData);
 
-            int headerData = Parser.ArrayToInt(Functions.GetNBytes(fileData, 0, 2));
+            int blockCount = Parser.ArrayToInt(Functions.GetNBytes(fileData, 0, 2));
             IList<IList<int>> headerBlock = new List<IList<int>>();
 
             int initPos = 2048;
-            for (int i = 0; i < headerData; i++)
+            for (int i = 0; i < blockCount; i++)
             {
 
                 int fileSize = Parser.ArrayToInt(Functions.GetNBytes(fileData, (i * 4) + 2, 4));
@@ -54,15 +54,15 @@ namespace FileExtractor
 
             // ------------------------------------------------------------------------------
 
-            IList<bool> clut_1 = new List<bool>();
+            IList<bool> batch1Flags = new List<bool>();
             for (int i = 0; i <= 73; i++)
             {
-                clut_1.Add(false);
+                batch1Flags.Add(false);
             }
 
             foreach (int i in new List<int> { 7, 9, 14, 19, 28, 32, 34, 44, 46, 48, 50, 52, 54, 56 })
             {
-                clut_1[i] = true;
+                batch1Flags[i] = true;
             }
 
 
@@ -79,14 +79,14 @@ namespace FileExtractor
             }
 
 
-            IList<int> profuData1 = new List<int>();
+            IList<int> batch1PaletteIndexes = new List<int>();
             for (int i = 0; i <= 3; i++)
             {
-                profuData1.Add(1);
+                batch1PaletteIndexes.Add(1);
             }
             for (int i = 4; i <= 340; i++)
             {
-                profuData1.Add(0);
+                batch1PaletteIndexes.Add(0);
             }
 
             IList<int> profuData2 = new List<int>();
@@ -163,11 +163,11 @@ namespace FileExtractor
             }
 
 
-            var optionalActions1 = new OptionalActions(clut_1, resizeImagesData1);
+            var optionalActions1 = new OptionalActions(batch1Flags, resizeImagesData1);
             var optionalActions2 = new OptionalActions(clut_2, resizeImagesData2);
 
 
-            var sprites1 = Decode.CompiledSprite("batch 1 - {0}.bmp", clutAndDataFile1, colorTableData, profuData1, optionalActions1);
+            var sprites1 = Decode.CompiledSprite("batch 1 - {0}.bmp", clutAndDataFile1, colorTableData, batch1PaletteIndexes, optionalActions1);
             var sprites2 = Decode.CompiledSprite("batch 2 - {0}.bmp", clutAndDataFile2, colorTableData, profuData2, optionalActions2);
 
 
@@ -192,11 +192,11 @@ namespace FileExtractor
 
             fileData = Functions.GetSectorsData(fileData);
 
-            int headerData = Parser.ArrayToInt(Functions.GetNBytes(fileData, 0, 2));
+            int blockCount = Parser.ArrayToInt(Functions.GetNBytes(fileData, 0, 2));
             IList<IList<int>> headerBlock = new List<IList<int>>();
 
             int initPos = 2048;
-            for (int i = 0; i < headerData; i++)
+            for (int i = 0; i < blockCount; i++)
             {
 
                 int fileSize = Parser.ArrayToInt(Functions.GetNBytes(fileData, (i * 4) + 2, 4));
@@ -236,15 +236,15 @@ namespace FileExtractor
 
             // ------------------------------------------------------------------------------
 
-            IList<bool> clut_1 = new List<bool>();
+            IList<bool> batch1Flags = new List<bool>();
             for (int i = 0; i <= 60; i++)
             {
-                clut_1.Add(false);
+                batch1Flags.Add(false);
             }
 
             foreach (int i in new List<int> { 1, 3, 5, 9, 11, 13, 15, 17, 19, 21, 30, 32, 34, 36, 38, 40, 42, 44, 46, 48 })
             {
-                clut_1[i] = true;
+                batch1Flags[i] = true;
             }
 
 
@@ -261,26 +261,26 @@ namespace FileExtractor
             }
 
 
-            IList<int> profuData1 = new List<int>();
+            IList<int> batch1PaletteIndexes = new List<int>();
             for (int i = 0; i <= 2; i++)
             {
-                profuData1.Add(0);
+                batch1PaletteIndexes.Add(0);
             }
             for (int i = 3; i <= 4; i++)
             {
-                profuData1.Add(1);
+                batch1PaletteIndexes.Add(1);
             }
             for (int i = 5; i <= 11; i++)
             {
-                profuData1.Add(0);
+                batch1PaletteIndexes.Add(0);
             }
             for (int i = 12; i <= 18; i++)
             {
-                profuData1.Add(3);
+                batch1PaletteIndexes.Add(3);
             }
             for (int i = 19; i <= 28; i++)
             {
-                profuData1.Add(0);
+                batch1PaletteIndexes.Add(0);
             }
 
             IList<int> profuData2 = new List<int>();
@@ -290,11 +290,11 @@ namespace FileExtractor
             }
 
 
-            var optionalActions1 = new OptionalActions(clut_1);
+            var optionalActions1 = new OptionalActions(batch1Flags);
             var optionalActions2 = new OptionalActions(clut_2);
 
 
-            var sprites1 = Decode.CompiledSprite("batch 1 - {0}.bmp", clutAndDataFile1, colorTableData, profuData1, optionalActions1);
+            var sprites1 = Decode.CompiledSprite("batch 1 - {0}.bmp", clutAndDataFile1, colorTableData, batch1PaletteIndexes, optionalActions1);
             var sprites2 = Decode.CompiledSprite("batch 2 - {0}.bmp", clutAndDataFile2, colorTableData, profuData2, optionalActions2);
 
 
@@ -321,11 +321,11 @@ namespace FileExtractor
 
             fileData = Functions.GetSectorsData(fileData);
 
-            int headerData = Parser.ArrayToInt(Functions.GetNBytes(fileData, 0, 2));
+            int blockCount = Parser.ArrayToInt(Functions.GetNBytes(fileData, 0, 2));
             IList<IList<int>> headerBlock = new List<IList<int>>();
 
             int initPos = 2048;
-            for (int i = 0; i < headerData; i++)
+            for (int i = 0; i < blockCount; i++)
             {
 
                 int fileSize = Parser.ArrayToInt(Functions.GetNBytes(fileData, (i * 4) + 2, 4));
@@ -371,15 +371,15 @@ namespace FileExtractor
 
             // ------------------------------------------------------------------------------
 
-            IList<bool> clut_1 = new List<bool>();
+            IList<bool> batch1Flags = new List<bool>();
             for (int i = 0; i <= 80; i++)
             {
-                clut_1.Add(false);
+                batch1Flags.Add(false);
             }
 
             foreach (int i in new List<int> { 15, 17, 19, 21, 23, 25, 27, 29, 31, 33, 35, 37, 39, 41, 43, 45, 47, 48, 49, 52, 65, 68, 70, 72, 74, 76 })
             {
-                clut_1[i] = true;
+                batch1Flags[i] = true;
             }
 
 
@@ -396,14 +396,14 @@ namespace FileExtractor
             }
 
 
-            IList<int> profuData1 = new List<int>();
+            IList<int> batch1PaletteIndexes = new List<int>();
             for (int i = 0; i <= 13; i++)
             {
-                profuData1.Add(0);
+                batch1PaletteIndexes.Add(0);
             }
             for (int i = 14; i <= 50; i++)
             {
-                profuData1.Add(1);
+                batch1PaletteIndexes.Add(1);
             }
 
             IList<int> profuData2 = new List<int>();
@@ -469,11 +469,11 @@ namespace FileExtractor
             resizeImagesData2.Add(new ImgResize(0, 0, 0, 0));
 
 
-            var optionalActions1 = new OptionalActions(clut_1, resizeImagesData1);
+            var optionalActions1 = new OptionalActions(batch1Flags, resizeImagesData1);
             var optionalActions2 = new OptionalActions(clut_2, resizeImagesData2);
 
 
-            var sprites1 = Decode.CompiledSprite("batch 1 - {0}.bmp", clutAndDataFile1, colorTableData, profuData1, optionalActions1);
+            var sprites1 = Decode.CompiledSprite("batch 1 - {0}.bmp", clutAndDataFile1, colorTableData, batch1PaletteIndexes, optionalActions1);
             var sprites2 = Decode.CompiledSprite("batch 2 - {0}.bmp", clutAndDataFile2, colorTableData, profuData2, optionalActions2);
 
 
