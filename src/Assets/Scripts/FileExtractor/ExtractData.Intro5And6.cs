@@ -16,17 +16,17 @@ namespace FileExtractor
 			IList<IList<int>> imagesOffsets = new List<IList<int>>();
 			for(int i = 0; i < quantityData; i++)
 			{
-				int dataOffset = Parser.ArrayToInt (Functions.GetNBytes (fileData, i * 4 + 2, 4));
+				int dataSize = Parser.ArrayToInt (Functions.GetNBytes (fileData, i * 4 + 2, 4));
 				IList<int> dataInfo = new List<int> ();
 				dataInfo.Add(offset);
-				dataInfo.Add(dataOffset);
+				dataInfo.Add(dataSize);
 				imagesOffsets.Add(dataInfo);
 
-				if (dataOffset % 2048 > 0)
+				if (dataSize % 2048 > 0)
 				{
-					dataOffset += 2048 - (dataOffset % 2048);
+					dataSize += 2048 - (dataSize % 2048);
 				}
-				offset += dataOffset;
+				offset += dataSize;
 			}
 
 			IList<Dictionary<int, byte[]>> paletes = Parser.DataBlockToColorTables(Functions.GetNBytes(fileData, imagesOffsets[0][0] + 120, 256 * 3 * 2), 128, false);
@@ -43,15 +43,15 @@ namespace FileExtractor
 			lastPos = 628;
 			byte[] titleCorto = Functions.GetNBytes(fileData, imagesOffsets[2][0] + lastPos, imagesOffsets[2][1]-lastPos);
 
-			IList<bool> appliedPalete1 = new List<bool>();
+			IList<bool> batch1Flags = new List<bool>();
 			for(int i = 0; i <= 40; i++)
 			{
-				appliedPalete1.Add(false);
+				batch1Flags.Add(false);
 			}
 			IList<int> seq = new List<int>(new int[] { 3, 4, 5, 6, 7, 8, 9, 10, 16, 18, 20, 22, 24, 26, 28 });
 			foreach (int i in seq)
 			{
-				appliedPalete1[i] = true;
+				batch1Flags[i] = true;
 			}
 
 			IList<bool> appliedPalet2 = new List<bool>();
@@ -155,7 +155,7 @@ namespace FileExtractor
 			ops2.Add(new ImgResize(0, 46, 0, 0));
 			ops2.Add(new ImgResize(0, 47, 1, 0));
 
-			OptionalActions options1 = new OptionalActions(appliedPalete1, ops1);
+			OptionalActions options1 = new OptionalActions(batch1Flags, ops1);
 			OptionalActions options2 = new OptionalActions(appliedPalet2, ops2);
 
 			IList<Asset> assets = Decode.CompiledSprite("batch 1 - {0}.bmp", misc3, paletes, misc1_Palete_Index, options1);
@@ -191,17 +191,17 @@ namespace FileExtractor
 			IList<IList<int>> imagesOffsets = new List<IList<int>>();
 			for(int i = 0; i < quantityData; i++)
 			{
-				int dataOffset = Parser.ArrayToInt (Functions.GetNBytes (fileData, i * 4 + 2, 4));
+				int dataSize = Parser.ArrayToInt (Functions.GetNBytes (fileData, i * 4 + 2, 4));
 				IList<int> dataInfo = new List<int> ();
 				dataInfo.Add(offset);
-				dataInfo.Add(dataOffset);
+				dataInfo.Add(dataSize);
 				imagesOffsets.Add(dataInfo);
 
-				if (dataOffset % 2048 > 0)
+				if (dataSize % 2048 > 0)
 				{
-					dataOffset += 2048 - (dataOffset % 2048);
+					dataSize += 2048 - (dataSize % 2048);
 				}
-				offset += dataOffset;
+				offset += dataSize;
 			}
 
 			IList<Dictionary<int, byte[]>> paletes = Parser.DataBlockToColorTables(Functions.GetNBytes(fileData, imagesOffsets[0][0] + 120, 6 * 128 * 3), 128, false);
@@ -220,17 +220,17 @@ namespace FileExtractor
 			lastPos += max;
 			byte[] misc3 = Functions.GetNBytes(fileData, imagesOffsets[2][0] + lastPos, imagesOffsets[2][1] - lastPos);
 
-			IList<bool> appliedPalete1 = new List<bool>();
+			IList<bool> batch1Flags = new List<bool>();
 			for(int i = 0; i <= 60; i++)
 			{
-				appliedPalete1.Add(false);
+				batch1Flags.Add(false);
 			}
 			IList<int> seq = new List<int>(new int[] { 
 				1, 3, 4, 5, 14, 16, 18, 20, 22, 24, 26, 28, 30, 32, 34, 36, 38, 40, 42, 44, 46
 			});
 			foreach (int i in seq)
 			{
-                appliedPalete1[i] = true;
+                batch1Flags[i] = true;
 			}
 
 			IList<bool> appliedPalet2 = new List<bool>();
@@ -316,7 +316,7 @@ namespace FileExtractor
 			ops2.Add(new ImgResize(0, 5, 0, 0));
 			ops2.Add(new ImgResize(0, 5, 0, 0));
 
-			OptionalActions options1 = new OptionalActions(appliedPalete1, ops1);
+			OptionalActions options1 = new OptionalActions(batch1Flags, ops1);
 			OptionalActions options2 = new OptionalActions(appliedPalet2, ops2);
 
 			IList<Asset> assets = Decode.CompiledSprite("batch 1 - {0}.bmp", title2, paletes, misc1_Palete_Index, options1);
