@@ -166,16 +166,16 @@ namespace FileExtractor
 				byte[] mapSelections = Functions.GetNBytes(fileData, addresses[1][0] + index, numSelections * 17); index += numSelections * 17;
 				byte[] mapChoiceImg = Functions.GetNBytes(fileData, addresses[1][0] + index + 0x38, addresses[1][1] - index - 0x38);
 
-				IList<int> delays = new List<int>();
+				IList<int> batch1PaletteIndexes = new List<int>();
 				for (int i = 0; i < 10; i++)
-					delays.Add(0x00);
+					batch1PaletteIndexes.Add(0x00);
 
-				IList<bool> resizeConds = new List<bool>();
+				IList<bool> batch1Flags = new List<bool>();
 				for (int i = 0; i <= 10; i++)
-					resizeConds.Add(false);
+					batch1Flags.Add(false);
 				IList<int> resize1Indexes = new List<int> { 7 };
 				foreach (int i in resize1Indexes)
-					resizeConds[i] = true;
+					batch1Flags[i] = true;
 
 				IList<ImgResize> postRes = new List<ImgResize>();
 				if (tower == 1 || tower == 2 || tower == 3 || tower == 5 || tower == 6)
@@ -194,9 +194,9 @@ namespace FileExtractor
 						postRes.Add(new ImgResize());
 				}
 
-				OptionalActions choicesOpts = new OptionalActions(resizeConds, postRes);
+				OptionalActions choicesOpts = new OptionalActions(batch1Flags, postRes);
 
-				IList<Asset> choicesImgs = Decode.CompiledSprite("batch 1 - {0}.bmp", mapChoiceImg, tables, delays, choicesOpts);
+				IList<Asset> choicesImgs = Decode.CompiledSprite("batch 1 - {0}.bmp", mapChoiceImg, tables, batch1PaletteIndexes, choicesOpts);
 
 				SpriteInfo backInfo = new SpriteInfo(mapBack, 384, 220, 0x01);
 				SpriteInfo img1Info = new SpriteInfo(mapImg1, 0x5c, 0x11, 0x00);
@@ -253,18 +253,18 @@ namespace FileExtractor
 			int index = 0x22C;
 			int size = 0xEEC0;
 			byte[] img1 = Functions.GetNBytes(fileData, addresses[1][0] + index, size); index += size;
-			byte[] pal1 = Functions.GetNBytes(fileData, addresses[1][0] + index, addresses[1][1] - index);
+			byte[] batch1Code = Functions.GetNBytes(fileData, addresses[1][0] + index, addresses[1][1] - index);
 			index = 0x1E8;
 			size = 0xEEC0;
 			byte[] img3 = Functions.GetNBytes(fileData, addresses[2][0] + index, size); index += size;
 			byte[] pal3 = Functions.GetNBytes(fileData, addresses[2][0] + index, addresses[2][1] - index);
 
-			IList<bool> resizeConds = new List<bool>();
+			IList<bool> batch1Flags = new List<bool>();
 			for (int i = 0; i <= 80; i++)
-				resizeConds.Add(false);
+				batch1Flags.Add(false);
 			IList<int> resize1Indexes = new List<int> { 13, 15, 17, 19, 21, 23, 25, 27, 29, 31, 33, 35, 37, 39, 41, 43, 45, 47, 49, 51, 53, 55, 57, 59, 61, 63, 65, 67, 69, 71, 73 };
 			foreach (int i in resize1Indexes)
-				resizeConds[i] = true;
+				batch1Flags[i] = true;
 
 			IList<bool> resizeConds2 = new List<bool>();
 			for (int i = 0; i <= 80; i++)
@@ -273,11 +273,11 @@ namespace FileExtractor
 			foreach (int i in resizeIndexes)
 				resizeConds2[i] = true;
 
-			IList<int> delays = new List<int>();
+			IList<int> batch1PaletteIndexes = new List<int>();
 			for (int i = 0; i <= 11; i++)
-				delays.Add(0x01);
+				batch1PaletteIndexes.Add(0x01);
 			for (int i = 12; i <= 42; i++)
-				delays.Add(0x00);
+				batch1PaletteIndexes.Add(0x00);
 			IList<int> delays2 = new List<int>();
 			for (int i = 0; i <= 0; i++)
 				delays2.Add(0x00);
@@ -303,9 +303,9 @@ namespace FileExtractor
 			postRes2.Add(new ImgResize(0, 0, 0, -1));
 			for (int i = 1; i < 39; i++) postRes2.Add(new ImgResize());
 
-			OptionalActions resizer1 = new OptionalActions(resizeConds, postRes);
+			OptionalActions resizer1 = new OptionalActions(batch1Flags, postRes);
 			OptionalActions resizer2 = new OptionalActions(resizeConds2, postRes2);
-			IList<Asset> img2 = Decode.CompiledSprite("batch 1 - {0}.bmp", pal1, tables, delays, resizer1);
+			IList<Asset> img2 = Decode.CompiledSprite("batch 1 - {0}.bmp", batch1Code, tables, batch1PaletteIndexes, resizer1);
 			IList<Asset> img4 = Decode.CompiledSprite("batch 2 - {0}.bmp", pal3, tables, delays2, resizer2);
 			Sprite sprite1 = Decode.CLUT(img1, 320, 191, tables[1]);
 			Sprite sprite2 = Decode.CLUT(img3, 320, 191, tables[3]);
