@@ -23,10 +23,10 @@ namespace FileExtractor
       byte[] clutData = Functions.GetNBytes(fileData, data[1][0], data[1][1]);
       int posn = 3012;
       byte[] compiledData = Functions.GetNBytes(fileData, data[2][0] + posn, data[2][1] - posn);
-      IList<bool> needsResize = new List<bool>();
-      for (int i = 0; i <= 250; i++) needsResize.Add(false);
+      IList<bool> batch2Flags = new List<bool>();
+      for (int i = 0; i <= 250; i++) batch2Flags.Add(false);
       foreach (int asset in new List<int>() { 91, 95, 99, 103, 107, 111, 115, 119, 123, 127, 131, 135, 139, 143, 147, 151, 153, 155 })
-        needsResize[asset] = true;
+        batch2Flags[asset] = true;
       IList<int> assetsClut = new List<int>();
       for (int i = 0; i <= 136; i++) assetsClut.Add(0);
       for (int i = 137; i <= 239; i++) assetsClut.Add(1);
@@ -116,7 +116,7 @@ namespace FileExtractor
       assetsResize.Add(new ImgResize(0, 0, 0, 0));
       for (int i = 137; i <= 221; i++)
         assetsResize.Add(new ImgResize());
-      OptionalActions actions = new OptionalActions(needsResize, assetsResize);
+      OptionalActions actions = new OptionalActions(batch2Flags, assetsResize);
       IList<Asset> bmps = Decode.CompiledSprite("batch 2 - {0}.bmp", compiledData, clut, assetsClut, actions);
       UnityEngine.Sprite img = Decode.CLUT(clutData, 384, 0, clut[1]);
       string creditsString = Parser.ParseCredits(credits);
@@ -152,12 +152,12 @@ namespace FileExtractor
       byte[] closets = Functions.GetNBytes(fileData, data[1][0] + posn, size0);
       posn += size0;
       byte[] compiledData = Functions.GetNBytes(fileData, data[1][0] + posn, data[1][1] - posn);
-      IList<bool> needsResize = new List<bool>();
-      for (int i = 0; i <= 120; i++) needsResize.Add(false);
+      IList<bool> batch1Flags = new List<bool>();
+      for (int i = 0; i <= 120; i++) batch1Flags.Add(false);
       IList<int> resizeAssets = new List<int>() { 87, 89, 92 };
       for (int i = 0; i <= 86; i += 2) resizeAssets.Add(i);
       foreach (int asset in resizeAssets)
-        needsResize[asset] = true;
+        batch1Flags[asset] = true;
       IList<int> assetsClut = new List<int>();
       for (int i = 0; i <= 120; i++) assetsClut.Add(0);
       IList<ImgResize> assetsResize = new List<ImgResize>();
@@ -174,7 +174,7 @@ namespace FileExtractor
       assetsResize.Add(new ImgResize(0, 1, 5, 0));
       for (int i = 40; i <= 46; i++)
         assetsResize.Add(new ImgResize());
-      OptionalActions actions = new OptionalActions(needsResize, assetsResize);
+      OptionalActions actions = new OptionalActions(batch1Flags, assetsResize);
       IList<Asset> bmps = Decode.CompiledSprite("batch 1 - {0}.bmp", compiledData, clut, assetsClut, actions);
       UnityEngine.Sprite ccImg = Decode.CLUT(closets, 460, 0, palette[0]);
       IList<Asset> assets = new List<Asset>();
@@ -214,10 +214,10 @@ namespace FileExtractor
       byte[] coverA2 = Functions.GetNBytes(fileData, data[2][0] + posn, size0);
       posn += size0;
       byte[] compiledData2 = Functions.GetNBytes(fileData, data[2][0] + posn, data[2][1] - posn);
-      IList<bool> needsResize = new List<bool>();
-      for (int i = 0; i <= 50; i++) needsResize.Add(false);
+      IList<bool> batch1Flags = new List<bool>();
+      for (int i = 0; i <= 50; i++) batch1Flags.Add(false);
       foreach (int asset in new List<int>() { 33, 35 })
-        needsResize[asset] = true;
+        batch1Flags[asset] = true;
       IList<bool> needsOutTop = new List<bool>();
       for (int i = 0; i <= 60; i++) needsOutTop.Add(false);
       foreach (int asset in new List<int>() { 4, 7, 20, 22, 24, 26, 28, 30, 32, 39, 44 })
@@ -251,7 +251,7 @@ namespace FileExtractor
       assetsResize.Add(new ImgResize());
       assetsResize.Add(new ImgResize(0, 0, 0, -45));
       assetsResize.Add(new ImgResize());
-      OptionalActions actions = new OptionalActions(needsResize);
+      OptionalActions actions = new OptionalActions(batch1Flags);
       OptionalActions actions2 = new OptionalActions(needsOutTop, assetsResize);
       IList<Asset> bmps = Decode.CompiledSprite("batch 1 - {0}.bmp", compiledData1, clut, assetsClut, actions);
       IList<Asset> bmps2 = Decode.CompiledSprite("batch 2 - {0}.bmp", compiledData2, clut, assetsClut2, actions2);
