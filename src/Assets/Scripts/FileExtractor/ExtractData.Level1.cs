@@ -265,21 +265,21 @@ namespace FileExtractor
             foreach (int index in new List<int>() { 0x01, 0x03, 0x04, 0x15 })
                 batch2_3Flags[index] = true;
 
-            IList<bool> activePaletteIndicesRequired1 = new List<bool>(); for (int i = 0; i <= 200; ++i) activePaletteIndicesRequired1.Add(false);
+            IList<bool> batch2_7Flags = new List<bool>(); for (int i = 0; i <= 200; ++i) batch2_7Flags.Add(false);
             foreach (int index in new List<int>() { 0x00, 0x01, 0x02, 0x03, 0x0C, 0x1C, 0x1D, 0x25, 0x40, 0x41, 0x42, 0x43, 0x4B, 0x4D, 0x4F, 0x51, 0x53, 0x5C, 0x5D, 0x64, 0x66, 0x68, 0x6A, 0x6C, 0x6E, 0x70, 0x7F, 0x81, 0x82 })
-                activePaletteIndicesRequired1[index] = true;
+                batch2_7Flags[index] = true;
 
-            IList<bool> activePaletteIndicesRequired2 = new List<bool>(); for (int i = 0; i <= 200; ++i) activePaletteIndicesRequired2.Add(false);
+            IList<bool> batch3_1Flags = new List<bool>(); for (int i = 0; i <= 200; ++i) batch3_1Flags.Add(false);
             foreach (int index in new List<int>() { 0x17, 0x18, 0x1A, 0x1B, 0x20, 0x25, 0x31, 0x3D, 0x4A, 0x4B, 0x54, 0x5D, 0x5E })
-                activePaletteIndicesRequired2[index] = true;
+                batch3_1Flags[index] = true;
 
-            IList<bool> activePaletteIndicesRequired3 = new List<bool>(); for (int i = 0; i <= 200; ++i) activePaletteIndicesRequired3.Add(false);
+            IList<bool> batch3_2Flags = new List<bool>(); for (int i = 0; i <= 200; ++i) batch3_2Flags.Add(false);
             foreach (int index in new List<int>() { 0x04, 0x0B, 0x0D, 0x0E })
-                activePaletteIndicesRequired3[index] = true;
+                batch3_2Flags[index] = true;
 
-            IList<bool> activePaletteIndicesRequired4 = new List<bool>(); for (int i = 0; i <= 200; ++i) activePaletteIndicesRequired4.Add(false);
+            IList<bool> batch3_4Flags = new List<bool>(); for (int i = 0; i <= 200; ++i) batch3_4Flags.Add(false);
             foreach (int index in new List<int>() { 0x00, 0x01, 0x03, 0x05, 0x07, 0x09, 0x0B, 0x0D, 0x0F, 0x11, 0x12, 0x13, 0x15, 0x17, 0x19, 0x1B, 0x1D, 0x1F, 0x21, 0x23, 0x25, 0x27, 0x3B, 0x49 })
-                activePaletteIndicesRequired4[index] = true;
+                batch3_4Flags[index] = true;
 
             // Sprite concatenation specifications
             IList<SpriteConcatenationData> batch2_1Concatenation = new List<SpriteConcatenationData>();
@@ -334,16 +334,16 @@ namespace FileExtractor
 
             // Per-sprite values for the compiled sprite batches
             IList<int> batch2_1PaletteIndexes = new List<int>(); for (int i = 0; i <= 750; ++i) batch2_1PaletteIndexes.Add(1);
-            IList<int> spriteFlags2_2 = new List<int>(); for (int i = 0; i <= 10; ++i) spriteFlags2_2.Add(0);
-            IList<int> spriteFlags2_3 = new List<int>(); for (int i = 0; i <= 20; ++i) spriteFlags2_3.Add(0);
-            IList<int> spriteFlags2_4 = new List<int>(); for (int i = 0; i <= 30; ++i) spriteFlags2_4.Add(0);
-            IList<int> spriteFlags2_5 = new List<int>(); for (int i = 0; i <= 20; ++i) spriteFlags2_5.Add(0);
-            IList<int> spriteFlags2_6 = new List<int>(); for (int i = 0; i <= 20; ++i) spriteFlags2_6.Add(0);
-            IList<int> spriteFlags2_7 = new List<int>(); for (int i = 0; i <= 110; ++i) spriteFlags2_7.Add(0);
-            IList<int> spriteFlags3_1 = new List<int>(); for (int i = 0; i <= 90; ++i) spriteFlags3_1.Add(0);
-            IList<int> spriteFlags3_2 = new List<int>(); for (int i = 0; i <= 30; ++i) spriteFlags3_2.Add(0);
-            IList<int> spriteFlags3_3 = new List<int>(); for (int i = 0; i <= 10; ++i) spriteFlags3_3.Add(0);
-            IList<int> spriteFlags3_4 = new List<int>(); for (int i = 0; i <= 60; ++i) spriteFlags3_4.Add(0);
+            IList<int> batch2_2PaletteIndexes = new List<int>(); for (int i = 0; i <= 10; ++i) batch2_2PaletteIndexes.Add(0);
+            IList<int> batch2_3PaletteIndexes = new List<int>(); for (int i = 0; i <= 20; ++i) batch2_3PaletteIndexes.Add(0);
+            IList<int> batch2_4PaletteIndexes = new List<int>(); for (int i = 0; i <= 30; ++i) batch2_4PaletteIndexes.Add(0);
+            IList<int> batch2_5PaletteIndexes = new List<int>(); for (int i = 0; i <= 20; ++i) batch2_5PaletteIndexes.Add(0);
+            IList<int> batch2_6PaletteIndexes = new List<int>(); for (int i = 0; i <= 20; ++i) batch2_6PaletteIndexes.Add(0);
+            IList<int> batch2_7PaletteIndexes = new List<int>(); for (int i = 0; i <= 110; ++i) batch2_7PaletteIndexes.Add(0);
+            IList<int> batch3_1PaletteIndexes = new List<int>(); for (int i = 0; i <= 90; ++i) batch3_1PaletteIndexes.Add(0);
+            IList<int> batch3_2PaletteIndexes = new List<int>(); for (int i = 0; i <= 30; ++i) batch3_2PaletteIndexes.Add(0);
+            IList<int> batch3_3PaletteIndexes = new List<int>(); for (int i = 0; i <= 10; ++i) batch3_3PaletteIndexes.Add(0);
+            IList<int> batch3_4PaletteIndexes = new List<int>(); for (int i = 0; i <= 60; ++i) batch3_4PaletteIndexes.Add(0);
 
             // Resize specifications
             IList<ImgResize> resizes2_3 = new List<ImgResize>() {
@@ -462,27 +462,27 @@ namespace FileExtractor
             OptionalActions actions2_4 = new OptionalActions(resizes2_4);
             OptionalActions actions2_5 = new OptionalActions(resizes2_5);
             OptionalActions actions2_6 = new OptionalActions(resizes2_6);
-            OptionalActions actions2_7 = new OptionalActions(comp2ScaleFunction0, activePaletteIndicesRequired1, resizes2_7);
+            OptionalActions actions2_7 = new OptionalActions(comp2ScaleFunction0, batch2_7Flags, resizes2_7);
             actions2_7.DoorData = new DoorData(64, 67, 69, 71, 73);
-            OptionalActions actions3_1 = new OptionalActions(activePaletteIndicesRequired2, resizes3_1);
-            OptionalActions actions3_2 = new OptionalActions(activePaletteIndicesRequired3, resizes3_2);
+            OptionalActions actions3_1 = new OptionalActions(batch3_1Flags, resizes3_1);
+            OptionalActions actions3_2 = new OptionalActions(batch3_2Flags, resizes3_2);
             OptionalActions actions3_3 = new OptionalActions(resizes3_3);
-            OptionalActions actions3_4 = new OptionalActions(activePaletteIndicesRequired4, resizes3_4);
+            OptionalActions actions3_4 = new OptionalActions(batch3_4Flags, resizes3_4);
 
             #region Compiled sprites
 
             IList<Asset> imgFile1Comp0ScaleFunction0 = Decode.CompiledSprite("batch 2-1 - {0}.bmp", imgMaze3x3, ctLst, batch2_1PaletteIndexes, actions2_1);
-            IList<Asset> imgFile1Comp1ScaleFunction0 = Decode.CompiledSprite("batch 2-2 - {0}.bmp", imgBatch2_2, ctLst, spriteFlags2_2);
-            IList<Asset> imgFile1Comp2ScaleFunction0 = Decode.CompiledSprite("batch 2-3 - {0}.bmp", imgBatch2_3, ctLst, spriteFlags2_3, actions2_3);
-            IList<Asset> imgFile1Comp4ScaleFunction0 = Decode.CompiledSprite("batch 2-4 - {0}.bmp", imgBatch2_4, ctLst, spriteFlags2_4, actions2_4);
-            IList<Asset> imgFile1Comp5ScaleFunction0 = Decode.CompiledSprite("batch 2-5 - {0}.bmp", imgBatch2_5, ctLst, spriteFlags2_5, actions2_5);
-            IList<Asset> imgFile1Comp6ScaleFunction0 = Decode.CompiledSprite("batch 2-6 - {0}.bmp", imgBatch2_6, ctLst, spriteFlags2_6, actions2_6);
-            IList<Asset> imgFile1Comp7ScaleFunction0 = Decode.CompiledSprite("batch 2-7 - {0}.bmp", imgBatch2_7, ctLst, spriteFlags2_7, actions2_7);
+            IList<Asset> imgFile1Comp1ScaleFunction0 = Decode.CompiledSprite("batch 2-2 - {0}.bmp", imgBatch2_2, ctLst, batch2_2PaletteIndexes);
+            IList<Asset> imgFile1Comp2ScaleFunction0 = Decode.CompiledSprite("batch 2-3 - {0}.bmp", imgBatch2_3, ctLst, batch2_3PaletteIndexes, actions2_3);
+            IList<Asset> imgFile1Comp4ScaleFunction0 = Decode.CompiledSprite("batch 2-4 - {0}.bmp", imgBatch2_4, ctLst, batch2_4PaletteIndexes, actions2_4);
+            IList<Asset> imgFile1Comp5ScaleFunction0 = Decode.CompiledSprite("batch 2-5 - {0}.bmp", imgBatch2_5, ctLst, batch2_5PaletteIndexes, actions2_5);
+            IList<Asset> imgFile1Comp6ScaleFunction0 = Decode.CompiledSprite("batch 2-6 - {0}.bmp", imgBatch2_6, ctLst, batch2_6PaletteIndexes, actions2_6);
+            IList<Asset> imgFile1Comp7ScaleFunction0 = Decode.CompiledSprite("batch 2-7 - {0}.bmp", imgBatch2_7, ctLst, batch2_7PaletteIndexes, actions2_7);
 
-            IList<Asset> imgFile2File0 = Decode.CompiledSprite("batch 3-1 - {0}.bmp", imgBatch3_1, ctLst, spriteFlags3_1, actions3_1);
-            IList<Asset> imgFile2File1 = Decode.CompiledSprite("batch 3-2 - {0}.bmp", imgBatch3_2, ctLst, spriteFlags3_2, actions3_2);
-            IList<Asset> imgFile2File2 = Decode.CompiledSprite("batch 3-3 - {0}.bmp", imgBatch3_3, ctLst, spriteFlags3_3, actions3_3);
-            IList<Asset> imgFile2File3 = Decode.CompiledSprite("batch 3-4 - {0}.bmp", imgDoorTest, ctLst, spriteFlags3_4, actions3_4);
+            IList<Asset> imgFile2File0 = Decode.CompiledSprite("batch 3-1 - {0}.bmp", imgBatch3_1, ctLst, batch3_1PaletteIndexes, actions3_1);
+            IList<Asset> imgFile2File1 = Decode.CompiledSprite("batch 3-2 - {0}.bmp", imgBatch3_2, ctLst, batch3_2PaletteIndexes, actions3_2);
+            IList<Asset> imgFile2File2 = Decode.CompiledSprite("batch 3-3 - {0}.bmp", imgBatch3_3, ctLst, batch3_3PaletteIndexes, actions3_3);
+            IList<Asset> imgFile2File3 = Decode.CompiledSprite("batch 3-4 - {0}.bmp", imgDoorTest, ctLst, batch3_4PaletteIndexes, actions3_4);
 
             #endregion
 
