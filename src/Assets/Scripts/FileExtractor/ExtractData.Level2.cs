@@ -24,29 +24,29 @@ namespace FileExtractor
         offset2 += length;
       }
       int count2 = Parser.ArrayToInt(Functions.GetNBytes(fileData2, 0, 2));
-      IList<IList<int>> list2 = new List<IList<int>>();
-      int num = 2048;
+      IList<IList<int>> entries2 = new List<IList<int>>();
+      int entries2Offset = 2048;
       for (int index = 0; index < count2; ++index)
       {
         int length = Parser.ArrayToInt(Functions.GetNBytes(fileData2, index * 4 + 2, 4));
         IList<int> objList = new List<int>();
-        objList.Add(num);
+        objList.Add(entries2Offset);
         objList.Add(length);
-        list2.Add(objList);
+        entries2.Add(objList);
         if (length % 2048 > 0)
           length += 2048 - length % 2048;
-        num += length;
+        entries2Offset += length;
       }
       IList<Dictionary<int, byte[]>> colorTables = Parser.DataBlockToColorTables(Functions.GetNBytes(fileData, entries[0][0] + 120, 768), 128, false);
-      IList<Dictionary<int, byte[]>> empty2 = Parser.DataBlockToColorTables(Functions.GetNBytes(fileData2, list2[0][0] + 120, 768), 128, false);
+      IList<Dictionary<int, byte[]>> colorTables2 = Parser.DataBlockToColorTables(Functions.GetNBytes(fileData2, entries2[0][0] + 120, 768), 128, false);
       int offset3 = 0;
       int length1 = 960 * 7;
       byte[] img1_1Data = Functions.GetNBytes(fileData, entries[1][0] + offset3, length1);
       int subRecord1EndOffset = offset3 + length1;
-      int index1 = 5820;
+      int batch2_1Offset = 5820;
       int length2 = 110524;
-      byte[] batch2_1Data = Functions.GetNBytes(fileData, entries[2][0] + index1, length2);
-      int img2_1Offset = index1 + length2;
+      byte[] batch2_1Data = Functions.GetNBytes(fileData, entries[2][0] + batch2_1Offset, length2);
+      int img2_1Offset = batch2_1Offset + length2;
       int length3 = 120;
       byte[] img2_1Data = Functions.GetNBytes(fileData, entries[2][0] + img2_1Offset, length3);
       int img2_2Offset = img2_1Offset + length3;
@@ -94,10 +94,10 @@ namespace FileExtractor
       byte[] batch2_5Data = Functions.GetNBytes(fileData, entries[2][0] + batch2_5Offset, length8);
       int batch2_6Offset = batch2_5Offset + length8;
       byte[] batch2_6Data = Functions.GetNBytes(fileData, entries[2][0] + batch2_6Offset, entries[2][1] - batch2_6Offset);
-      int index2 = 2672;
+      int batch3_1Offset = 2672;
       int length9 = 15148;
-      byte[] batch3_1Data = Functions.GetNBytes(fileData, entries[3][0] + index2, length9);
-      int batch3_2Offset = index2 + length9;
+      byte[] batch3_1Data = Functions.GetNBytes(fileData, entries[3][0] + batch3_1Offset, length9);
+      int batch3_2Offset = batch3_1Offset + length9;
       int length10 = 15270;
       byte[] batch3_2Data = Functions.GetNBytes(fileData, entries[3][0] + batch3_2Offset, length10);
       int batch3_3Offset = batch3_2Offset + length10;
@@ -167,8 +167,8 @@ namespace FileExtractor
       int batch3_7Offset = batch3_6Offset + length16;
       byte[] batch3_7Data = Functions.GetNBytes(fileData, entries[3][0] + batch3_7Offset, entries[3][1] - batch3_7Offset);
       byte[] soundData = Functions.GetNBytes(fileData, entries[4][0], entries[4][1]);
-      int index3 = 176780;
-      byte[] batch23_4Data = Functions.GetNBytes(fileData2, list2[3][0] + index3, list2[3][1] - index3);
+      int batch23_4Offset = 176780;
+      byte[] batch23_4Data = Functions.GetNBytes(fileData2, entries2[3][0] + batch23_4Offset, entries2[3][1] - batch23_4Offset);
       IList<bool> batch2_3Flags = new List<bool>();
       for (int index4 = 0; index4 <= 2000; ++index4)
         batch2_3Flags.Add(false);
@@ -187,9 +187,9 @@ namespace FileExtractor
         19
       })
         batch2_3Flags[index4] = true;
-      IList<bool> objList2 = new List<bool>();
+      IList<bool> batch2_4Flags = new List<bool>();
       for (int index4 = 0; index4 <= 2000; ++index4)
-        objList2.Add(false);
+        batch2_4Flags.Add(false);
       foreach (int index4 in new List<int>()
       {
         1,
@@ -200,11 +200,11 @@ namespace FileExtractor
         11,
         13
       })
-        objList2[index4] = true;
-      IList<bool> objList3 = new List<bool>();
+        batch2_4Flags[index4] = true;
+      IList<bool> batch2_6Flags = new List<bool>();
       for (int index4 = 0; index4 <= 2000; ++index4)
-        objList3.Add(false);
-      IList<int> intList1 = new List<int>()
+        batch2_6Flags.Add(false);
+      IList<int> batch2_6FlagIndexes = new List<int>()
       {
         12,
         20,
@@ -215,32 +215,32 @@ namespace FileExtractor
         126
       };
       for (int index4 = 0; index4 <= 3; ++index4)
-        intList1.Add(index4);
+        batch2_6FlagIndexes.Add(index4);
       for (int index4 = 22; index4 <= 68; index4 += 2)
-        intList1.Add(index4);
+        batch2_6FlagIndexes.Add(index4);
       for (int index4 = 71; index4 <= 81; index4 += 2)
-        intList1.Add(index4);
-      foreach (int index4 in intList1)
-        objList3[index4] = true;
-      IList<bool> objList4 = new List<bool>();
+        batch2_6FlagIndexes.Add(index4);
+      foreach (int index4 in batch2_6FlagIndexes)
+        batch2_6Flags[index4] = true;
+      IList<bool> batch3_3Flags = new List<bool>();
       for (int index4 = 0; index4 <= 20; ++index4)
-        objList4.Add(false);
+        batch3_3Flags.Add(false);
       foreach (int index4 in new List<int>()
       {
         20
       })
-        objList4[index4] = true;
-      IList<bool> objList5 = new List<bool>();
+        batch3_3Flags[index4] = true;
+      IList<bool> batch3_4Flags = new List<bool>();
       for (int index4 = 0; index4 <= 20; ++index4)
-        objList5.Add(false);
-      IList<int> intList2 = new List<int>();
+        batch3_4Flags.Add(false);
+      IList<int> batch3_4FlagIndexes = new List<int>();
       for (int index4 = 0; index4 <= 11; ++index4)
-        intList2.Add(index4);
-      foreach (int index4 in intList2)
-        objList5[index4] = true;
-      IList<bool> objList6 = new List<bool>();
+        batch3_4FlagIndexes.Add(index4);
+      foreach (int index4 in batch3_4FlagIndexes)
+        batch3_4Flags[index4] = true;
+      IList<bool> batch3_5Flags = new List<bool>();
       for (int index4 = 0; index4 <= 50; ++index4)
-        objList6.Add(false);
+        batch3_5Flags.Add(false);
       foreach (int index4 in new List<int>()
       {
         0,
@@ -250,11 +250,11 @@ namespace FileExtractor
         39,
         47
       })
-        objList6[index4] = true;
-      IList<bool> objList7 = new List<bool>();
+        batch3_5Flags[index4] = true;
+      IList<bool> batch3_7Flags = new List<bool>();
       for (int index4 = 0; index4 <= 150; ++index4)
-        objList7.Add(false);
-      IList<int> intList3 = new List<int>()
+        batch3_7Flags.Add(false);
+      IList<int> batch3_7FlagIndexes = new List<int>()
       {
         0,
         7,
@@ -274,15 +274,15 @@ namespace FileExtractor
         146
       };
       for (int index4 = 27; index4 <= 41; index4 += 2)
-        intList3.Add(index4);
+        batch3_7FlagIndexes.Add(index4);
       for (int index4 = 65; index4 <= 87; index4 += 2)
-        intList3.Add(index4);
-      foreach (int index4 in intList3)
-        objList7[index4] = true;
-      IList<bool> objList8 = new List<bool>();
+        batch3_7FlagIndexes.Add(index4);
+      foreach (int index4 in batch3_7FlagIndexes)
+        batch3_7Flags[index4] = true;
+      IList<bool> batch23_4Flags = new List<bool>();
       for (int index4 = 0; index4 <= 200; ++index4)
-        objList8.Add(false);
-      IList<int> intList4 = new List<int>()
+        batch23_4Flags.Add(false);
+      IList<int> batch23_4FlagIndexes = new List<int>()
       {
         21,
         23,
@@ -295,11 +295,11 @@ namespace FileExtractor
         37
       };
       for (int index4 = 0; index4 <= 19; ++index4)
-        intList4.Add(index4);
+        batch23_4FlagIndexes.Add(index4);
       for (int index4 = 39; index4 <= 200; ++index4)
-        intList4.Add(index4);
-      foreach (int index4 in intList4)
-        objList8[index4] = true;
+        batch23_4FlagIndexes.Add(index4);
+      foreach (int index4 in batch23_4FlagIndexes)
+        batch23_4Flags[index4] = true;
       IList<SpriteConcatenationData> objList9 = new List<SpriteConcatenationData>();
       SpriteConcatenationData concatenationData1 = new SpriteConcatenationData();
       concatenationData1.Mode = 'V';
@@ -352,45 +352,45 @@ namespace FileExtractor
       IList<int> batch2_1PaletteIndexes = new List<int>();
       for (int index4 = 0; index4 <= 1025; ++index4)
         batch2_1PaletteIndexes.Add(1);
-      IList<int> intList6 = new List<int>();
+      IList<int> batch2_2PaletteIndexes = new List<int>();
       for (int index4 = 0; index4 <= 10; ++index4)
-        intList6.Add(0);
-      IList<int> intList7 = new List<int>();
+        batch2_2PaletteIndexes.Add(0);
+      IList<int> batch2_3PaletteIndexes = new List<int>();
       for (int index4 = 0; index4 <= 10; ++index4)
-        intList7.Add(0);
-      IList<int> intList8 = new List<int>();
+        batch2_3PaletteIndexes.Add(0);
+      IList<int> batch2_4PaletteIndexes = new List<int>();
       for (int index4 = 0; index4 <= 10; ++index4)
-        intList8.Add(0);
-      IList<int> intList9 = new List<int>();
+        batch2_4PaletteIndexes.Add(0);
+      IList<int> batch2_5PaletteIndexes = new List<int>();
       for (int index4 = 0; index4 <= 20; ++index4)
-        intList9.Add(0);
-      IList<int> intList10 = new List<int>();
+        batch2_5PaletteIndexes.Add(0);
+      IList<int> batch2_6PaletteIndexes = new List<int>();
       for (int index4 = 0; index4 <= 90; ++index4)
-        intList10.Add(0);
-      IList<int> intList11 = new List<int>();
+        batch2_6PaletteIndexes.Add(0);
+      IList<int> batch3_1PaletteIndexes = new List<int>();
       for (int index4 = 0; index4 <= 10; ++index4)
-        intList11.Add(0);
-      IList<int> intList12 = new List<int>();
+        batch3_1PaletteIndexes.Add(0);
+      IList<int> batch3_2PaletteIndexes = new List<int>();
       for (int index4 = 0; index4 <= 10; ++index4)
-        intList12.Add(0);
-      IList<int> intList13 = new List<int>();
+        batch3_2PaletteIndexes.Add(0);
+      IList<int> batch3_3PaletteIndexes = new List<int>();
       for (int index4 = 0; index4 <= 20; ++index4)
-        intList13.Add(0);
-      IList<int> intList14 = new List<int>();
+        batch3_3PaletteIndexes.Add(0);
+      IList<int> batch3_4PaletteIndexes = new List<int>();
       for (int index4 = 0; index4 <= 10; ++index4)
-        intList14.Add(0);
-      IList<int> intList15 = new List<int>();
+        batch3_4PaletteIndexes.Add(0);
+      IList<int> batch3_5PaletteIndexes = new List<int>();
       for (int index4 = 0; index4 <= 50; ++index4)
-        intList15.Add(0);
-      IList<int> intList16 = new List<int>();
+        batch3_5PaletteIndexes.Add(0);
+      IList<int> batch3_6PaletteIndexes = new List<int>();
       for (int index4 = 0; index4 <= 20; ++index4)
-        intList16.Add(0);
-      IList<int> intList17 = new List<int>();
+        batch3_6PaletteIndexes.Add(0);
+      IList<int> batch3_7PaletteIndexes = new List<int>();
       for (int index4 = 0; index4 <= 120; ++index4)
-        intList17.Add(0);
-      IList<int> intList18 = new List<int>();
+        batch3_7PaletteIndexes.Add(0);
+      IList<int> batch23_4PaletteIndexes = new List<int>();
       for (int index4 = 0; index4 <= 10; ++index4)
-        intList18.Add(0);
+        batch23_4PaletteIndexes.Add(0);
       IList<ImgResize> lstResizes1 = new List<ImgResize>();
       for (int index4 = 0; index4 <= 1; ++index4)
         lstResizes1.Add(new ImgResize());
@@ -735,18 +735,18 @@ namespace FileExtractor
       OptionalActions objAction1 = new OptionalActions(objList9);
       OptionalActions CurrentActions1 = new OptionalActions(objList10, batch2_3Flags, lstResizes1);
       CurrentActions1.WallNumber = 1;
-      OptionalActions currentActions1 = new OptionalActions(objList2, lstResizes2);
+      OptionalActions currentActions1 = new OptionalActions(batch2_4Flags, lstResizes2);
       OptionalActions CurrentActions2 = new OptionalActions(lstResizes3);
-      OptionalActions currentActions2 = new OptionalActions(objList3, lstResizes4);
+      OptionalActions currentActions2 = new OptionalActions(batch2_6Flags, lstResizes4);
       OptionalActions CurrentActions3 = new OptionalActions(lstResizes5);
       OptionalActions currentActions3 = new OptionalActions(lstResizes6);
-      OptionalActions CurrentActions4 = new OptionalActions(objList11, objList4);
-      OptionalActions currentActions4 = new OptionalActions(objList5, lstResizes7);
-      OptionalActions CurrentActions5 = new OptionalActions(objList6, lstResizes8);
+      OptionalActions CurrentActions4 = new OptionalActions(objList11, batch3_3Flags);
+      OptionalActions currentActions4 = new OptionalActions(batch3_4Flags, lstResizes7);
+      OptionalActions CurrentActions5 = new OptionalActions(batch3_5Flags, lstResizes8);
       OptionalActions optionalActions1 = new OptionalActions(lstResizes9);
-      OptionalActions currentActions5 = new OptionalActions(objList7, lstResizes10);
+      OptionalActions currentActions5 = new OptionalActions(batch3_7Flags, lstResizes10);
       currentActions5.SludgerData = new SludgerData(14, 6, 7, 8, 9, 10, 11, 12, 13);
-      OptionalActions CurrentActions6 = new OptionalActions(objList8, lstResizes11);
+      OptionalActions CurrentActions6 = new OptionalActions(batch23_4Flags, lstResizes11);
       Dictionary<int, IList<ActiveColor>> dctLstActiveColors1 = new Dictionary<int, IList<ActiveColor>>();
       IList<ActiveColor> objList12 = new List<ActiveColor>()
       {
@@ -796,19 +796,19 @@ namespace FileExtractor
       dctLstActiveColors1.Add(772, objList13);
       objAction1.DctLstActiveColors = dctLstActiveColors1;
       IList<Asset> objList14 = Decode.CompiledSprite("batch 2-1 - {0}.bmp", batch2_1Data, colorTables, batch2_1PaletteIndexes, objAction1);
-      IList<Asset> objList15 = Decode.CompiledSprite("batch 2-2 - {0}.bmp", batch2_2Data, colorTables, intList6);
-      IList<Asset> objList16 = Decode.CompiledSprite("batch 2-3 - {0}.bmp", batch2_3Data, colorTables, intList7, CurrentActions1);
-      IList<Asset> objList17 = Decode.CompiledSprite("batch 2-4 - {0}.bmp", batch2_4Data, colorTables, intList8, currentActions1);
-      IList<Asset> objList18 = Decode.CompiledSprite("batch 2-5 - {0}.bmp", batch2_5Data, colorTables, intList9, CurrentActions2);
-      IList<Asset> objList19 = Decode.CompiledSprite("batch 2-6 - {0}.bmp", batch2_6Data, colorTables, intList10, currentActions2);
-      IList<Asset> objList20 = Decode.CompiledSprite("batch 3-1 - {0}.bmp", batch3_1Data, colorTables, intList11, CurrentActions3);
-      IList<Asset> objList21 = Decode.CompiledSprite("batch 3-2 - {0}.bmp", batch3_2Data, colorTables, intList12, currentActions3);
-      IList<Asset> objList22 = Decode.CompiledSprite("batch 3-3 - {0}.bmp", batch3_3Data, colorTables, intList13, CurrentActions4);
-      IList<Asset> objList23 = Decode.CompiledSprite("batch 3-4 - {0}.bmp", batch3_4Data, colorTables, intList14, currentActions4);
-      IList<Asset> objList24 = Decode.CompiledSprite("batch 3-5 - {0}.bmp", batch3_5Data, colorTables, intList15, CurrentActions5);
-      IList<Asset> objList25 = Decode.CompiledSprite("batch 3-6 - {0}.bmp", batch3_6Data, colorTables, intList16, optionalActions1);
-      IList<Asset> objList26 = Decode.CompiledSprite("batch 3-7 - {0}.bmp", batch3_7Data, colorTables, intList17, currentActions5);
-      IList<Asset> objList27 = Decode.CompiledSprite("batch 23-4 - {0}.bmp", batch23_4Data, empty2, intList18, CurrentActions6);
+      IList<Asset> objList15 = Decode.CompiledSprite("batch 2-2 - {0}.bmp", batch2_2Data, colorTables, batch2_2PaletteIndexes);
+      IList<Asset> objList16 = Decode.CompiledSprite("batch 2-3 - {0}.bmp", batch2_3Data, colorTables, batch2_3PaletteIndexes, CurrentActions1);
+      IList<Asset> objList17 = Decode.CompiledSprite("batch 2-4 - {0}.bmp", batch2_4Data, colorTables, batch2_4PaletteIndexes, currentActions1);
+      IList<Asset> objList18 = Decode.CompiledSprite("batch 2-5 - {0}.bmp", batch2_5Data, colorTables, batch2_5PaletteIndexes, CurrentActions2);
+      IList<Asset> objList19 = Decode.CompiledSprite("batch 2-6 - {0}.bmp", batch2_6Data, colorTables, batch2_6PaletteIndexes, currentActions2);
+      IList<Asset> objList20 = Decode.CompiledSprite("batch 3-1 - {0}.bmp", batch3_1Data, colorTables, batch3_1PaletteIndexes, CurrentActions3);
+      IList<Asset> objList21 = Decode.CompiledSprite("batch 3-2 - {0}.bmp", batch3_2Data, colorTables, batch3_2PaletteIndexes, currentActions3);
+      IList<Asset> objList22 = Decode.CompiledSprite("batch 3-3 - {0}.bmp", batch3_3Data, colorTables, batch3_3PaletteIndexes, CurrentActions4);
+      IList<Asset> objList23 = Decode.CompiledSprite("batch 3-4 - {0}.bmp", batch3_4Data, colorTables, batch3_4PaletteIndexes, currentActions4);
+      IList<Asset> objList24 = Decode.CompiledSprite("batch 3-5 - {0}.bmp", batch3_5Data, colorTables, batch3_5PaletteIndexes, CurrentActions5);
+      IList<Asset> objList25 = Decode.CompiledSprite("batch 3-6 - {0}.bmp", batch3_6Data, colorTables, batch3_6PaletteIndexes, optionalActions1);
+      IList<Asset> objList26 = Decode.CompiledSprite("batch 3-7 - {0}.bmp", batch3_7Data, colorTables, batch3_7PaletteIndexes, currentActions5);
+      IList<Asset> objList27 = Decode.CompiledSprite("batch 23-4 - {0}.bmp", batch23_4Data, colorTables2, batch23_4PaletteIndexes, CurrentActions6);
       Sprite sprite1 = Decode.CLUT(img1_1Data, 320, 21, colorTables[0]);
       Sprite sprite2 = Decode.CLUT(img2_1Data, 10, 12, colorTables[0]);
       Sprite sprite3 = Decode.CLUT(img2_2Data, 10, 12, colorTables[0]);
