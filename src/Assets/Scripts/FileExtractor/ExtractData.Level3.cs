@@ -47,7 +47,7 @@ namespace FileExtractor
 			}
 
 			IList<Dictionary<int, byte[]>> lstPaletteData0 = Parser.DataBlockToColorTables(Functions.GetNBytes(fileData, sizes1[0][0] + 120, 0x300), 128, false);
-			IList<Dictionary<int, byte[]>> lstPalleteData0_2 = Parser.DataBlockToColorTables(Functions.GetNBytes(fileData2, sizes2[0][0] + 120, 0x300), 128, false);
+			IList<Dictionary<int, byte[]>> lstPaletteData0_2 = Parser.DataBlockToColorTables(Functions.GetNBytes(fileData2, sizes2[0][0] + 120, 0x300), 128, false);
 			int index = 0;
 			int length = 0x1A40;
 			//Pictures
@@ -207,64 +207,64 @@ namespace FileExtractor
 				lstBatch2_6Flags[rowIndex] = true;
 			}
 
-			IList<bool> lstRows0_11 = new List<bool>();
+			IList<bool> lstBatch2_7Flags = new List<bool>();
 			for (int i = 0; i <= 20; i++)
 			{
-				lstRows0_11.Add(false);
+				lstBatch2_7Flags.Add(false);
 			}
 			foreach (int rowIndex in new List<int> { 1, 3, 5, 7, 9, 11, 13, 15 })
 			{
-				lstRows0_11[rowIndex] = true;
+				lstBatch2_7Flags[rowIndex] = true;
 			}
 
-			IList<bool> lstRows0_12 = new List<bool>();
+			IList<bool> lstBatch2_8Flags = new List<bool>();
 			for (int i = 0; i <= 100; i++)
 			{
-				lstRows0_12.Add(false);
+				lstBatch2_8Flags.Add(false);
 			}
 			foreach (int rowIndex in new List<int> { 0, 6, 16, 27, 28 })
 			{
-				lstRows0_12[rowIndex] = true;
+				lstBatch2_8Flags[rowIndex] = true;
 			}
 
-			IList<bool> lstRows0_13 = new List<bool>();
+			IList<bool> lstBatch2_9Flags = new List<bool>();
 			for (int i = 0; i <= 30; i++)
 			{
-				lstRows0_13.Add(false);
+				lstBatch2_9Flags.Add(false);
 			}
 			foreach (int rowIndex in new List<int> { 0, 1, 2, 15, 29 })
 			{
-				lstRows0_13[rowIndex] = true;
+				lstBatch2_9Flags[rowIndex] = true;
 			}
 
-			IList<bool> lstRows0_14 = new List<bool>();
+			IList<bool> lstBatch3_2Flags = new List<bool>();
 			for (int i = 0; i <= 40; i++)
 			{
-				lstRows0_14.Add(false);
+				lstBatch3_2Flags.Add(false);
 			}
 			foreach (int rowIndex in new List<int> { 17, 0, 2, 4, 6, 8, 10, 12, 14, 16 })
 			{
-				lstRows0_14[rowIndex] = true;
+				lstBatch3_2Flags[rowIndex] = true;
 			}
 
-			IList<bool> lstRows0_15 = new List<bool>();
+			IList<bool> lstBatch3_4Flags = new List<bool>();
 			for (int i = 0; i <= 70; i++)
 			{
-				lstRows0_15.Add(false);
+				lstBatch3_4Flags.Add(false);
 			}
 			foreach (int rowIndex in new List<int> { 0, 1, 6, 7, 24, 41, 43, 45, 60, 64 })
 			{
-				lstRows0_15[rowIndex] = true;
+				lstBatch3_4Flags[rowIndex] = true;
 			}
 
-			IList<bool> lstRows0_20 = new List<bool>();
+			IList<bool> lstBatch23_4Flags = new List<bool>();
 			for (int i = 0; i <= 200; i++)
 			{
-				lstRows0_20.Add(false);
+				lstBatch23_4Flags.Add(false);
 			}
 			foreach (int rowIndex in new List<int> { 21, 23, 25, 27, 29, 31, 33, 35, 37, 0, 1, 2, 3, 4, 5, 6, 7, 8, 9, 10, 11, 12, 13, 14, 15, 16, 17, 18, 19, 39, 40, 41, 42, 43, 44, 45, 46, 47, 48, 49, 50, 51, 52, 53, 54, 55, 56, 57, 58, 59, 60, 61, 62, 63, 64, 65, 66, 67, 68, 69, 70, 71, 72, 73, 74, 75, 76, 77, 78, 79, 80, 81, 82, 83, 84, 85, 86, 87, 88, 89, 90, 91, 92, 93, 94, 95, 96, 97, 98, 99, 100, 101, 102, 103, 104, 105, 106, 107, 108, 109, 110, 111, 112, 113, 114, 115, 116, 117, 118, 119, 120, 121, 122, 123, 124, 125, 126, 127, 128, 129, 130, 131, 132, 133, 134, 135, 136, 137, 138, 139, 140, 141, 142, 143, 144, 145, 146, 147, 148, 149, 150, 151, 152, 153, 154, 155, 156, 157, 158, 159, 160, 161, 162, 163, 164, 165, 166, 167, 168, 169, 170, 171, 172, 173, 174, 175, 176, 177, 178, 179, 180, 181, 182, 183, 184, 185, 186, 187, 188, 189, 190, 191, 192, 193, 194, 195, 196, 197, 198, 199, 200 })
 			{
-				lstRows0_20[rowIndex] = true;
+				lstBatch23_4Flags[rowIndex] = true;
 			}
 
 			//rows15-22 width&height
@@ -273,70 +273,70 @@ namespace FileExtractor
 			{
 				lstBatch2_1PaletteIndexes.Add(0);
 			}
-			IList<int> lstRows15_11 = new List<int>();
+			IList<int> lstBatch2_2PaletteIndexes = new List<int>();
 			for (int i = 0; i <= 20; i++)
 			{
-				lstRows15_11.Add(0);
+				lstBatch2_2PaletteIndexes.Add(0);
 			}
-			IList<int> lstRows15_12 = new List<int>();
+			IList<int> lstBatch2_3PaletteIndexes = new List<int>();
 			for (int i = 0; i <= 30; i++)
 			{
-				lstRows15_12.Add(0);
+				lstBatch2_3PaletteIndexes.Add(0);
 			}
-			IList<int> lstRows15_13 = new List<int>();
+			IList<int> lstBatch2_4PaletteIndexes = new List<int>();
 			for (int i = 0; i <= 20; i++)
 			{
-				lstRows15_13.Add(0);
+				lstBatch2_4PaletteIndexes.Add(0);
 			}
-			IList<int> lstRows15_14 = new List<int>();
+			IList<int> lstBatch2_5PaletteIndexes = new List<int>();
 			for (int i = 0; i <= 15; i++)
 			{
-				lstRows15_14.Add(0);
+				lstBatch2_5PaletteIndexes.Add(0);
 			}
-			IList<int> lstRows15_15 = new List<int>();
+			IList<int> lstBatch2_6PaletteIndexes = new List<int>();
 			for (int i = 0; i <= 80; i++)
 			{
-				lstRows15_15.Add(0);
+				lstBatch2_6PaletteIndexes.Add(0);
 			}
-			IList<int> lstRows15_16 = new List<int>();
+			IList<int> lstBatch2_7PaletteIndexes = new List<int>();
 			for (int i = 0; i <= 100; i++)
 			{
-				lstRows15_16.Add(0);
+				lstBatch2_7PaletteIndexes.Add(0);
 			}
-			IList<int> lstRows15_20 = new List<int>();
+			IList<int> lstBatch2_8PaletteIndexes = new List<int>();
 			for (int i = 0; i <= 600; i++)
 			{
-				lstRows15_20.Add(0);
+				lstBatch2_8PaletteIndexes.Add(0);
 			}
-			IList<int> lstRows15_21 = new List<int>();
+			IList<int> lstBatch2_9PaletteIndexes = new List<int>();
 			for (int i = 0; i <= 250; i++)
 			{
-				lstRows15_21.Add(0);
+				lstBatch2_9PaletteIndexes.Add(0);
 			}
-			IList<int> lstRows15_22 = new List<int>();
+			IList<int> lstBatch3_1PaletteIndexes = new List<int>();
 			for (int i = 0; i <= 1100; i++)
 			{
-				lstRows15_22.Add(1);
+				lstBatch3_1PaletteIndexes.Add(1);
 			}
-			IList<int> lstRows21_10 = new List<int>();
+			IList<int> lstBatch3_2PaletteIndexes = new List<int>();
 			for (int i = 0; i <= 200; i++)
 			{
-				lstRows21_10.Add(0);
+				lstBatch3_2PaletteIndexes.Add(0);
 			}
-			IList<int> lstRows21_20 = new List<int>();
+			IList<int> lstBatch3_3PaletteIndexes = new List<int>();
 			for (int i = 0; i <= 200; i++)
 			{
-				lstRows21_20.Add(0);
+				lstBatch3_3PaletteIndexes.Add(0);
 			}
-			IList<int> lstRows21_21 = new List<int>();
+			IList<int> lstBatch3_4PaletteIndexes = new List<int>();
 			for (int i = 0; i <= 600; i++)
 			{
-				lstRows21_21.Add(0);
+				lstBatch3_4PaletteIndexes.Add(0);
 			}
-			IList<int> lstRows21_11 = new List<int>();
+			IList<int> lstBatch23_4PaletteIndexes = new List<int>();
 			for (int i = 0; i <= 10; i++)
 			{
-				lstRows21_11.Add(0);
+				lstBatch23_4PaletteIndexes.Add(0);
 			}
 
 			IList<SpriteConcatenationData> lstRows10_0_2_0 = new List<SpriteConcatenationData>();
@@ -745,14 +745,14 @@ namespace FileExtractor
 			OptionalActions ao2 = new OptionalActions(lstResize2);
 			OptionalActions ao3 = new OptionalActions(lstResize3);
 			OptionalActions ao4 = new OptionalActions(lstBatch2_6Flags, lstResize4);
-			OptionalActions ao5 = new OptionalActions(lstRows0_11, lstResize5);
-			OptionalActions ao6 = new OptionalActions(lstRows0_12, lstResize6);
-			OptionalActions ao7 = new OptionalActions(lstRows0_13, lstResize7);
+			OptionalActions ao5 = new OptionalActions(lstBatch2_7Flags, lstResize5);
+			OptionalActions ao6 = new OptionalActions(lstBatch2_8Flags, lstResize6);
+			OptionalActions ao7 = new OptionalActions(lstBatch2_9Flags, lstResize7);
 			OptionalActions ao10_0 = new OptionalActions(lstRows10_0_2_0);
-			OptionalActions ao8 = new OptionalActions(lstRows0_14, lstResize8);
+			OptionalActions ao8 = new OptionalActions(lstBatch3_2Flags, lstResize8);
 			OptionalActions ao9 = new OptionalActions(lstResize9);
-			OptionalActions ao15 = new OptionalActions(lstRows0_15, lstResize10);
-			OptionalActions ao21 = new OptionalActions(lstRows0_20, lstResize11);
+			OptionalActions ao15 = new OptionalActions(lstBatch3_4Flags, lstResize10);
+			OptionalActions ao21 = new OptionalActions(lstBatch23_4Flags, lstResize11);
 
 			Dictionary<int, IList<ActiveColor>> dctLstActiveColors = new Dictionary<int, IList<ActiveColor>>();
 			IList<ActiveColor> lstColors = new List<ActiveColor>();
@@ -778,19 +778,19 @@ namespace FileExtractor
 
 
 			IList<Asset> lstImg2_1 = Decode.CompiledSprite("batch 2-1 - {0}.bmp", dataPic14, lstPaletteData0, lstBatch2_1PaletteIndexes);
-			IList<Asset> lstImg2_2 = Decode.CompiledSprite("batch 2-2 - {0}.bmp", dataPic19, lstPaletteData0, lstRows15_11, ao0);
-			IList<Asset> lstImg2_3 = Decode.CompiledSprite("batch 2-3 - {0}.bmp", dataPic20, lstPaletteData0, lstRows15_12, ao1);
-			IList<Asset> lstImg2_4 = Decode.CompiledSprite("batch 2-4 - {0}.bmp", dataPic21, lstPaletteData0, lstRows15_13, ao2);
-			IList<Asset> lstImg2_5 = Decode.CompiledSprite("batch 2-5 - {0}.bmp", dataPic22, lstPaletteData0, lstRows15_14, ao3);
-			IList<Asset> lstImg2_6 = Decode.CompiledSprite("batch 2-6 - {0}.bmp", dataPic23, lstPaletteData0, lstRows15_15, ao4);
-			IList<Asset> lstImg2_7 = Decode.CompiledSprite("batch 2-7 - {0}.bmp", dataPic24, lstPaletteData0, lstRows15_16, ao5);
-			IList<Asset> lstImg2_8 = Decode.CompiledSprite("batch 2-8 - {0}.bmp", dataPic27, lstPaletteData0, lstRows15_20, ao6);
-			IList<Asset> lstImg2_9 = Decode.CompiledSprite("batch 2-9 - {0}.bmp", dataPic26, lstPaletteData0, lstRows15_21, ao7);
-			IList<Asset> lstImg3_1 = Decode.CompiledSprite("batch 3-1 - {0}.bmp", dataPic28, lstPaletteData0, lstRows15_22, ao10_0);
-			IList<Asset> lstImg3_2 = Decode.CompiledSprite("batch 3-2 - {0}.bmp", dataPic57, lstPaletteData0, lstRows21_10, ao8);
-			IList<Asset> lstImg3_3 = Decode.CompiledSprite("batch 3-3 - {0}.bmp", dataPic58, lstPaletteData0, lstRows21_20, ao9);
-			IList<Asset> lstImg3_4 = Decode.CompiledSprite("batch 3-4 - {0}.bmp", dataPic59, lstPaletteData0, lstRows21_21, ao15);
-			IList<Asset> lstImg23_4 = Decode.CompiledSprite("batch 23-4 - {0}.bmp", dataPic60, lstPalleteData0_2, lstRows21_11, ao21);
+			IList<Asset> lstImg2_2 = Decode.CompiledSprite("batch 2-2 - {0}.bmp", dataPic19, lstPaletteData0, lstBatch2_2PaletteIndexes, ao0);
+			IList<Asset> lstImg2_3 = Decode.CompiledSprite("batch 2-3 - {0}.bmp", dataPic20, lstPaletteData0, lstBatch2_3PaletteIndexes, ao1);
+			IList<Asset> lstImg2_4 = Decode.CompiledSprite("batch 2-4 - {0}.bmp", dataPic21, lstPaletteData0, lstBatch2_4PaletteIndexes, ao2);
+			IList<Asset> lstImg2_5 = Decode.CompiledSprite("batch 2-5 - {0}.bmp", dataPic22, lstPaletteData0, lstBatch2_5PaletteIndexes, ao3);
+			IList<Asset> lstImg2_6 = Decode.CompiledSprite("batch 2-6 - {0}.bmp", dataPic23, lstPaletteData0, lstBatch2_6PaletteIndexes, ao4);
+			IList<Asset> lstImg2_7 = Decode.CompiledSprite("batch 2-7 - {0}.bmp", dataPic24, lstPaletteData0, lstBatch2_7PaletteIndexes, ao5);
+			IList<Asset> lstImg2_8 = Decode.CompiledSprite("batch 2-8 - {0}.bmp", dataPic27, lstPaletteData0, lstBatch2_8PaletteIndexes, ao6);
+			IList<Asset> lstImg2_9 = Decode.CompiledSprite("batch 2-9 - {0}.bmp", dataPic26, lstPaletteData0, lstBatch2_9PaletteIndexes, ao7);
+			IList<Asset> lstImg3_1 = Decode.CompiledSprite("batch 3-1 - {0}.bmp", dataPic28, lstPaletteData0, lstBatch3_1PaletteIndexes, ao10_0);
+			IList<Asset> lstImg3_2 = Decode.CompiledSprite("batch 3-2 - {0}.bmp", dataPic57, lstPaletteData0, lstBatch3_2PaletteIndexes, ao8);
+			IList<Asset> lstImg3_3 = Decode.CompiledSprite("batch 3-3 - {0}.bmp", dataPic58, lstPaletteData0, lstBatch3_3PaletteIndexes, ao9);
+			IList<Asset> lstImg3_4 = Decode.CompiledSprite("batch 3-4 - {0}.bmp", dataPic59, lstPaletteData0, lstBatch3_4PaletteIndexes, ao15);
+			IList<Asset> lstImg23_4 = Decode.CompiledSprite("batch 23-4 - {0}.bmp", dataPic60, lstPaletteData0_2, lstBatch23_4PaletteIndexes, ao21);
 
 			Sprite imgICLUT = Decode.CLUT(data, 320, 21, lstPaletteData0[0]);
 
