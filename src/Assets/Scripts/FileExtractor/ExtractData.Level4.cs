@@ -56,190 +56,190 @@ namespace FileExtractor
             IList<Dictionary<int, byte[]>> clut2 = Parser.DataBlockToColorTables(Functions.GetNBytes(fileData2, innerFileInfo2[0][0] + 120, 768), 128, false);
 
 
-            int WinStartB3i0, WinLenB3i0;
-            WinStartB3i0 = 0;
+            int headerImageStart, WinLenB3i0;
+            headerImageStart = 0;
             WinLenB3i0 = 320*21;
 
-            byte[] headerImageData = Functions.GetNBytes(fileData, innerFileInfo[1][0] + WinStartB3i0, WinLenB3i0);
-            WinStartB3i0 += WinLenB3i0;
+            byte[] headerImageData = Functions.GetNBytes(fileData, innerFileInfo[1][0] + headerImageStart, WinLenB3i0);
+            headerImageStart += WinLenB3i0;
 
-            int CostPartsStart, CostPartsLen;
-            CostPartsStart = 3812;
-            CostPartsLen = 120;
+            int dataStart, dataLen;
+            dataStart = 3812;
+            dataLen = 120;
 
-            byte[] img2_1Data = Functions.GetNBytes(fileData, innerFileInfo[2][0] + CostPartsStart, CostPartsLen);
-            CostPartsStart += CostPartsLen;
+            byte[] img2_1Data = Functions.GetNBytes(fileData, innerFileInfo[2][0] + dataStart, dataLen);
+            dataStart += dataLen;
 
-            byte[] img2_2Data = Functions.GetNBytes(fileData, innerFileInfo[2][0] + CostPartsStart, CostPartsLen);
-            CostPartsStart += CostPartsLen;
+            byte[] img2_2Data = Functions.GetNBytes(fileData, innerFileInfo[2][0] + dataStart, dataLen);
+            dataStart += dataLen;
 
-            byte[] img2_3Data = Functions.GetNBytes(fileData, innerFileInfo[2][0] + CostPartsStart, CostPartsLen);
-            CostPartsStart += CostPartsLen;
+            byte[] img2_3Data = Functions.GetNBytes(fileData, innerFileInfo[2][0] + dataStart, dataLen);
+            dataStart += dataLen;
 
-            byte[] img2_4Data = Functions.GetNBytes(fileData, innerFileInfo[2][0] + CostPartsStart, CostPartsLen);
-            CostPartsStart += CostPartsLen;
+            byte[] img2_4Data = Functions.GetNBytes(fileData, innerFileInfo[2][0] + dataStart, dataLen);
+            dataStart += dataLen;
 
-            byte[] img2_5Data = Functions.GetNBytes(fileData, innerFileInfo[2][0] + CostPartsStart, CostPartsLen);
-            CostPartsStart += CostPartsLen;
+            byte[] img2_5Data = Functions.GetNBytes(fileData, innerFileInfo[2][0] + dataStart, dataLen);
+            dataStart += dataLen;
 
-            byte[] img2_6Data = Functions.GetNBytes(fileData, innerFileInfo[2][0] + CostPartsStart, CostPartsLen);
-            CostPartsStart += CostPartsLen;
+            byte[] img2_6Data = Functions.GetNBytes(fileData, innerFileInfo[2][0] + dataStart, dataLen);
+            dataStart += dataLen;
 
-            byte[] img2_7Data = Functions.GetNBytes(fileData, innerFileInfo[2][0] + CostPartsStart, CostPartsLen);
-            CostPartsStart += CostPartsLen;
+            byte[] img2_7Data = Functions.GetNBytes(fileData, innerFileInfo[2][0] + dataStart, dataLen);
+            dataStart += dataLen;
 
-            byte[] img2_8Data = Functions.GetNBytes(fileData, innerFileInfo[2][0] + CostPartsStart, CostPartsLen);
-            CostPartsStart += CostPartsLen;
+            byte[] img2_8Data = Functions.GetNBytes(fileData, innerFileInfo[2][0] + dataStart, dataLen);
+            dataStart += dataLen;
 
-            byte[] img2_9Data = Functions.GetNBytes(fileData, innerFileInfo[2][0] + CostPartsStart, CostPartsLen);
-            CostPartsStart += CostPartsLen;
+            byte[] img2_9Data = Functions.GetNBytes(fileData, innerFileInfo[2][0] + dataStart, dataLen);
+            dataStart += dataLen;
 
-            byte[] img2_10Data = Functions.GetNBytes(fileData, innerFileInfo[2][0] + CostPartsStart, CostPartsLen);
-            CostPartsStart += CostPartsLen;
+            byte[] img2_10Data = Functions.GetNBytes(fileData, innerFileInfo[2][0] + dataStart, dataLen);
+            dataStart += dataLen;
 
-            CostPartsLen = 1514;
-            byte[] batch21Data = Functions.GetNBytes(fileData, innerFileInfo[2][0] + CostPartsStart, CostPartsLen);
-            CostPartsStart += CostPartsLen;
+            dataLen = 1514;
+            byte[] batch21Data = Functions.GetNBytes(fileData, innerFileInfo[2][0] + dataStart, dataLen);
+            dataStart += dataLen;
 
-            CostPartsLen = 120;
-            CostPartsStart += CostPartsLen;
+            dataLen = 120;
+            dataStart += dataLen;
 
-            CostPartsStart += CostPartsLen;
+            dataStart += dataLen;
 
-            CostPartsStart += CostPartsLen;
+            dataStart += dataLen;
 
-            byte[] img2_14Data = Functions.GetNBytes(fileData, innerFileInfo[2][0] + CostPartsStart, CostPartsLen);
-            CostPartsStart += CostPartsLen;
+            byte[] img2_14Data = Functions.GetNBytes(fileData, innerFileInfo[2][0] + dataStart, dataLen);
+            dataStart += dataLen;
 
-            byte[] img2_15Data = Functions.GetNBytes(fileData, innerFileInfo[2][0] + CostPartsStart, CostPartsLen);
-            CostPartsStart += CostPartsLen;
+            byte[] img2_15Data = Functions.GetNBytes(fileData, innerFileInfo[2][0] + dataStart, dataLen);
+            dataStart += dataLen;
 
-            byte[] img2_16Data = Functions.GetNBytes(fileData, innerFileInfo[2][0] + CostPartsStart, CostPartsLen);
-            CostPartsStart += CostPartsLen;
+            byte[] img2_16Data = Functions.GetNBytes(fileData, innerFileInfo[2][0] + dataStart, dataLen);
+            dataStart += dataLen;
 
-            byte[] img2_17Data = Functions.GetNBytes(fileData, innerFileInfo[2][0] + CostPartsStart, CostPartsLen);
-            CostPartsStart += CostPartsLen;
+            byte[] img2_17Data = Functions.GetNBytes(fileData, innerFileInfo[2][0] + dataStart, dataLen);
+            dataStart += dataLen;
 
-            CostPartsStart += CostPartsLen;
+            dataStart += dataLen;
 
-            CostPartsLen = 117052;
-            byte[] batch22Data = Functions.GetNBytes(fileData, innerFileInfo[2][0] + CostPartsStart, CostPartsLen);
-            CostPartsStart += CostPartsLen;
+            dataLen = 117052;
+            byte[] batch22Data = Functions.GetNBytes(fileData, innerFileInfo[2][0] + dataStart, dataLen);
+            dataStart += dataLen;
 
-            CostPartsLen = 16778;
-            byte[] batch23Data = Functions.GetNBytes(fileData, innerFileInfo[2][0] + CostPartsStart, CostPartsLen);
-            CostPartsStart += CostPartsLen;
+            dataLen = 16778;
+            byte[] batch23Data = Functions.GetNBytes(fileData, innerFileInfo[2][0] + dataStart, dataLen);
+            dataStart += dataLen;
 
-            CostPartsLen = 9572;
-            byte[] batch24Data = Functions.GetNBytes(fileData, innerFileInfo[2][0] + CostPartsStart, CostPartsLen);
-            CostPartsStart += CostPartsLen;
+            dataLen = 9572;
+            byte[] batch24Data = Functions.GetNBytes(fileData, innerFileInfo[2][0] + dataStart, dataLen);
+            dataStart += dataLen;
 
-            CostPartsLen = 18758;
-            byte[] batch25Data = Functions.GetNBytes(fileData, innerFileInfo[2][0] + CostPartsStart, CostPartsLen);
-            CostPartsStart += CostPartsLen;
+            dataLen = 18758;
+            byte[] batch25Data = Functions.GetNBytes(fileData, innerFileInfo[2][0] + dataStart, dataLen);
+            dataStart += dataLen;
 
-            CostPartsLen = 29510;
-            byte[] batch26Data = Functions.GetNBytes(fileData, innerFileInfo[2][0] + CostPartsStart, CostPartsLen);
-            CostPartsStart += CostPartsLen;
+            dataLen = 29510;
+            byte[] batch26Data = Functions.GetNBytes(fileData, innerFileInfo[2][0] + dataStart, dataLen);
+            dataStart += dataLen;
 
-            CostPartsLen = 11960;
-            byte[] batch27Data = Functions.GetNBytes(fileData, innerFileInfo[2][0] + CostPartsStart, CostPartsLen);
-            CostPartsStart += CostPartsLen;
+            dataLen = 11960;
+            byte[] batch27Data = Functions.GetNBytes(fileData, innerFileInfo[2][0] + dataStart, dataLen);
+            dataStart += dataLen;
 
-            CostPartsLen = 28030;
-            byte[] batch28Data = Functions.GetNBytes(fileData, innerFileInfo[2][0] + CostPartsStart, CostPartsLen);
-            CostPartsStart += CostPartsLen;
+            dataLen = 28030;
+            byte[] batch28Data = Functions.GetNBytes(fileData, innerFileInfo[2][0] + dataStart, dataLen);
+            dataStart += dataLen;
 
-            CostPartsStart = 5524;
-            CostPartsLen = 68958;
-            byte[] batch31Data = Functions.GetNBytes(fileData, innerFileInfo[3][0] + CostPartsStart, CostPartsLen);
-            CostPartsStart += CostPartsLen;
+            dataStart = 5524;
+            dataLen = 68958;
+            byte[] batch31Data = Functions.GetNBytes(fileData, innerFileInfo[3][0] + dataStart, dataLen);
+            dataStart += dataLen;
 
-            CostPartsLen = 492;
-            CostPartsStart += CostPartsLen;
+            dataLen = 492;
+            dataStart += dataLen;
 
-            CostPartsLen = 1600;
-            byte[] img3_1Data = Functions.GetNBytes(fileData, innerFileInfo[3][0] + CostPartsStart, CostPartsLen);
-            CostPartsStart += CostPartsLen;
+            dataLen = 1600;
+            byte[] img3_1Data = Functions.GetNBytes(fileData, innerFileInfo[3][0] + dataStart, dataLen);
+            dataStart += dataLen;
 
-            byte[] img3_2Data = Functions.GetNBytes(fileData, innerFileInfo[3][0] + CostPartsStart, CostPartsLen);
-            CostPartsStart += CostPartsLen;
+            byte[] img3_2Data = Functions.GetNBytes(fileData, innerFileInfo[3][0] + dataStart, dataLen);
+            dataStart += dataLen;
 
-            byte[] img3_3Data = Functions.GetNBytes(fileData, innerFileInfo[3][0] + CostPartsStart, CostPartsLen);
-            CostPartsStart += CostPartsLen;
+            byte[] img3_3Data = Functions.GetNBytes(fileData, innerFileInfo[3][0] + dataStart, dataLen);
+            dataStart += dataLen;
 
-            byte[] img3_4Data = Functions.GetNBytes(fileData, innerFileInfo[3][0] + CostPartsStart, CostPartsLen);
-            CostPartsStart += CostPartsLen;
+            byte[] img3_4Data = Functions.GetNBytes(fileData, innerFileInfo[3][0] + dataStart, dataLen);
+            dataStart += dataLen;
 
-            byte[] img3_5Data = Functions.GetNBytes(fileData, innerFileInfo[3][0] + CostPartsStart, CostPartsLen);
-            CostPartsStart += CostPartsLen;
+            byte[] img3_5Data = Functions.GetNBytes(fileData, innerFileInfo[3][0] + dataStart, dataLen);
+            dataStart += dataLen;
 
-            byte[] img3_6Data = Functions.GetNBytes(fileData, innerFileInfo[3][0] + CostPartsStart, CostPartsLen);
-            CostPartsStart += CostPartsLen;
+            byte[] img3_6Data = Functions.GetNBytes(fileData, innerFileInfo[3][0] + dataStart, dataLen);
+            dataStart += dataLen;
 
-            byte[] img3_7Data = Functions.GetNBytes(fileData, innerFileInfo[3][0] + CostPartsStart, CostPartsLen);
-            CostPartsStart += CostPartsLen;
+            byte[] img3_7Data = Functions.GetNBytes(fileData, innerFileInfo[3][0] + dataStart, dataLen);
+            dataStart += dataLen;
 
-            byte[] img3_8Data = Functions.GetNBytes(fileData, innerFileInfo[3][0] + CostPartsStart, CostPartsLen);
-            CostPartsStart += CostPartsLen;
+            byte[] img3_8Data = Functions.GetNBytes(fileData, innerFileInfo[3][0] + dataStart, dataLen);
+            dataStart += dataLen;
 
-            byte[] img3_9Data = Functions.GetNBytes(fileData, innerFileInfo[3][0] + CostPartsStart, CostPartsLen);
-            CostPartsStart += CostPartsLen;
+            byte[] img3_9Data = Functions.GetNBytes(fileData, innerFileInfo[3][0] + dataStart, dataLen);
+            dataStart += dataLen;
 
-            byte[] img3_10Data = Functions.GetNBytes(fileData, innerFileInfo[3][0] + CostPartsStart, CostPartsLen);
-            CostPartsStart += CostPartsLen;
+            byte[] img3_10Data = Functions.GetNBytes(fileData, innerFileInfo[3][0] + dataStart, dataLen);
+            dataStart += dataLen;
 
-            byte[] img3_11Data = Functions.GetNBytes(fileData, innerFileInfo[3][0] + CostPartsStart, CostPartsLen);
-            CostPartsStart += CostPartsLen;
+            byte[] img3_11Data = Functions.GetNBytes(fileData, innerFileInfo[3][0] + dataStart, dataLen);
+            dataStart += dataLen;
 
-            byte[] img3_12Data = Functions.GetNBytes(fileData, innerFileInfo[3][0] + CostPartsStart, CostPartsLen);
-            CostPartsStart += CostPartsLen;
+            byte[] img3_12Data = Functions.GetNBytes(fileData, innerFileInfo[3][0] + dataStart, dataLen);
+            dataStart += dataLen;
 
-            byte[] img3_13Data = Functions.GetNBytes(fileData, innerFileInfo[3][0] + CostPartsStart, CostPartsLen);
-            CostPartsStart += CostPartsLen;
+            byte[] img3_13Data = Functions.GetNBytes(fileData, innerFileInfo[3][0] + dataStart, dataLen);
+            dataStart += dataLen;
 
-            byte[] img3_14Data = Functions.GetNBytes(fileData, innerFileInfo[3][0] + CostPartsStart, CostPartsLen);
-            CostPartsStart += CostPartsLen;
+            byte[] img3_14Data = Functions.GetNBytes(fileData, innerFileInfo[3][0] + dataStart, dataLen);
+            dataStart += dataLen;
 
-            byte[] img3_15Data = Functions.GetNBytes(fileData, innerFileInfo[3][0] + CostPartsStart, CostPartsLen);
-            CostPartsStart += CostPartsLen;
+            byte[] img3_15Data = Functions.GetNBytes(fileData, innerFileInfo[3][0] + dataStart, dataLen);
+            dataStart += dataLen;
 
-            byte[] img3_16Data = Functions.GetNBytes(fileData, innerFileInfo[3][0] + CostPartsStart, CostPartsLen);
-            CostPartsStart += CostPartsLen;
+            byte[] img3_16Data = Functions.GetNBytes(fileData, innerFileInfo[3][0] + dataStart, dataLen);
+            dataStart += dataLen;
 
-            CostPartsLen = 400;
-            byte[] img3_17Data = Functions.GetNBytes(fileData, innerFileInfo[3][0] + CostPartsStart, CostPartsLen);
-            CostPartsStart += CostPartsLen;
+            dataLen = 400;
+            byte[] img3_17Data = Functions.GetNBytes(fileData, innerFileInfo[3][0] + dataStart, dataLen);
+            dataStart += dataLen;
 
-            byte[] img3_18Data = Functions.GetNBytes(fileData, innerFileInfo[3][0] + CostPartsStart, CostPartsLen);
-            CostPartsStart += CostPartsLen;
+            byte[] img3_18Data = Functions.GetNBytes(fileData, innerFileInfo[3][0] + dataStart, dataLen);
+            dataStart += dataLen;
 
-            byte[] img3_19Data = Functions.GetNBytes(fileData, innerFileInfo[3][0] + CostPartsStart, CostPartsLen);
-            CostPartsStart += CostPartsLen;
+            byte[] img3_19Data = Functions.GetNBytes(fileData, innerFileInfo[3][0] + dataStart, dataLen);
+            dataStart += dataLen;
 
-            byte[] img3_20Data = Functions.GetNBytes(fileData, innerFileInfo[3][0] + CostPartsStart, CostPartsLen);
-            CostPartsStart += CostPartsLen;
+            byte[] img3_20Data = Functions.GetNBytes(fileData, innerFileInfo[3][0] + dataStart, dataLen);
+            dataStart += dataLen;
 
-            byte[] img3_21Data = Functions.GetNBytes(fileData, innerFileInfo[3][0] + CostPartsStart, CostPartsLen);
-            CostPartsStart += CostPartsLen;
+            byte[] img3_21Data = Functions.GetNBytes(fileData, innerFileInfo[3][0] + dataStart, dataLen);
+            dataStart += dataLen;
 
-            byte[] img3_22Data = Functions.GetNBytes(fileData, innerFileInfo[3][0] + CostPartsStart, CostPartsLen);
-            CostPartsStart += CostPartsLen;
+            byte[] img3_22Data = Functions.GetNBytes(fileData, innerFileInfo[3][0] + dataStart, dataLen);
+            dataStart += dataLen;
 
-            byte[] img3_23Data = Functions.GetNBytes(fileData, innerFileInfo[3][0] + CostPartsStart, CostPartsLen);
-            CostPartsStart += CostPartsLen;
+            byte[] img3_23Data = Functions.GetNBytes(fileData, innerFileInfo[3][0] + dataStart, dataLen);
+            dataStart += dataLen;
 
-            byte[] img3_24Data = Functions.GetNBytes(fileData, innerFileInfo[3][0] + CostPartsStart, CostPartsLen);
-            CostPartsStart += CostPartsLen;
+            byte[] img3_24Data = Functions.GetNBytes(fileData, innerFileInfo[3][0] + dataStart, dataLen);
+            dataStart += dataLen;
 
-            byte[] img3_25Data = Functions.GetNBytes(fileData, innerFileInfo[3][0] + CostPartsStart, CostPartsLen);
-            CostPartsStart += CostPartsLen;
+            byte[] img3_25Data = Functions.GetNBytes(fileData, innerFileInfo[3][0] + dataStart, dataLen);
+            dataStart += dataLen;
 
-            byte[] batch33Data = Functions.GetNBytes(fileData, innerFileInfo[3][0] + CostPartsStart, innerFileInfo[3][1] - CostPartsStart);
-            CostPartsStart = 176780;
+            byte[] batch33Data = Functions.GetNBytes(fileData, innerFileInfo[3][0] + dataStart, innerFileInfo[3][1] - dataStart);
+            dataStart = 176780;
 
 
-            byte[] batch234Data = Functions.GetNBytes(fileData2, innerFileInfo2[3][0] + CostPartsStart, innerFileInfo2[3][1] - CostPartsStart);
+            byte[] batch234Data = Functions.GetNBytes(fileData2, innerFileInfo2[3][0] + dataStart, innerFileInfo2[3][1] - dataStart);
 
 
 
@@ -260,20 +260,20 @@ namespace FileExtractor
             mask = new List<int> {0};
             foreach(int i in mask) batch24Flags[i] = true;
 
-            IList<bool> checkMask4 = new List<bool>();
-            for(int i = 0; i <= 20; i++) checkMask4.Add(false);
+            IList<bool> batch25Flags = new List<bool>();
+            for(int i = 0; i <= 20; i++) batch25Flags.Add(false);
             mask = new List<int> {0};
-            foreach(int i in mask) checkMask4[i] = true;
+            foreach(int i in mask) batch25Flags[i] = true;
 
-            IList<bool> checkMask5 = new List<bool>();
-            for(int i = 0; i <= 130; i++) checkMask5.Add(false);
+            IList<bool> batch31Flags = new List<bool>();
+            for(int i = 0; i <= 130; i++) batch31Flags.Add(false);
             mask = new List<int> {17,27,40,55,82,91,105, 0,2,4,6,8,10,12,14,16, 83,84,85,86,87,88,89,90,91};
-            foreach(int i in mask) checkMask5[i] = true;
+            foreach(int i in mask) batch31Flags[i] = true;
 
-            IList<bool> checkMask6 = new List<bool>();
-            for(int i = 0; i <= 200; i++) checkMask6.Add(false);
+            IList<bool> batch234Flags = new List<bool>();
+            for(int i = 0; i <= 200; i++) batch234Flags.Add(false);
             mask = new List<int> {21,23,25,27,29,31,33,35,37, 0,1,2,3,4,5,6,7,8,9,10,11,12,13,14,15,16,17,18,19, 39,40,41,42,43,44,45,46,47,48,49,50,51,52,53,54,55,56,57,58,59,60,61,62,63,64,65,66,67,68,69,70,71,72,73,74,75,76,77,78,79,80,81,82,83,84,85,86,87,88,89,90,91,92,93,94,95,96,97,98,99,100,101,102,103,104,105,106,107,108,109,110,111,112,113,114,115,116,117,118,119,120,121,122,123,124,125,126,127,128,129,130,131,132,133,134,135,136,137,138,139,140,141,142,143,144,145,146,147,148,149,150,151,152,153,154,155,156,157,158,159,160,161,162,163,164,165,166,167,168,169,170,171,172,173,174,175,176,177,178,179,180,181,182,183,184,185,186,187,188,189,190,191,192,193,194,195,196,197,198,199,200};
-            foreach(int i in mask) checkMask6[i] = true;
+            foreach(int i in mask) batch234Flags[i] = true;
 
             IList<SpriteConcatenationData> listSCD = new List<SpriteConcatenationData>();
 
@@ -297,52 +297,52 @@ namespace FileExtractor
             for(int i = 0; i <= 15; i++) batch21PaletteIndexes.Add(0);
             
             // c377_5
-            IList<int> c3775mask1 = new List<int>();
-            for(int i = 0; i <= 200; i++) c3775mask1.Add(0);
+            IList<int> batch22PaletteIndexes = new List<int>();
+            for(int i = 0; i <= 200; i++) batch22PaletteIndexes.Add(0);
             // c3772_1
-            IList<int> c37721mask1 = new List<int>();
-            for(int i = 0; i <= 20; i++) c37721mask1.Add(0);
+            IList<int> batch23PaletteIndexes = new List<int>();
+            for(int i = 0; i <= 20; i++) batch23PaletteIndexes.Add(0);
 
             // c3772_2
-            IList<int> c37722mask1 = new List<int>();
-            for(int i = 0; i <= 10; i++) c37722mask1.Add(0);
+            IList<int> batch24PaletteIndexes = new List<int>();
+            for(int i = 0; i <= 10; i++) batch24PaletteIndexes.Add(0);
 
             // c3772_3
-            IList<int> c37723mask1 = new List<int>();
-            for(int i = 0; i <= 20; i++) c37723mask1.Add(0);
+            IList<int> batch25PaletteIndexes = new List<int>();
+            for(int i = 0; i <= 20; i++) batch25PaletteIndexes.Add(0);
 
 
             // c388_1
-            IList<int> c3881mask1 = new List<int>();
-            for(int i = 0; i <= 25; i++) c3881mask1.Add(0);
+            IList<int> batch26PaletteIndexes = new List<int>();
+            for(int i = 0; i <= 25; i++) batch26PaletteIndexes.Add(0);
 
             // c388_2
-            IList<int> c3882mask1 = new List<int>();
-            for(int i = 0; i <= 25; i++) c3882mask1.Add(0);
+            IList<int> batch27PaletteIndexes = new List<int>();
+            for(int i = 0; i <= 25; i++) batch27PaletteIndexes.Add(0);
 
             // c388_3
-            IList<int> c3883mask1 = new List<int>();
-            for(int i = 0; i <= 25; i++) c3883mask1.Add(0);
+            IList<int> batch28PaletteIndexes = new List<int>();
+            for(int i = 0; i <= 25; i++) batch28PaletteIndexes.Add(0);
 
             // c388_5
             IList<int> c3885mask1 = new List<int>();
             for(int i = 0; i <= 10; i++) c3885mask1.Add(0);
 
             // c388_6
-            IList<int> c3886mask1 = new List<int>();
-            for(int i = 0; i <= 110; i++) c3886mask1.Add(0);
+            IList<int> batch31PaletteIndexes = new List<int>();
+            for(int i = 0; i <= 110; i++) batch31PaletteIndexes.Add(0);
 
             // c388_7
             IList<int> c3887mask1 = new List<int>();
             for(int i = 0; i <= 10; i++) c3887mask1.Add(0);
 
-            IList<int> c3d43_3mask = new List<int>();
-            for(int i = 0; i <= 1030; i++) c3d43_3mask.Add(1);
+            IList<int> batch33PaletteIndexes = new List<int>();
+            for(int i = 0; i <= 1030; i++) batch33PaletteIndexes.Add(1);
 
 
             // c3d426_4
-            IList<int> c3d4264mask1 = new List<int>();
-            for(int i = 0; i <= 10; i++) c3d4264mask1.Add(0);
+            IList<int> batch234PaletteIndexes = new List<int>();
+            for(int i = 0; i <= 10; i++) batch234PaletteIndexes.Add(0);
 
             #region ---- sequence 43
             // sequence 43 from txt file
@@ -784,13 +784,13 @@ namespace FileExtractor
             OptionalActions oa0 = new OptionalActions(batch22Flags, seq43SpriteResize);
             OptionalActions oa1 = new OptionalActions(batch23Flags, batch23Resize);
             OptionalActions oa2 = new OptionalActions(batch24Flags);
-            OptionalActions oa3 = new OptionalActions(checkMask4, batch25Resize);
+            OptionalActions oa3 = new OptionalActions(batch25Flags, batch25Resize);
             OptionalActions oa4 = new OptionalActions(batch26Resize);
             OptionalActions oa5 = new OptionalActions(batch27Resize);
             OptionalActions oa6 = new OptionalActions(batch28Resize);
-            OptionalActions oa7 = new OptionalActions(checkMask5, batch31Resize);
+            OptionalActions oa7 = new OptionalActions(batch31Flags, batch31Resize);
             OptionalActions oa8 = new OptionalActions(listSCD);
-            OptionalActions oa9 = new OptionalActions(checkMask6, batch234Resize);
+            OptionalActions oa9 = new OptionalActions(batch234Flags, batch234Resize);
             #endregion
 
 
@@ -801,16 +801,16 @@ namespace FileExtractor
 
 
             IList<Asset> sprites37c2_1 = Decode.CompiledSprite("batch 2-1 - {0}.bmp", batch21Data, clut, batch21PaletteIndexes);
-            IList<Asset> sprites37c2_2 = Decode.CompiledSprite("batch 2-2 - {0}.bmp", batch22Data, clut, c3775mask1, oa0);
-            IList<Asset> sprites37c2_4 = Decode.CompiledSprite("batch 2-3 - {0}.bmp", batch23Data, clut, c37721mask1, oa1);
-            IList<Asset> sprites37c2_5 = Decode.CompiledSprite("batch 2-4 - {0}.bmp", batch24Data, clut, c37722mask1, oa2);
-            IList<Asset> sprites37c2_6 = Decode.CompiledSprite("batch 2-5 - {0}.bmp", batch25Data, clut, c37723mask1, oa3);
-            IList<Asset> sprites37c2_7 = Decode.CompiledSprite("batch 2-6 - {0}.bmp", batch26Data, clut, c3881mask1, oa4);
-            IList<Asset> sprites37c2_8 = Decode.CompiledSprite("batch 2-7 - {0}.bmp", batch27Data, clut, c3882mask1, oa5);
-            IList<Asset> sprites37c2_9 = Decode.CompiledSprite("batch 2-8 - {0}.bmp", batch28Data, clut, c3883mask1, oa6);
-            IList<Asset> sprites37c3_1 = Decode.CompiledSprite("batch 3-1 - {0}.bmp", batch31Data, clut, c3886mask1, oa7);
-            IList<Asset> sprites37c3_3 = Decode.CompiledSprite("batch 3-3 - {0}.bmp", batch33Data, clut, c3d43_3mask, oa8);
-            IList<Asset> sprites37c3_4 = Decode.CompiledSprite("batch 23-4 - {0}.bmp", batch234Data, clut2, c3d4264mask1, oa9);
+            IList<Asset> sprites37c2_2 = Decode.CompiledSprite("batch 2-2 - {0}.bmp", batch22Data, clut, batch22PaletteIndexes, oa0);
+            IList<Asset> sprites37c2_4 = Decode.CompiledSprite("batch 2-3 - {0}.bmp", batch23Data, clut, batch23PaletteIndexes, oa1);
+            IList<Asset> sprites37c2_5 = Decode.CompiledSprite("batch 2-4 - {0}.bmp", batch24Data, clut, batch24PaletteIndexes, oa2);
+            IList<Asset> sprites37c2_6 = Decode.CompiledSprite("batch 2-5 - {0}.bmp", batch25Data, clut, batch25PaletteIndexes, oa3);
+            IList<Asset> sprites37c2_7 = Decode.CompiledSprite("batch 2-6 - {0}.bmp", batch26Data, clut, batch26PaletteIndexes, oa4);
+            IList<Asset> sprites37c2_8 = Decode.CompiledSprite("batch 2-7 - {0}.bmp", batch27Data, clut, batch27PaletteIndexes, oa5);
+            IList<Asset> sprites37c2_9 = Decode.CompiledSprite("batch 2-8 - {0}.bmp", batch28Data, clut, batch28PaletteIndexes, oa6);
+            IList<Asset> sprites37c3_1 = Decode.CompiledSprite("batch 3-1 - {0}.bmp", batch31Data, clut, batch31PaletteIndexes, oa7);
+            IList<Asset> sprites37c3_3 = Decode.CompiledSprite("batch 3-3 - {0}.bmp", batch33Data, clut, batch33PaletteIndexes, oa8);
+            IList<Asset> sprites37c3_4 = Decode.CompiledSprite("batch 23-4 - {0}.bmp", batch234Data, clut2, batch234PaletteIndexes, oa9);
 
             Sprite asWinB3i0_0 = Decode.CLUT(headerImageData, 320,21, clut[0]);
             Sprite as37c2_1_0 = Decode.CLUT(img2_1Data, 10,12, clut[0]);
