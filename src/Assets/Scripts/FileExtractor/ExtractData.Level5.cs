@@ -247,74 +247,74 @@ namespace FileExtractor
             }
 
             ///the active color index for lvl5batch2img22
-            IList<bool> lstLvl5Batch2img22Colors = new List<bool>();
+            IList<bool> lstLvl5Batch2img22Flags = new List<bool>();
             for (int index = 0; index <= 80; index++)
             {
-                lstLvl5Batch2img22Colors.Add(false);
+                lstLvl5Batch2img22Flags.Add(false);
             }
             foreach (int i in new List<int> { 0,1,2,11, 28,
                 36,45,46,53,54,56, 58,
                 65,75,76})
             {
-                lstLvl5Batch2img22Colors[i] = true;
+                lstLvl5Batch2img22Flags[i] = true;
             }
 
             ///the active color index for lvl5batch3img26
-            IList<bool> lstLvl5Batch3img26Colors = new List<bool>();
+            IList<bool> lstLvl5Batch3img26Flags = new List<bool>();
             for (int index = 0; index <= 80; index++)
             {
-                lstLvl5Batch3img26Colors.Add(false);
+                lstLvl5Batch3img26Flags.Add(false);
             }
             foreach (int i in new List<int> { 1,3,5,7,9,11,13,15,16,17,37,51 })
             {
-                lstLvl5Batch3img26Colors[i] = true;
+                lstLvl5Batch3img26Flags[i] = true;
             }
 
             ///the active color index for lvl5batch3img30
-            IList<bool> lstLvl5Batch3img30Colors = new List<bool>();
+            IList<bool> lstLvl5Batch3img30Flags = new List<bool>();
             for (int index = 0; index <= 130; index++)
             {
-                lstLvl5Batch3img30Colors.Add(false);
+                lstLvl5Batch3img30Flags.Add(false);
             }
 
-            IList<int> lstLvl5Batch3img30Active = new List<int> { 10,31,32,34,36,38,40,48,84,103,108 };
+            IList<int> lstLvl5Batch3img30FlagIndexes = new List<int> { 10,31,32,34,36,38,40,48,84,103,108 };
             for (int index = 55; index <= 83; index+=2 )
             {
-                lstLvl5Batch3img30Active.Add(index);
+                lstLvl5Batch3img30FlagIndexes.Add(index);
             }
             for (int index = 86; index <= 96; index += 2)
             {
-                lstLvl5Batch3img30Active.Add(index);
+                lstLvl5Batch3img30FlagIndexes.Add(index);
             }
             for (int index = 117; index <= 122; index+=1 )
             {
-                lstLvl5Batch3img30Active.Add(index);
+                lstLvl5Batch3img30FlagIndexes.Add(index);
             }
 
-            foreach (int i in lstLvl5Batch3img30Active)
+            foreach (int i in lstLvl5Batch3img30FlagIndexes)
             {
-                lstLvl5Batch3img30Colors[i] = true;
+                lstLvl5Batch3img30Flags[i] = true;
             }
 
             ///the active color index for lvl5batch23img3
-            IList<bool> lstLvl5Batch23img3Colors = new List<bool>();
+            IList<bool> lstLvl5Batch23img3Flags = new List<bool>();
             for (int index = 0; index <= 200; index++)
             {
-                lstLvl5Batch23img3Colors.Add(false);
+                lstLvl5Batch23img3Flags.Add(false);
             }
 
-            IList<int> lstLvl5Batch23img3Active = new List<int> { 21,23,25,27,29,31,33,35,37};
+            IList<int> lstLvl5Batch23img3FlagIndexes = new List<int> { 21,23,25,27,29,31,33,35,37};
             for (int index = 0; index <= 19; index++)
             {
-                lstLvl5Batch23img3Active.Add(index);
+                lstLvl5Batch23img3FlagIndexes.Add(index);
             }
             for (int index = 39; index <= 200; index++)
             {
-                lstLvl5Batch23img3Active.Add(index);
+                lstLvl5Batch23img3FlagIndexes.Add(index);
             }
-            foreach (int i in lstLvl5Batch23img3Active)
+            foreach (int i in lstLvl5Batch23img3FlagIndexes)
             {
-                lstLvl5Batch23img3Colors[i] = true;
+                lstLvl5Batch23img3Flags[i] = true;
             }
 
             ///////////image editing
@@ -392,93 +392,93 @@ namespace FileExtractor
             }
 
             ///lvl5batch2img12 editing
-            IList<int> lstLvl5Batch2img12EditingIndexes = new List<int>();
+            IList<int> lstLvl5Batch2img12PaletteIndexes = new List<int>();
             for (int index = 0; index <= 1000; index++)
             {
-                lstLvl5Batch2img12EditingIndexes.Add(0);
+                lstLvl5Batch2img12PaletteIndexes.Add(0);
             }
 
             ///lvl5batch2img17 editing
-            IList<int> lstLvl5Batch2img17EditingIndexes = new List<int>();
+            IList<int> lstLvl5Batch2img17PaletteIndexes = new List<int>();
             for (int index = 0; index <= 1000; index++)
             {
-                lstLvl5Batch2img17EditingIndexes.Add(0);
+                lstLvl5Batch2img17PaletteIndexes.Add(0);
             }
 
             ///lvl5batch2img18 editing
-            IList<int> lstLvl5Batch2img18EditingIndexes = new List<int>();
+            IList<int> lstLvl5Batch2img18PaletteIndexes = new List<int>();
             for (int index = 0; index <= 1000; index++)
             {
-                lstLvl5Batch2img18EditingIndexes.Add(0);
+                lstLvl5Batch2img18PaletteIndexes.Add(0);
             }
 
             ///lvl5batch2img19 editing
-            IList<int> lstLvl5Batch2img19EditingIndexes = new List<int>();
+            IList<int> lstLvl5Batch2img19PaletteIndexes = new List<int>();
             for (int index = 0; index <= 1000; index++)
             {
-                lstLvl5Batch2img19EditingIndexes.Add(0);
+                lstLvl5Batch2img19PaletteIndexes.Add(0);
             }
 
             ///lvl5batch2img20 editing
-            IList<int> lstLvl5Batch2img20EditingIndexes = new List<int>();
+            IList<int> lstLvl5Batch2img20PaletteIndexes = new List<int>();
             for (int index = 0; index <= 15; index++)
             {
-                lstLvl5Batch2img20EditingIndexes.Add(0);
+                lstLvl5Batch2img20PaletteIndexes.Add(0);
             }
 
             ///lvl5batch2img21 editing
-            IList<int> lstLvl5Batch2img21EditingIndexes = new List<int>();
+            IList<int> lstLvl5Batch2img21PaletteIndexes = new List<int>();
             for (int index = 0; index <= 150; index++)
             {
-                lstLvl5Batch2img21EditingIndexes.Add(0);
+                lstLvl5Batch2img21PaletteIndexes.Add(0);
             }
 
             ///lvl5batch2img22 editing
-            IList<int> lstLvl5Batch2img22EditingIndexes = new List<int>();
+            IList<int> lstLvl5Batch2img22PaletteIndexes = new List<int>();
             for (int index = 0; index <= 200; index++)
             {
-                lstLvl5Batch2img22EditingIndexes.Add(0);
+                lstLvl5Batch2img22PaletteIndexes.Add(0);
             }
             ///lvl5batch3img26 editing
-            IList<int> lstLvl5Batch3img26EditingIndexes = new List<int>();
+            IList<int> lstLvl5Batch3img26PaletteIndexes = new List<int>();
             for (int index = 0; index <= 250; index++)
             {
-                lstLvl5Batch3img26EditingIndexes.Add(0);
+                lstLvl5Batch3img26PaletteIndexes.Add(0);
             }
 
             ///lvl5batch3img27 editing
-            IList<int> lstLvl5Batch3img27EditingIndexes = new List<int>();
+            IList<int> lstLvl5Batch3img27PaletteIndexes = new List<int>();
             for (int index = 0; index <= 20; index++)
             {
-                lstLvl5Batch3img27EditingIndexes.Add(0);
+                lstLvl5Batch3img27PaletteIndexes.Add(0);
             }
 
             ///lvl5batch3img28 editing
-            IList<int> lstLvl5Batch3img28EditingIndexes = new List<int>();
+            IList<int> lstLvl5Batch3img28PaletteIndexes = new List<int>();
             for (int index = 0; index <= 25; index++)
             {
-                lstLvl5Batch3img28EditingIndexes.Add(0);
+                lstLvl5Batch3img28PaletteIndexes.Add(0);
             }
 
             ///lvl5batch3img29 editing
-            IList<int> lstLvl5Batch3img29EditingIndexes = new List<int>();
+            IList<int> lstLvl5Batch3img29PaletteIndexes = new List<int>();
             for (int index = 0; index <= 20; index++)
             {
-                lstLvl5Batch3img29EditingIndexes.Add(0);
+                lstLvl5Batch3img29PaletteIndexes.Add(0);
             }
 
             ///lvl5batch3img30 editing
-            IList<int> lstLvl5Batch3img30EditingIndexes = new List<int>();
+            IList<int> lstLvl5Batch3img30PaletteIndexes = new List<int>();
             for (int index = 0; index <= 700; index++)
             {
-                lstLvl5Batch3img30EditingIndexes.Add(0);
+                lstLvl5Batch3img30PaletteIndexes.Add(0);
             }
 
             ///lvl5batch23img3 editing
-            IList<int> lstLvl5Batch23img3EditingIndexes = new List<int>();
+            IList<int> lstLvl5Batch23img3PaletteIndexes = new List<int>();
             for (int index = 0; index <= 10; index++)
             {
-                lstLvl5Batch23img3EditingIndexes.Add(0);
+                lstLvl5Batch23img3PaletteIndexes.Add(0);
             }
 
             ///////////image resizing
@@ -898,17 +898,17 @@ namespace FileExtractor
             OptionalActions actions2_5 = new OptionalActions(lstLvl5Batch2img19Resize);
             OptionalActions actions2_6 = new OptionalActions(lstLvl5Batch2img20Resize);
             OptionalActions actions2_7 = new OptionalActions(lstLvl5Batch2img21Resize);
-            OptionalActions actions2_8 = new OptionalActions(lstLvl5Batch2img22Colors, lstLvl5Batch2img22Resize);
+            OptionalActions actions2_8 = new OptionalActions(lstLvl5Batch2img22Flags, lstLvl5Batch2img22Resize);
             actions2_8.DoorData = new DoorData(-1, 30, 32, 34, 36);
 
-            OptionalActions actions3_1 = new OptionalActions(lstLvl5Batch3img26Colors, lstLvl5Batch3img26Resize);
+            OptionalActions actions3_1 = new OptionalActions(lstLvl5Batch3img26Flags, lstLvl5Batch3img26Resize);
             OptionalActions actions3_2 = new OptionalActions(lstLvl5Batch3img27Resize);
             OptionalActions actions3_3 = new OptionalActions(lstLvl5Batch3img28Resize);
             OptionalActions actions3_4 = new OptionalActions(lstLvl5Batch3img29Resize);
 
-            OptionalActions actions3_5 = new OptionalActions(lstLvl5Batch3img30ConcatenationData, lstLvl5Batch3img30Colors, lstLvl5Batch3img30Resize);
+            OptionalActions actions3_5 = new OptionalActions(lstLvl5Batch3img30ConcatenationData, lstLvl5Batch3img30Flags, lstLvl5Batch3img30Resize);
             actions3_5.DoorData = new DoorData(31, -1, -1, -1, -1);
-            OptionalActions actions23_4 = new OptionalActions(lstLvl5Batch23img3Colors, lstLvl5Batch23img3Resize);
+            OptionalActions actions23_4 = new OptionalActions(lstLvl5Batch23img3Flags, lstLvl5Batch23img3Resize);
 
             IList<int> specialModeFiles = new List<int> {684,688,692,
 748,752,756,
@@ -940,22 +940,22 @@ namespace FileExtractor
 
             actions2_1.DctLstActiveColors = dctLstActiveColors;
 
-            IList<Asset> lstLvl5Batch3img30Frames = Decode.CompiledSprite("batch 3-5 - {0}.bmp", lvl5batch3img30, colorBlocks, lstLvl5Batch3img30EditingIndexes, actions3_5);
+            IList<Asset> lstLvl5Batch3img30Frames = Decode.CompiledSprite("batch 3-5 - {0}.bmp", lvl5batch3img30, colorBlocks, lstLvl5Batch3img30PaletteIndexes, actions3_5);
             actions2_8.DoorData.DoorSpriteInfo = actions3_5.DoorData.DoorSpriteInfo;
 
             IList<Asset> lstLvl5Batch2img1Frames = Decode.CompiledSprite("batch 2-1 - {0}.bmp", lvl5batch2img1, colorBlocks, lstLvl5Batch2img1PaletteIndexes, actions2_1);
-            IList<Asset> lstLvl5Batch2img12Frames = Decode.CompiledSprite("batch 2-2 - {0}.bmp", lvl5batch2img12, colorBlocks, lstLvl5Batch2img12EditingIndexes);
-            IList<Asset> lstLvl5Batch2img17Frames = Decode.CompiledSprite("batch 2-3 - {0}.bmp", lvl5batch2img17, colorBlocks, lstLvl5Batch2img17EditingIndexes, actions2_3);
-            IList<Asset> lstLvl5Batch2img18Frames = Decode.CompiledSprite("batch 2-4 - {0}.bmp", lvl5batch2img18, colorBlocks, lstLvl5Batch2img18EditingIndexes, actions2_4);
-            IList<Asset> lstLvl5Batch2img19Frames = Decode.CompiledSprite("batch 2-5 - {0}.bmp", lvl5batch2img19, colorBlocks, lstLvl5Batch2img19EditingIndexes, actions2_5);
-            IList<Asset> lstLvl5Batch2img20Frames = Decode.CompiledSprite("batch 2-6 - {0}.bmp", lvl5batch2img20, colorBlocks, lstLvl5Batch2img20EditingIndexes, actions2_6);
-            IList<Asset> lstLvl5Batch2img21Frames = Decode.CompiledSprite("batch 2-7 - {0}.bmp", lvl5batch2img21, colorBlocks, lstLvl5Batch2img21EditingIndexes, actions2_7);
-            IList<Asset> lstLvl5Batch2img22Frames = Decode.CompiledSprite("batch 2-8 - {0}.bmp", lvl5batch2img22, colorBlocks, lstLvl5Batch2img22EditingIndexes, actions2_8);
-            IList<Asset> lstLvl5Batch3img26Frames = Decode.CompiledSprite("batch 3-1 - {0}.bmp", lvl5batch3img26, colorBlocks, lstLvl5Batch3img26EditingIndexes, actions3_1);
-            IList<Asset> lstLvl5Batch3img27Frames = Decode.CompiledSprite("batch 3-2 - {0}.bmp", lvl5batch3img27, colorBlocks, lstLvl5Batch3img27EditingIndexes, actions3_2);
-            IList<Asset> lstLvl5Batch3img28Frames = Decode.CompiledSprite("batch 3-3 - {0}.bmp", lvl5batch3img28, colorBlocks, lstLvl5Batch3img28EditingIndexes, actions3_3);
-            IList<Asset> lstLvl5Batch3img29Frames = Decode.CompiledSprite("batch 3-4 - {0}.bmp", lvl5batch3img29, colorBlocks, lstLvl5Batch3img29EditingIndexes, actions3_4);
-            IList<Asset> lstLvl5Batch23img3Frames = Decode.CompiledSprite("batch 23-4 - {0}.bmp", lvl5batch23img3, colorBlocks2, lstLvl5Batch23img3EditingIndexes, actions23_4);
+            IList<Asset> lstLvl5Batch2img12Frames = Decode.CompiledSprite("batch 2-2 - {0}.bmp", lvl5batch2img12, colorBlocks, lstLvl5Batch2img12PaletteIndexes);
+            IList<Asset> lstLvl5Batch2img17Frames = Decode.CompiledSprite("batch 2-3 - {0}.bmp", lvl5batch2img17, colorBlocks, lstLvl5Batch2img17PaletteIndexes, actions2_3);
+            IList<Asset> lstLvl5Batch2img18Frames = Decode.CompiledSprite("batch 2-4 - {0}.bmp", lvl5batch2img18, colorBlocks, lstLvl5Batch2img18PaletteIndexes, actions2_4);
+            IList<Asset> lstLvl5Batch2img19Frames = Decode.CompiledSprite("batch 2-5 - {0}.bmp", lvl5batch2img19, colorBlocks, lstLvl5Batch2img19PaletteIndexes, actions2_5);
+            IList<Asset> lstLvl5Batch2img20Frames = Decode.CompiledSprite("batch 2-6 - {0}.bmp", lvl5batch2img20, colorBlocks, lstLvl5Batch2img20PaletteIndexes, actions2_6);
+            IList<Asset> lstLvl5Batch2img21Frames = Decode.CompiledSprite("batch 2-7 - {0}.bmp", lvl5batch2img21, colorBlocks, lstLvl5Batch2img21PaletteIndexes, actions2_7);
+            IList<Asset> lstLvl5Batch2img22Frames = Decode.CompiledSprite("batch 2-8 - {0}.bmp", lvl5batch2img22, colorBlocks, lstLvl5Batch2img22PaletteIndexes, actions2_8);
+            IList<Asset> lstLvl5Batch3img26Frames = Decode.CompiledSprite("batch 3-1 - {0}.bmp", lvl5batch3img26, colorBlocks, lstLvl5Batch3img26PaletteIndexes, actions3_1);
+            IList<Asset> lstLvl5Batch3img27Frames = Decode.CompiledSprite("batch 3-2 - {0}.bmp", lvl5batch3img27, colorBlocks, lstLvl5Batch3img27PaletteIndexes, actions3_2);
+            IList<Asset> lstLvl5Batch3img28Frames = Decode.CompiledSprite("batch 3-3 - {0}.bmp", lvl5batch3img28, colorBlocks, lstLvl5Batch3img28PaletteIndexes, actions3_3);
+            IList<Asset> lstLvl5Batch3img29Frames = Decode.CompiledSprite("batch 3-4 - {0}.bmp", lvl5batch3img29, colorBlocks, lstLvl5Batch3img29PaletteIndexes, actions3_4);
+            IList<Asset> lstLvl5Batch23img3Frames = Decode.CompiledSprite("batch 23-4 - {0}.bmp", lvl5batch23img3, colorBlocks2, lstLvl5Batch23img3PaletteIndexes, actions23_4);
 
 
             Sprite spriteLvl5Batch1;
