@@ -23,8 +23,8 @@ namespace FileExtractor {
 				fileIndex += sectionSize;
 			}
 			
-			byte[] section2 = new byte[] {};
-			byte[] section3 = new byte[] {};
+			byte[] img1_1Data = new byte[] {};
+			byte[] batch1Data = new byte[] {};
 			
 			int l_fileIndex = 0;
 			int l_sectionSize = 0;
@@ -37,12 +37,12 @@ namespace FileExtractor {
 			//Profile Img
 			l_fileIndex = (0);
 			l_sectionSize = (42 * 80 * 2);
-			section2 = Functions.GetNBytes(fileData, sectionRef[1][0] + l_fileIndex, l_sectionSize);
+			img1_1Data = Functions.GetNBytes(fileData, sectionRef[1][0] + l_fileIndex, l_sectionSize);
 			l_fileIndex += l_sectionSize;
 			
 			l_fileIndex = (6084);
 			l_sectionSize = (116700);
-			section3 = Functions.GetNBytes(fileData, sectionRef[2][0] + l_fileIndex, l_sectionSize);
+			batch1Data = Functions.GetNBytes(fileData, sectionRef[2][0] + l_fileIndex, l_sectionSize);
 			l_fileIndex += l_sectionSize;
 						
 			l_fileIndex += (6 * 8); //  48
@@ -172,7 +172,7 @@ namespace FileExtractor {
 			byte[] icon15 = Functions.GetNBytes(fileData, sectionRef[3][0] + l_fileIndex, l_sectionSize);
 			l_fileIndex += l_sectionSize;
 
-			byte[] bubRest = Functions.GetNBytes(fileData, sectionRef[3][0] + l_fileIndex, sectionRef[3][1] - l_fileIndex);
+			byte[] batch8Data = Functions.GetNBytes(fileData, sectionRef[3][0] + l_fileIndex, sectionRef[3][1] - l_fileIndex);
 			
 			// Section 5
 			byte[] section5 = Functions.GetNBytes(fileData, sectionRef[4][0], sectionRef[4][1]);
@@ -186,9 +186,9 @@ namespace FileExtractor {
 				batch7Flags[index] = true;
 			}
 			
-			IList<bool>flgSameIndex2 = new List<bool>();
+			IList<bool>batch8Flags = new List<bool>();
 			for (int i = 0; i <= 280; i++) {
-				flgSameIndex2.Add(false);
+				batch8Flags.Add(false);
 			}
 			IList<int> tmpIdx2 = new List<int>(new int[]{16, 17, 31, 39, 40, 49, 56, 64, 83, 114, 125, 141, 161, 162, 203, 204, 211, 212, 221, 238, 251, 264, 265, 274});
 			for (int i = 1; i <= 15; i+= 2) {
@@ -198,7 +198,7 @@ namespace FileExtractor {
 				tmpIdx2.Add(i);
 			}
 			foreach (int index in tmpIdx2) {
-				flgSameIndex2[index] = true;
+				batch8Flags[index] = true;
 			}
 						
 			IList<SpriteConcatenationData> optionalConcatenation1 = new List<SpriteConcatenationData>();
@@ -231,33 +231,33 @@ namespace FileExtractor {
 			for (int i = 0; i <= 1060; i++) {
 				batch1PaletteIndexes.Add(1);
 			}
-			IList<int> subSectors2 = new List<int>();
+			IList<int> batch2PaletteIndexes = new List<int>();
 			for (int i = 0; i <= 20; i++) {
-				subSectors2.Add(0);
+				batch2PaletteIndexes.Add(0);
 			}
-			IList<int> subSectors3 = new List<int>();
+			IList<int> batch3PaletteIndexes = new List<int>();
 			for (int i = 0; i <= 20; i++) {
-				subSectors3.Add(0);
+				batch3PaletteIndexes.Add(0);
 			}
-			IList<int> subSectors4 = new List<int>();
+			IList<int> batch4PaletteIndexes = new List<int>();
 			for (int i = 0; i <= 20; i++) {
-				subSectors4.Add(0);
+				batch4PaletteIndexes.Add(0);
 			}
-			IList<int> subSectors5 = new List<int>();
+			IList<int> batch5PaletteIndexes = new List<int>();
 			for (int i = 0; i <= 30; i++) {
-				subSectors5.Add(0);
+				batch5PaletteIndexes.Add(0);
 			}
-			IList<int> subSectors6 = new List<int>();
+			IList<int> batch6PaletteIndexes = new List<int>();
 			for (int i = 0; i <= 20; i++) {
-				subSectors6.Add(0);
+				batch6PaletteIndexes.Add(0);
 			}
-			IList<int> subSectors7 = new List<int>();
+			IList<int> batch7PaletteIndexes = new List<int>();
 			for (int i = 0; i <= 250; i++) {
-				subSectors7.Add(0);
+				batch7PaletteIndexes.Add(0);
 			}
-			IList<int> subSectors8 = new List<int>();
+			IList<int> batch8PaletteIndexes = new List<int>();
 			for (int i = 0; i <= 1900; i++) {
-				subSectors8.Add(0);
+				batch8PaletteIndexes.Add(0);
 			}
 			
 			IList<ImgResize> batch3ImgResize = new List<ImgResize>();
@@ -289,17 +289,17 @@ namespace FileExtractor {
 			
 			
 			// Player creation
-			IList<ImgResize> nonOptionalImgResize2 = new List<ImgResize>();
+			IList<ImgResize> batch5ImgResize = new List<ImgResize>();
 			for (int i = 0; i <= 15; i++) {
-				nonOptionalImgResize2.Add(new ImgResize());
+				batch5ImgResize.Add(new ImgResize());
 			}
-			nonOptionalImgResize2.Add(new ImgResize(0, 2, 0, 0));  //16
-			nonOptionalImgResize2.Add(new ImgResize(0, 2, 0, 0)); // 17
-			nonOptionalImgResize2.Add(new ImgResize(0, 2, 0, 0)); // 18
-			nonOptionalImgResize2.Add(new ImgResize(0, 3, 4, 0)); // 19
-			nonOptionalImgResize2.Add(new ImgResize(0, 11, 3, 0)); // 20
+			batch5ImgResize.Add(new ImgResize(0, 2, 0, 0));  //16
+			batch5ImgResize.Add(new ImgResize(0, 2, 0, 0)); // 17
+			batch5ImgResize.Add(new ImgResize(0, 2, 0, 0)); // 18
+			batch5ImgResize.Add(new ImgResize(0, 3, 4, 0)); // 19
+			batch5ImgResize.Add(new ImgResize(0, 11, 3, 0)); // 20
 			for (int i = 21; i <= 24; i++) {
-				nonOptionalImgResize2.Add(new ImgResize());
+				batch5ImgResize.Add(new ImgResize());
 			}
 			
 			IList<ImgResize> optionalImgResize2 = new List<ImgResize>();
@@ -595,21 +595,21 @@ namespace FileExtractor {
 			OptionalActions optionalActions1 = new OptionalActions(optionalConcatenation1);
 			OptionalActions optionalActions2 = new OptionalActions(batch3ImgResize);
 			OptionalActions optionalActions3 = new OptionalActions(optionalImgResize1);
-			OptionalActions optionalActions4 = new OptionalActions(nonOptionalImgResize2);
+			OptionalActions optionalActions4 = new OptionalActions(batch5ImgResize);
 			OptionalActions optionalActions5 = new OptionalActions(optionalImgResize2);
 			OptionalActions optionalActions6 = new OptionalActions(batch7Flags, optionalImgResize3);
-			OptionalActions optionalActions7 = new OptionalActions(optionalConcatenation2, flgSameIndex2, optionalImgResize4);
+			OptionalActions optionalActions7 = new OptionalActions(optionalConcatenation2, batch8Flags, optionalImgResize4);
 			
-			IList<Asset> batch1 = Decode.CompiledSprite("batch 2-1 - {0}.bmp", section3, clutLib1, batch1PaletteIndexes, optionalActions1);
-			IList<Asset> batch2 = Decode.CompiledSprite("batch 2-2 - {0}.bmp", batch2Data, clutLib1, subSectors2);
-			IList<Asset> batch3 = Decode.CompiledSprite("batch 2-3 - {0}.bmp", batch3Data, clutLib1, subSectors3, optionalActions2);
-			IList<Asset> batch4 = Decode.CompiledSprite("batch 2-4 - {0}.bmp", batch4Data, clutLib1, subSectors4, optionalActions3);
-			IList<Asset> batch5 = Decode.CompiledSprite("batch 2-5 - {0}.bmp", batch5Data, clutLib1, subSectors5, optionalActions4);
-			IList<Asset> batch6 = Decode.CompiledSprite("batch 2-6 - {0}.bmp", batch6Data, clutLib1, subSectors6, optionalActions5);
-			IList<Asset> batch7 = Decode.CompiledSprite("batch 2-7 - {0}.bmp", batch7Data, clutLib1, subSectors7, optionalActions6);
-			IList<Asset> batch8 = Decode.CompiledSprite("batch 3-1 - {0}.bmp", bubRest, clutLib1, subSectors8, optionalActions7);
+			IList<Asset> batch1 = Decode.CompiledSprite("batch 2-1 - {0}.bmp", batch1Data, clutLib1, batch1PaletteIndexes, optionalActions1);
+			IList<Asset> batch2 = Decode.CompiledSprite("batch 2-2 - {0}.bmp", batch2Data, clutLib1, batch2PaletteIndexes);
+			IList<Asset> batch3 = Decode.CompiledSprite("batch 2-3 - {0}.bmp", batch3Data, clutLib1, batch3PaletteIndexes, optionalActions2);
+			IList<Asset> batch4 = Decode.CompiledSprite("batch 2-4 - {0}.bmp", batch4Data, clutLib1, batch4PaletteIndexes, optionalActions3);
+			IList<Asset> batch5 = Decode.CompiledSprite("batch 2-5 - {0}.bmp", batch5Data, clutLib1, batch5PaletteIndexes, optionalActions4);
+			IList<Asset> batch6 = Decode.CompiledSprite("batch 2-6 - {0}.bmp", batch6Data, clutLib1, batch6PaletteIndexes, optionalActions5);
+			IList<Asset> batch7 = Decode.CompiledSprite("batch 2-7 - {0}.bmp", batch7Data, clutLib1, batch7PaletteIndexes, optionalActions6);
+			IList<Asset> batch8 = Decode.CompiledSprite("batch 3-1 - {0}.bmp", batch8Data, clutLib1, batch8PaletteIndexes, optionalActions7);
 			
-			Sprite sprite_1 = Decode.CLUT(section2, 320, 21, clutLib1[0]);
+			Sprite sprite_1 = Decode.CLUT(img1_1Data, 320, 21, clutLib1[0]);
 	
 			Sprite sprite_2 = Decode.CLUT(img2_1Data, 10, 12, clutLib1[0]);
 			Sprite sprite_3 = Decode.CLUT(img2_2Data, 10, 12, clutLib1[0]);
