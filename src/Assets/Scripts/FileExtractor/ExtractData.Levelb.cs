@@ -233,38 +233,38 @@ public partial class ExtractData{
 		for(int i=0;i<=60;i++){
 			lstFlagsBatch2_4.Add(false);
 		}
-		List<int> mustsResizing = new List<int>(){17,34,40,41,42};
-		mustsResizing.Add(5);
-		mustsResizing.Add(6);
-		mustsResizing.Add(7);
-		mustsResizing.Add(8);
+		List<int> lstFlagIndexesBatch2_4 = new List<int>(){17,34,40,41,42};
+		lstFlagIndexesBatch2_4.Add(5);
+		lstFlagIndexesBatch2_4.Add(6);
+		lstFlagIndexesBatch2_4.Add(7);
+		lstFlagIndexesBatch2_4.Add(8);
 		
 		for(int i=44;i<=60;i++){
-			mustsResizing.Add(i);
+			lstFlagIndexesBatch2_4.Add(i);
 		}
 		
-		foreach(int index_requier in mustsResizing){
+		foreach(int index_requier in lstFlagIndexesBatch2_4){
 			lstFlagsBatch2_4[index_requier] = true;
 		}
 		
-		IList<bool> onlyNotWidth = new List<bool>();
+		IList<bool> lstFlagsBatch3_1 = new List<bool>();
 		for(int i=0;i<=10;i++){
-			onlyNotWidth.Add(false);
+			lstFlagsBatch3_1.Add(false);
 		}
 		
-		List<int> mustsOnlyNotWidth = new List<int>(){1,3,5,7,8};
-		foreach(int index_requier in mustsOnlyNotWidth){
-			onlyNotWidth[index_requier] = true;
+		List<int> lstFlagIndexesBatch3_1 = new List<int>(){1,3,5,7,8};
+		foreach(int index_requier in lstFlagIndexesBatch3_1){
+			lstFlagsBatch3_1[index_requier] = true;
 		}
 		
-		IList<bool> requierePosX = new List<bool>();
+		IList<bool> lstFlagsBatch3_2 = new List<bool>();
 		for(int i=0;i<=70;i++){
-			requierePosX.Add(false);
+			lstFlagsBatch3_2.Add(false);
 		}
 		
-		List<int> mustsPosX = new List<int>(){14,23,40,41,43,45,47,49,51,53,55,57,59,61,63,65,67,69};
-		foreach(int index_requier in mustsPosX){
-			requierePosX[index_requier] = true;
+		List<int> lstFlagIndexesBatch3_2 = new List<int>(){14,23,40,41,43,45,47,49,51,53,55,57,59,61,63,65,67,69};
+		foreach(int index_requier in lstFlagIndexesBatch3_2){
+			lstFlagsBatch3_2[index_requier] = true;
 		}
 		
 		//Sideload for batch 2-1
@@ -282,30 +282,30 @@ public partial class ExtractData{
 			lstPaletteIndexesBatch2_1.Add(0);
 		}
 		
-		IList<int> lstResizesImagesBatch2_2 = new List<int>();
+		IList<int> lstPaletteIndexesBatch2_2 = new List<int>();
 		for(int i = 0;i<=30;i++){
-			lstResizesImagesBatch2_2.Add(0);
+			lstPaletteIndexesBatch2_2.Add(0);
 		}
 		
-		IList<int> lstResizesImagesBatch2_3 = new List<int>();
+		IList<int> lstPaletteIndexesBatch2_3 = new List<int>();
 		for(int i = 0;i<=30;i++){
-			lstResizesImagesBatch2_3.Add(0);
+			lstPaletteIndexesBatch2_3.Add(0);
 		}
 		
-		IList<int> lstResizesImagesBatch2_4 = new List<int>();
+		IList<int> lstPaletteIndexesBatch2_4 = new List<int>();
 		for(int i = 0;i<=60;i++){
-			lstResizesImagesBatch2_4.Add(0);
+			lstPaletteIndexesBatch2_4.Add(0);
 		}
 		
 		//Resizeplus batch3
-		IList<int> lstResizesImagesBatch3_1 = new List<int>();
+		IList<int> lstPaletteIndexesBatch3_1 = new List<int>();
 		for(int i = 0;i<=500;i++){
-			lstResizesImagesBatch3_1.Add(0);
+			lstPaletteIndexesBatch3_1.Add(0);
 		}
 		
-		IList<int> lstResizesImagesBatch3_2 = new List<int>();
+		IList<int> lstPaletteIndexesBatch3_2 = new List<int>();
 		for(int i = 0;i<=500;i++){
-			lstResizesImagesBatch3_2.Add(0);
+			lstPaletteIndexesBatch3_2.Add(0);
 		}
 		
 		//load the resize data
@@ -464,17 +464,17 @@ public partial class ExtractData{
 		OptionalActions opSpriteResize = new OptionalActions(lstResizes_Batch2_1);
 		OptionalActions opSpriteResize2 = new OptionalActions(lstResizes_Batch2_2);
 		OptionalActions opSpriteResize3 = new OptionalActions(lstFlagsBatch2_4, lstResizes_Batch2_3);
-		OptionalActions opSpriteResize4 = new OptionalActions(onlyNotWidth, lstResizes_Batch2_4);
-		OptionalActions opSpriteResize5 = new OptionalActions(requierePosX, lstResizes_Batch3_1);
+		OptionalActions opSpriteResize4 = new OptionalActions(lstFlagsBatch3_1, lstResizes_Batch2_4);
+		OptionalActions opSpriteResize5 = new OptionalActions(lstFlagsBatch3_2, lstResizes_Batch3_1);
 
 		//Decode's and storage
 		IList<Asset> tortoiseMovingBox = Decode.CompiledSprite("batch 2-1 - {0}.bmp", tortoiseMovingBox_A, CLUTSelectWorld, lstPaletteIndexesBatch2_1, opSpriteSideLoad);
-		IList<Asset> rinoCorriendoAssets = Decode.CompiledSprite("batch 2-2 - {0}.bmp", rinoCorriendo, CLUTImages, lstResizesImagesBatch2_2, opSpriteResize);
-		IList<Asset> pajaroArribaDelRinoceronteAssets = Decode.CompiledSprite("batch 2-3 - {0}.bmp", pajaroArribaDelRinoceronte, CLUTImages, lstResizesImagesBatch2_3, opSpriteResize2);
-		IList<Asset> spriteRestanteAssets = Decode.CompiledSprite("batch 2-4 - {0}.bmp", spriteRestante, CLUTImages, lstResizesImagesBatch2_4, opSpriteResize3 );
+		IList<Asset> rinoCorriendoAssets = Decode.CompiledSprite("batch 2-2 - {0}.bmp", rinoCorriendo, CLUTImages, lstPaletteIndexesBatch2_2, opSpriteResize);
+		IList<Asset> pajaroArribaDelRinoceronteAssets = Decode.CompiledSprite("batch 2-3 - {0}.bmp", pajaroArribaDelRinoceronte, CLUTImages, lstPaletteIndexesBatch2_3, opSpriteResize2);
+		IList<Asset> spriteRestanteAssets = Decode.CompiledSprite("batch 2-4 - {0}.bmp", spriteRestante, CLUTImages, lstPaletteIndexesBatch2_4, opSpriteResize3 );
 		
-		IList<Asset> lavaCorriendoAssets = Decode.CompiledSprite("batch 3-1 - {0}.bmp", lavaCorriendo_A, CLUTImages, lstResizesImagesBatch3_1, opSpriteResize4);
-		IList<Asset> letrasAssets = Decode.CompiledSprite("batch 3-2 - {0}.bmp", letras, CLUTImages, lstResizesImagesBatch3_2, opSpriteResize5);
+		IList<Asset> lavaCorriendoAssets = Decode.CompiledSprite("batch 3-1 - {0}.bmp", lavaCorriendo_A, CLUTImages, lstPaletteIndexesBatch3_1, opSpriteResize4);
+		IList<Asset> letrasAssets = Decode.CompiledSprite("batch 3-2 - {0}.bmp", letras, CLUTImages, lstPaletteIndexesBatch3_2, opSpriteResize5);
 		
 		//Backgrounds
 		Sprite img1_1 = Decode.CLUT(backGround, 320, 21, CLUTSprite[0]);
