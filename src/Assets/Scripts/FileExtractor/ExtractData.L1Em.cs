@@ -92,30 +92,30 @@ namespace FileExtractor
             for(int i = 0; i <= 60; i++){
                 batch0Flags.Add(false);
             }
-            IList<int> batch0DoubleCount = new List<int>{ 56, 58 };
+            IList<int> batch0FlagIndexes = new List<int>{ 56, 58 };
             for(int i = 0; i <= 50; i++){
-                batch0DoubleCount.Add(i);
+                batch0FlagIndexes.Add(i);
             }
-            foreach(int i in batch0DoubleCount){
+            foreach(int i in batch0FlagIndexes){
                 batch0Flags[i] = true;
             }
 
-            IList<bool> batch1_1Double = new List<bool>();
+            IList<bool> batch1_1Flags = new List<bool>();
             for(int i = 0; i <= 150; i++){
-                batch1_1Double.Add(false);
+                batch1_1Flags.Add(false);
             }
-            IList<int> batch1_1DoubleCount = new List<int>{ 43, 56, 63, 78, 87, 124, 131, 141, 148 };
+            IList<int> batch1_1FlagIndexes = new List<int>{ 43, 56, 63, 78, 87, 124, 131, 141, 148 };
             for(int i = 20; i <= 35; i++){
-                batch1_1DoubleCount.Add(i);
+                batch1_1FlagIndexes.Add(i);
             }
             for(int i = 65; i <= 69; i++){
-                batch1_1DoubleCount.Add(i);
+                batch1_1FlagIndexes.Add(i);
             }
             for(int i = 88; i <= 113; i++){
-                batch1_1DoubleCount.Add(i);
+                batch1_1FlagIndexes.Add(i);
             }
-            foreach(int i in batch1_1DoubleCount){
-                batch1_1Double[i] = true;
+            foreach(int i in batch1_1FlagIndexes){
+                batch1_1Flags[i] = true;
             }
 
             // From CH_px.bin:Batch 027 ['0-7'], batch 0 ['0'][0] to batch 1 ['1'][0]
@@ -225,11 +225,11 @@ namespace FileExtractor
             batch1_1SizeAdjustments.Add(new ImgResize(0, 0, 5, 0));
 
             OptionalActions batch0Actions = new OptionalActions(batch0Flags, batch0SizeAdjustments);
-            OptionalActions batch1_1Actions = new OptionalActions(batch1_1Double, batch1_1SizeAdjustments);
+            OptionalActions batch1_1Actions = new OptionalActions(batch1_1Flags, batch1_1SizeAdjustments);
 
             IList<Asset> batch0Sprites = Decode.CompiledSprite("batch 0-7 - {0}.bmp", batch, allColorTables, batch0CLUTs, batch0Actions);
             IList<Asset> batch1_1Sprites = Decode.CompiledSprite("batch 1-1 - {0}.bmp", batch1_1Code, allColorTables, batch1CLUTs, batch1_1Actions);
-            Sprite ongmateSprite = Decode.CLUT(batch1_1, 360, 0, allColorTables[1]);
+            Sprite img1_1Sprite = Decode.CLUT(batch1_1, 360, 0, allColorTables[1]);
             IList<Asset> volumesSounds = Decode.CompressedSound(volumes, "sfx4 - {0}.wav");
 
             IList<Asset> assets = new List<Asset>();
@@ -237,7 +237,7 @@ namespace FileExtractor
                 assets.Add(asset);
             foreach (Asset asset in batch1_1Sprites) // Batch 1-1
                 assets.Add(asset);
-            assets.Add(new Asset("img1_1.bmp", ongmateSprite)); // Image 1-1
+            assets.Add(new Asset("img1_1.bmp", img1_1Sprite)); // Image 1-1
             foreach (Asset asset in volumesSounds) // Volumes SFX
                 assets.Add(asset);
 
