@@ -76,19 +76,19 @@ namespace FileExtractor
             // optional action per img
             // indexes that need to decompress the image bytes block
             IList<bool> loseFlags = new List<bool>();for (int n = 0; n <= 60; n++) { loseFlags.Add(false); }
-            IList<int> indexLZ = new List<int> { };for (int n = 0; n <= 50; n++){indexLZ.Add(n);}
-            foreach (int indexn in indexLZ){loseFlags[indexn] = true;}
+            IList<int> loseFlagIndexes = new List<int> { };for (int n = 0; n <= 50; n++){loseFlagIndexes.Add(n);}
+            foreach (int indexn in loseFlagIndexes){loseFlags[indexn] = true;}
             IList<bool> winFlags = new List<bool>();for (int n = 0; n <= 30; n++){winFlags.Add(false);}
-            IList<int> indexBitmapss = new List<int> { 0, 17 }; 
-            foreach (int indexn in indexBitmapss) { winFlags[indexn] = true; }
+            IList<int> winFlagIndexes = new List<int> { 0, 17 }; 
+            foreach (int indexn in winFlagIndexes) { winFlags[indexn] = true; }
             // concatenate sprites
-            IList<bool> isConcatenatess = new List<bool>();for (int n = 0; n <= 130; n++){isConcatenatess.Add(false);}
-            IList<int> indexConcatenatess = new List<int> { 51 };
-            for (int n = 0; n <= 17; n++){indexConcatenatess.Add(n);}
-            foreach (int indexn in indexConcatenatess) { isConcatenatess[indexn] = true; }
-            IList<bool> isBackgroundss = new List<bool>();for (int n = 0; n <= 130; n++){isBackgroundss.Add(false);}
-            IList<int> indexBackgroundss = new List<int> { 48, 49, 50, 51 };
-            foreach (int indexn in indexBackgroundss) { isBackgroundss[indexn] = true; }
+            IList<bool> rightFlags = new List<bool>();for (int n = 0; n <= 130; n++){rightFlags.Add(false);}
+            IList<int> rightFlagIndexes = new List<int> { 51 };
+            for (int n = 0; n <= 17; n++){rightFlagIndexes.Add(n);}
+            foreach (int indexn in rightFlagIndexes) { rightFlags[indexn] = true; }
+            IList<bool> leftFlags = new List<bool>();for (int n = 0; n <= 130; n++){leftFlags.Add(false);}
+            IList<int> leftFlagIndexes = new List<int> { 48, 49, 50, 51 };
+            foreach (int indexn in leftFlagIndexes) { leftFlags[indexn] = true; }
 
             // concatenation instructions per image
             IList<SpriteConcatenationData> winConcatenationMods = new List<SpriteConcatenationData>();
@@ -207,30 +207,30 @@ namespace FileExtractor
             rightResizeMods.Add(new ImgResize());
             rightResizeMods.Add(new ImgResize());
             
-            IList<ImgResize> winMods = new List<ImgResize>(); 
-            for (int n = 0; n <= 7; n++) {winMods.Add(new ImgResize());}
-            winMods.Add(new ImgResize(0, 0, 0, -1)); 
-            winMods.Add(new ImgResize(0, 1, 0, -1)); 
-            winMods.Add(new ImgResize(0, 5, 0, -1)); 
-            winMods.Add(new ImgResize(0, 10, 0, -1)); 
-            winMods.Add(new ImgResize(0, 14, 0, -1)); 
-            winMods.Add(new ImgResize(0, 17, 0, -1)); 
-            winMods.Add(new ImgResize(0, 18, 0, -1)); 
-            for (int n = 15; n <= 21; n++) {winMods.Add(new ImgResize());}
-            for (int n = 22; n <= 28; n++) { winMods.Add(new ImgResize(0, 0, 0, -1)); }
-            winMods.Add(new ImgResize(0, 7, 0, 0));
-            winMods.Add(new ImgResize(0, 7, 0, 0));
-            winMods.Add(new ImgResize(0, 7, 0, 0));
-            winMods.Add(new ImgResize(0, 7, 0, 0));
-            winMods.Add(new ImgResize(0, 4, 0, 0));
-            winMods.Add(new ImgResize(0, 1, 0, 0));
-            winMods.Add(new ImgResize());
-            for (int n = 36; n <= 49; n++) { winMods.Add(new ImgResize()); }
+            IList<ImgResize> leftResizeMods = new List<ImgResize>(); 
+            for (int n = 0; n <= 7; n++) {leftResizeMods.Add(new ImgResize());}
+            leftResizeMods.Add(new ImgResize(0, 0, 0, -1)); 
+            leftResizeMods.Add(new ImgResize(0, 1, 0, -1)); 
+            leftResizeMods.Add(new ImgResize(0, 5, 0, -1)); 
+            leftResizeMods.Add(new ImgResize(0, 10, 0, -1)); 
+            leftResizeMods.Add(new ImgResize(0, 14, 0, -1)); 
+            leftResizeMods.Add(new ImgResize(0, 17, 0, -1)); 
+            leftResizeMods.Add(new ImgResize(0, 18, 0, -1)); 
+            for (int n = 15; n <= 21; n++) {leftResizeMods.Add(new ImgResize());}
+            for (int n = 22; n <= 28; n++) { leftResizeMods.Add(new ImgResize(0, 0, 0, -1)); }
+            leftResizeMods.Add(new ImgResize(0, 7, 0, 0));
+            leftResizeMods.Add(new ImgResize(0, 7, 0, 0));
+            leftResizeMods.Add(new ImgResize(0, 7, 0, 0));
+            leftResizeMods.Add(new ImgResize(0, 7, 0, 0));
+            leftResizeMods.Add(new ImgResize(0, 4, 0, 0));
+            leftResizeMods.Add(new ImgResize(0, 1, 0, 0));
+            leftResizeMods.Add(new ImgResize());
+            for (int n = 36; n <= 49; n++) { leftResizeMods.Add(new ImgResize()); }
 
             OptionalActions loseActions = new OptionalActions(loseFlags);
             OptionalActions winActions = new OptionalActions(winFlags, winBackgroundMods);
-            OptionalActions rightActions = new OptionalActions(winConcatenationMods, isConcatenatess, rightResizeMods);
-            OptionalActions leftActions = new OptionalActions(loseConcatenationMods, isBackgroundss, winMods);
+            OptionalActions rightActions = new OptionalActions(winConcatenationMods, rightFlags, rightResizeMods);
+            OptionalActions leftActions = new OptionalActions(loseConcatenationMods, leftFlags, leftResizeMods);
             
             IList<Asset> loseData = Decode.CompiledSprite("batch 0-5 - {0}.bmp", spriteDataLose, clut128, loseCLUTScreen, loseActions);
             IList<Asset> winData = Decode.CompiledSprite("batch 0-6 - {0}.bmp", spriteDataWin, clut128, winCLUTScreen, winActions);
