@@ -96,12 +96,12 @@ public static IList<Asset> L3_em(string fileName, byte[] fileData)
     IList<bool> lstFlagsBatch06 = new List<bool>();
     for (int i = 0; i <= 100; i++)
         lstFlagsBatch06.Add(false);
-    IList<int> lstDirRightIndexes = new List<int>();
+    IList<int> lstFlagIndexesBatch06 = new List<int>();
     for (int i = 0; i <= 29; i++)
-        lstDirRightIndexes.Add(i);
+        lstFlagIndexesBatch06.Add(i);
     for (int i = 31; i <= 51; i++)
-        lstDirRightIndexes.Add(i);
-    foreach (int s in lstDirRightIndexes)
+        lstFlagIndexesBatch06.Add(i);
+    foreach (int s in lstFlagIndexesBatch06)
         lstFlagsBatch06[s] = true;
     
     IList<ImgResize> lstResizeActionsBatch06 = new List<ImgResize>(
@@ -110,11 +110,11 @@ public static IList<Asset> L3_em(string fileName, byte[] fileData)
         });
     
     // batch 1-1
-    IList<int> lstNrSpritesBatch11 = new List<int>();
+    IList<int> lstPaletteIndexesBatch11 = new List<int>();
     for (int i = 0; i <= 54; i++)
-        lstNrSpritesBatch11.Add(0);
+        lstPaletteIndexesBatch11.Add(0);
     for (int i = 55; i <= 1600; i++)
-        lstNrSpritesBatch11.Add(1);
+        lstPaletteIndexesBatch11.Add(1);
     
     IList<SpriteConcatenationData> lstSpriteConcatenationData = new List<SpriteConcatenationData>();
     
@@ -162,11 +162,11 @@ public static IList<Asset> L3_em(string fileName, byte[] fileData)
     lstSpriteConcatenationData.Add(sprData);
 
 
-    IList<bool> lstFlagsDirRightBatch11 = new List<bool>();
+    IList<bool> lstFlagsBatch11 = new List<bool>();
     for (int i = 0; i <= 190; i++)
-        lstFlagsDirRightBatch11.Add(false);
+        lstFlagsBatch11.Add(false);
     foreach (int s in new[] {0,1,2,35,36,41,50,55,64,66,67,82,188,4,6,8,10,12,14,16,18,20,22,24,26,28,30,32,34})
-        lstFlagsDirRightBatch11[s] = true;
+        lstFlagsBatch11[s] = true;
     
     IList<ImgResize> lstResizeActionsBatch11 = new List<ImgResize>(
         new[] {
@@ -335,15 +335,15 @@ public static IList<Asset> L3_em(string fileName, byte[] fileData)
     
     
     // batch 1-2    
-    IList<int> lstNrSpritesBatch12 = new List<int>();
+    IList<int> lstPaletteIndexesBatch12 = new List<int>();
     for (int i = 0; i <= 20; i++)
-        lstNrSpritesBatch12.Add(0);
+        lstPaletteIndexesBatch12.Add(0);
     
-    IList<bool> lstFlagsDirRightBatch12 = new List<bool>();
+    IList<bool> lstFlagsBatch12 = new List<bool>();
     for (int i = 0; i <= 40; i++)
-        lstFlagsDirRightBatch12.Add(false);
+        lstFlagsBatch12.Add(false);
     foreach (int s in new[] {3,7,14,16,20,21,22,23,24,25,26,27,28,29,30,31,32,33,34,35})
-        lstFlagsDirRightBatch12[s] = true;
+        lstFlagsBatch12[s] = true;
     
     IList<ImgResize> lstResizeActionsBatch12 = new List<ImgResize>(
         new[] {
@@ -370,11 +370,11 @@ public static IList<Asset> L3_em(string fileName, byte[] fileData)
     OptionalActions opt01_06 = new OptionalActions(lstFlagsBatch06, lstResizeActionsBatch06);
     
     // batch 1-1-full
-    OptionalActions opt11 = new OptionalActions(lstSpriteConcatenationData, lstFlagsDirRightBatch11,
+    OptionalActions opt11 = new OptionalActions(lstSpriteConcatenationData, lstFlagsBatch11,
         lstResizeActionsBatch11);
     
     // batch 1-2-full
-    OptionalActions opt12 = new OptionalActions(lstFlagsDirRightBatch12,
+    OptionalActions opt12 = new OptionalActions(lstFlagsBatch12,
         lstResizeActionsBatch12);
     
     
@@ -383,10 +383,10 @@ public static IList<Asset> L3_em(string fileName, byte[] fileData)
         lstPaletteIndexesBatch06, opt01_06);
     
     IList<Asset> lstAssets11 = Decode.CompiledSprite("batch 1-1 - {0}.bmp", batch11Data, lstLstColorTables, 
-        lstNrSpritesBatch11, opt11);
+        lstPaletteIndexesBatch11, opt11);
     
     IList<Asset> lstAssets12 = Decode.CompiledSprite("batch 1-2 - {0}.bmp", batch12Data, lstLstColorTables, 
-        lstNrSpritesBatch12, opt12);
+        lstPaletteIndexesBatch12, opt12);
     
     byte[] img0_19aData = Functions.ResizeImage(
         new SpriteInfo(img0_19Data, 360, 220, 1),
