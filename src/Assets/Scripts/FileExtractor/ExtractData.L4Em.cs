@@ -165,11 +165,11 @@ namespace FileExtractor
                 lstBatch02Flags[idx] = true;
             }
 
-            IList<bool> lstSectionsToDecompress2 = new List<bool>();
+            IList<bool> lstBatch11Flags = new List<bool>();
 
             for (int i = 0; i <= 80; i ++ )
             {
-                lstSectionsToDecompress2.Add(false);
+                lstBatch11Flags.Add(false);
             }
 
             IList<int> idxs4 = new List<int>();
@@ -181,14 +181,14 @@ namespace FileExtractor
 
             foreach (int idx in idxs4)
             {
-                lstSectionsToDecompress2[idx] = true;
+                lstBatch11Flags[idx] = true;
             }
 
-            IList<bool> lstSectionsToDecompress3 = new List<bool>();
+            IList<bool> lstBatch12Flags = new List<bool>();
 
             for (int i = 0; i <= 80; i ++ )
             {
-                lstSectionsToDecompress3.Add(false);
+                lstBatch12Flags.Add(false);
             }
 
             IList<int> idxs2 = new List<int> { 29, 38, 39, 41, 43, 45, 47, 49, 51, 53, 58, 69 };
@@ -200,7 +200,7 @@ namespace FileExtractor
 
             foreach (int idx in idxs2)
             {
-                lstSectionsToDecompress3[idx] = true;
+                lstBatch12Flags[idx] = true;
             }
 
             IList<SpriteConcatenationData> lstSectionGroupings = new List<SpriteConcatenationData>();
@@ -348,32 +348,32 @@ namespace FileExtractor
                 lstBatch02PaletteIndexes.Add(0);
             }
 
-            IList<int> lstInteger6 = new List<int>();
+            IList<int> lstBatch11PaletteIndexes = new List<int>();
 
             for (int i = 0; i <= 40; i ++ )
             {
-                lstInteger6.Add(1);
+                lstBatch11PaletteIndexes.Add(1);
             }
 
-            IList<int> lstInteger7 = new List<int>();
+            IList<int> lstBatch12PaletteIndexes = new List<int>();
 
             for (int i = 0; i <= 80; i ++ )
             {
-                lstInteger7.Add(0);
+                lstBatch12PaletteIndexes.Add(0);
             }
 
-            IList<int> lstInteger8 = new List<int>();
+            IList<int> lstBatch11aPaletteIndexes = new List<int>();
 
             for (int i = 0; i <= 40; i ++ )
             {
-                lstInteger8.Add(0);
+                lstBatch11aPaletteIndexes.Add(0);
             }
 
             // Images / sections / color tables
 
             OptionalActions oa2 = new OptionalActions(lstBatch02Flags, lstPostSections2);
-            OptionalActions oa4 = new OptionalActions(lstSectionsToDecompress2, lstPostSections4);
-            OptionalActions oa5 = new OptionalActions(lstSectionGroupings, lstSectionsToDecompress3, lstPostSections5);
+            OptionalActions oa4 = new OptionalActions(lstBatch11Flags, lstPostSections4);
+            OptionalActions oa5 = new OptionalActions(lstSectionGroupings, lstBatch12Flags, lstPostSections5);
 
             IList<int> lstArray = new List<int>();
 
@@ -411,7 +411,7 @@ namespace FileExtractor
                 dictArray.Add(i, actTop);
             }
 
-            OptionalActions oa8 = new OptionalActions(lstSectionsToDecompress2, lstPostSections4);
+            OptionalActions oa8 = new OptionalActions(lstBatch11Flags, lstPostSections4);
             oa8.DctLstActiveColors = dictArray;
 
             Dictionary<int, byte[]> dictColData = new Dictionary<int, byte[]>();
@@ -443,9 +443,9 @@ namespace FileExtractor
             // Images
 
             IList<Asset> lstSprites2 = Decode.CompiledSprite("batch 0-2 - {0}.bmp", gaugesData, lstColorTables, lstBatch02PaletteIndexes, oa2);
-            IList<Asset> lstSprites4 = Decode.CompiledSprite("batch 1-1 - {0}.bmp", inGameData, lstColorTables, lstInteger6, oa4);
-            IList<Asset> lstSprites5 = Decode.CompiledSprite("batch 1-1 - {0}a.bmp", inGameData, lstColorTables256, lstInteger8, oa8);
-            IList<Asset> lstSprites7 = Decode.CompiledSprite("batch 1-2 - {0}.bmp", enemyBodiesData, lstColorTables, lstInteger7, oa5);
+            IList<Asset> lstSprites4 = Decode.CompiledSprite("batch 1-1 - {0}.bmp", inGameData, lstColorTables, lstBatch11PaletteIndexes, oa4);
+            IList<Asset> lstSprites5 = Decode.CompiledSprite("batch 1-1 - {0}a.bmp", inGameData, lstColorTables256, lstBatch11aPaletteIndexes, oa8);
+            IList<Asset> lstSprites7 = Decode.CompiledSprite("batch 1-2 - {0}.bmp", enemyBodiesData, lstColorTables, lstBatch12PaletteIndexes, oa5);
 
             // heart
 
