@@ -94,27 +94,27 @@ namespace FileExtractor
 			{
 				batch07Flags.Add(item: false);
 			}
-			IList<int> optionalIndices = new List<int>
+			IList<int> batch07Indices = new List<int>
 			{
 				43
 			};
 			for (int k = 0; k <= 19; k++)
 			{
-				optionalIndices.Add(k);
+				batch07Indices.Add(k);
 			}
 			for (int l = 44; l <= 56; l++)
 			{
-				optionalIndices.Add(l);
+				batch07Indices.Add(l);
 			}
-			foreach (int index in optionalIndices)
+			foreach (int index in batch07Indices)
 			{
 				batch07Flags[index] = true;
 			}
 
-			IList<bool> batch12Optional = new List<bool>();
+			IList<bool> batch12Flags = new List<bool>();
 			for (int m = 0; m <= 160; m++)
 			{
-				batch12Optional.Add(item: false);
+				batch12Flags.Add(item: false);
 			}
 			IList<int> batch12Indices = new List<int>();
 			for (int n = 0; n <= 12; n++)
@@ -123,13 +123,13 @@ namespace FileExtractor
 			}
 			foreach (int index in batch12Indices)
 			{
-				batch12Optional[index] = true;
+				batch12Flags[index] = true;
 			}
 
-			IList<bool> batch13Optional = new List<bool>();
+			IList<bool> batch13Flags = new List<bool>();
 			for (int index = 0; index <= 40; index++)
 			{
-				batch13Optional.Add(item: false);
+				batch13Flags.Add(item: false);
 			}
 			IList<int> batch13Indices = new List<int>
 			{
@@ -139,13 +139,13 @@ namespace FileExtractor
 			};
 			foreach (int index in batch13Indices)
 			{
-				batch13Optional[index] = true;
+				batch13Flags[index] = true;
 			}
 
-			IList<bool> batch15Optional = new List<bool>();
+			IList<bool> batch15Flags = new List<bool>();
 			for (int index = 0; index <= 60; index++)
 			{
-				batch15Optional.Add(item: false);
+				batch15Flags.Add(item: false);
 			}
 			IList<int> batch15Indices = new List<int>
 			{
@@ -159,7 +159,7 @@ namespace FileExtractor
 			};
 			foreach (int index in batch15Indices)
 			{
-				batch15Optional[index] = true;
+				batch15Flags[index] = true;
 			}
 
 			IList<SpriteConcatenationData> builder = new List<SpriteConcatenationData>();
@@ -482,48 +482,48 @@ namespace FileExtractor
 				batch07PaletteIndexes.Add(0);
 			}
 			
-			IList<int> batch12Flags = new List<int>();
+			IList<int> batch12PaletteIndexes = new List<int>();
 			for (int index = 13; index <= 150; index++)
 			{
-				batch12Flags.Add(1);
+				batch12PaletteIndexes.Add(1);
 			}
 			
-			IList<int> batch13Flags = new List<int>();
+			IList<int> batch13PaletteIndexes = new List<int>();
 			for (int index = 0; index <= 21; index++)
 			{
-				batch13Flags.Add(1);
+				batch13PaletteIndexes.Add(1);
 			}
 			for (int index = 22; index <= 40; index++)
 			{
-				batch13Flags.Add(0);
+				batch13PaletteIndexes.Add(0);
 			}
 			
-			IList<int> batch14Flags = new List<int>();
+			IList<int> batch14PaletteIndexes = new List<int>();
 			for (int index = 0; index <= 10; index++)
 			{
-				batch14Flags.Add(0);
+				batch14PaletteIndexes.Add(0);
 			}
 			
-			IList<int> batch15Flags = new List<int>();
+			IList<int> batch15PaletteIndexes = new List<int>();
 			for (int index = 0; index <= 18; index++)
 			{
-				batch15Flags.Add(1);
+				batch15PaletteIndexes.Add(1);
 			}
 			for (int index = 19; index <= 50; index++)
 			{
-				batch15Flags.Add(0);
+				batch15PaletteIndexes.Add(0);
 			}
 			
 			OptionalActions action = new OptionalActions(batch07Flags, batch07Resizes);
-			OptionalActions action2 = new OptionalActions(builder, batch12Optional, batch12Resizes);
-			OptionalActions action3 = new OptionalActions(builder2, batch13Optional, batch13Resizes);
+			OptionalActions action2 = new OptionalActions(builder, batch12Flags, batch12Resizes);
+			OptionalActions action3 = new OptionalActions(builder2, batch13Flags, batch13Resizes);
 			OptionalActions action4 = new OptionalActions(batch14Resizes);
-			OptionalActions action5 = new OptionalActions(builder3, batch15Optional, batch15Resizes);
+			OptionalActions action5 = new OptionalActions(builder3, batch15Flags, batch15Resizes);
 			IList<Asset> batch07Assets = Decode.CompiledSprite("batch 0-7 - {0}.bmp", batch07Data, clutTables, batch07PaletteIndexes, action);
-			IList<Asset> assetsFromProtectedCompiledSprite2 = Decode.CompiledSprite("batch 1-2 - {0}.bmp", batch12Data, clutTables, batch12Flags, action2);
-			IList<Asset> assetsFromProtectedCompiledSprite3 = Decode.CompiledSprite("batch 1-3 - {0}.bmp", batch13Data, clutTables, batch13Flags, action3);
-			IList<Asset> assetsFromProtectedCompiledSprite4 = Decode.CompiledSprite("batch 1-4 - {0}.bmp", batch14Data, clutTables, batch14Flags, action4);
-			IList<Asset> assetsFromProtectedCompiledSprite5 = Decode.CompiledSprite("batch 1-5 - {0}.bmp", batch15Data, clutTables, batch15Flags, action5);
+			IList<Asset> batch12Assets = Decode.CompiledSprite("batch 1-2 - {0}.bmp", batch12Data, clutTables, batch12PaletteIndexes, action2);
+			IList<Asset> batch13Assets = Decode.CompiledSprite("batch 1-3 - {0}.bmp", batch13Data, clutTables, batch13PaletteIndexes, action3);
+			IList<Asset> batch14Assets = Decode.CompiledSprite("batch 1-4 - {0}.bmp", batch14Data, clutTables, batch14PaletteIndexes, action4);
+			IList<Asset> batch15Assets = Decode.CompiledSprite("batch 1-5 - {0}.bmp", batch15Data, clutTables, batch15PaletteIndexes, action5);
 			
 			byte[] croppedImageData = Functions.ResizeImage(new SpriteInfo(sprite, 360, 220, 1), new ImgResize(-188, -219, 0, -80)).Data;
 			Sprite fullImage = Decode.CLUT(sprite, 360, 0, clutTables[1]);
@@ -536,19 +536,19 @@ namespace FileExtractor
 			{
 				assets.Add(asset);
 			}
-			foreach (Asset asset in assetsFromProtectedCompiledSprite2)
+			foreach (Asset asset in batch12Assets)
 			{
 				assets.Add(asset);
 			}
-			foreach (Asset asset in assetsFromProtectedCompiledSprite3)
+			foreach (Asset asset in batch13Assets)
 			{
 				assets.Add(asset);
 			}
-			foreach (Asset asset in assetsFromProtectedCompiledSprite4)
+			foreach (Asset asset in batch14Assets)
 			{
 				assets.Add(asset);
 			}
-			foreach (Asset asset in assetsFromProtectedCompiledSprite5)
+			foreach (Asset asset in batch15Assets)
 			{
 				assets.Add(asset);
 			}
