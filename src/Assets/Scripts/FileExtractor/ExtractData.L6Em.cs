@@ -110,72 +110,72 @@ namespace FileExtractor{
 			{
 				lstFlags06.Add(false);
 			}
-			List<int> lstSectionsFormat06B = new List<int>
+			List<int> lstFlags06B = new List<int>
 			{
 				0, 1, 2, 3
 			};
-			foreach (int idx in lstSectionsFormat06B)
+			foreach (int idx in lstFlags06B)
 			{
 				lstFlags06[idx] = true;
 			}
 
 			//At the end sections that use the new format
-			IList<bool> lstSectionsFormat07 = new List<bool>();
+			IList<bool> lstFlags08 = new List<bool>();
 			for (int i = 0; i <= 80; i++)
 			{
-				lstSectionsFormat07.Add(false);
+				lstFlags08.Add(false);
 			}
-			List<int> lstSectionsFormat07B = new List<int>
+			List<int> lstFlags08B = new List<int>
 			{
 				71
 			};
-			IList<int> lstSectionsFormat07C = lstSectionsFormat07B;
+			IList<int> lstFlags08C = lstFlags08B;
 			for (int i = 0; i <= 31; i++)
 			{
-				lstSectionsFormat07C.Add(i);
+				lstFlags08C.Add(i);
 			}
 			for (int i = 53; i <= 69; i++)
 			{
-				lstSectionsFormat07C.Add(i);
+				lstFlags08C.Add(i);
 			}
-			foreach (int idx in lstSectionsFormat07C)
+			foreach (int idx in lstFlags08C)
 			{
-				lstSectionsFormat07[idx] = true;
+				lstFlags08[idx] = true;
 			}
 
 			//The sprites with a data index using the new format - color affected by CLUT
-			IList<bool> lstSectionsFormat08 = new List<bool>();
+			IList<bool> lstFlags11 = new List<bool>();
 			for (int i = 0; i <= 25; i++)
 			{
-				lstSectionsFormat08.Add(false);
+				lstFlags11.Add(false);
 			}
-			IList<int> lstSectionsFormat08B = new List<int>();
+			IList<int> lstFlags11B = new List<int>();
 			for (int i = 0; i <= 2; i++)
 			{
-				lstSectionsFormat08B.Add(i);
+				lstFlags11B.Add(i);
 			}
 			for (int i = 4; i <= 25; i++)
 			{
-				lstSectionsFormat08B.Add(i);
+				lstFlags11B.Add(i);
 			}
-			foreach (int idx in lstSectionsFormat08B)
+			foreach (int idx in lstFlags11B)
 			{
-				lstSectionsFormat08[idx] = true;
+				lstFlags11[idx] = true;
 			}
 
 			//ID data for the sprite that need additional datablock to be compiled in 1 data index
-			IList<bool> lstSectionsFormat09 = new List<bool>();
+			IList<bool> lstFlags17 = new List<bool>();
 			for (int i = 0; i <= 80; i++)
 			{
-				lstSectionsFormat09.Add(false);
+				lstFlags17.Add(false);
 			}
-			List<int> lstSectionsFormat09B = new List<int>
+			List<int> lstFlags17B = new List<int>
 			{
 				0, 4, 17, 19, 49, 50
 			};
-			foreach (int idx in lstSectionsFormat09B)
+			foreach (int idx in lstFlags17B)
 			{
-				lstSectionsFormat09[idx] = true;
+				lstFlags17[idx] = true;
 			}
 
 			//Data stream for compiled sprite number 6
@@ -440,13 +440,13 @@ namespace FileExtractor{
 			//Data stream options
 			OptionalActions optActions06 = new OptionalActions(lstSpriteConcatenationInfo06, lstFlags06);
 			OptionalActions optActions07 = new OptionalActions(lstSpriteConcatenationInfo07);
-			OptionalActions optActions08 = new OptionalActions(lstSectionsFormat07, lstTexturePositionExtra06);
-			OptionalActions optActions09 = new OptionalActions(lstSectionsFormat08, lstTexturePositionExtra07);
+			OptionalActions optActions08 = new OptionalActions(lstFlags08, lstTexturePositionExtra06);
+			OptionalActions optActions09 = new OptionalActions(lstFlags11, lstTexturePositionExtra07);
 			OptionalActions optActions10 = new OptionalActions(lstTexturePositionExtra08);
 			OptionalActions optActions11 = new OptionalActions(lstTexturePositionExtra09);
 			OptionalActions optActions12 = new OptionalActions(lstTexturePositionExtra10);
 			OptionalActions optActions13 = new OptionalActions(lstTexturePositionExtra11);
-			OptionalActions optActions14 = new OptionalActions(lstSectionsFormat09, lstTexturePositionExtra12);
+			OptionalActions optActions14 = new OptionalActions(lstFlags17, lstTexturePositionExtra12);
 
 			// Extration encoder
 			IList<Asset> lstSprites06 = Decode.CompiledSprite("batch 0-6 - {0}.bmp", fileData06, lstColors, lstColorTableIDs06, optActions06);
