@@ -90,51 +90,51 @@ namespace FileExtractor
             var batch11Flags = new List<bool>();
             for (var i = 0; i <= 60; i++) batch11Flags.Add(false);
 
-            var compressionListTrue = new[] {1, 3, 5, 7, 9, 11, 13, 15, 17, 19, 21, 23, 25, 27, 29};
+            var batch11FlagsTrue = new[] {1, 3, 5, 7, 9, 11, 13, 15, 17, 19, 21, 23, 25, 27, 29};
             
-            foreach (var i in compressionListTrue)
+            foreach (var i in batch11FlagsTrue)
             {
                 batch11Flags[i] = true;
             }
 
-            var compressionList2 = new List<bool>();
-            for (int i = 0; i <= 20; i++) compressionList2.Add(false);
+            var batch212Flags = new List<bool>();
+            for (int i = 0; i <= 20; i++) batch212Flags.Add(false);
 
-            var compressionList2True = new[] {5, 17};
+            var batch212FlagsTrue = new[] {5, 17};
             
-            foreach (var i in compressionList2True)
+            foreach (var i in batch212FlagsTrue)
             {
-                compressionList2[i] = true;
+                batch212Flags[i] = true;
             }
 
-            var compressionList3 = new List<bool>();
-            for (int i = 0; i <= 70; i++) compressionList3.Add(false);
+            var batch213Flags = new List<bool>();
+            for (int i = 0; i <= 70; i++) batch213Flags.Add(false);
 
-            var compressionList3True = new[] {18, 27, 35, 40};
-            foreach (var i in compressionList3True)
+            var batch213FlagsTrue = new[] {18, 27, 35, 40};
+            foreach (var i in batch213FlagsTrue)
             {
-                compressionList3[i] = true;
+                batch213Flags[i] = true;
             }
 
-            var clutList = new List<int>();
+            var batch11PaletteIndexes = new List<int>();
 
             for (var i = 0; i <= 15; i++)
             {
-                clutList.Add(0);
+                batch11PaletteIndexes.Add(0);
             }
 
-            var clutList2 = new List<int>();
+            var batch12PaletteIndexes = new List<int>();
 
             for (var i = 0; i <= 6; i++)
             {
-                clutList2.Add(2);
+                batch12PaletteIndexes.Add(2);
             }
 
-            var clutList3 = new List<int>();
+            var batch212PaletteIndexes = new List<int>();
 
             for (var i = 0; i <= 150; i++)
             {
-                clutList3.Add(0);
+                batch212PaletteIndexes.Add(0);
             }
 
 
@@ -230,12 +230,12 @@ namespace FileExtractor
 
             var batch11_Actions = new OptionalActions(batch11Flags, batch11_ImageResizeList);
             var batch12_Actions = new OptionalActions(batch12ImageResizeList);
-            var batch212_Actions = new OptionalActions(compressionList2, batch212ImageResizeList);
-            var batch213_Actions = new OptionalActions(compressionList3, batch213ImageResizeList);
+            var batch212_Actions = new OptionalActions(batch212Flags, batch212ImageResizeList);
+            var batch213_Actions = new OptionalActions(batch213Flags, batch213ImageResizeList);
 
-            var batch11Images = Decode.CompiledSprite("batch 1-1 - {0}.bmp", batch11, clutTables, clutList, batch11_Actions);
-            var batch12Images = Decode.CompiledSprite("batch 1-2 - {0}.bmp", batch12, clutTables, clutList2, batch12_Actions);
-            var batch212Images = Decode.CompiledSprite("batch 1-3 - {0}.bmp", batch12_Tiles, clutTables, clutList3, batch212_Actions);
+            var batch11Images = Decode.CompiledSprite("batch 1-1 - {0}.bmp", batch11, clutTables, batch11PaletteIndexes, batch11_Actions);
+            var batch12Images = Decode.CompiledSprite("batch 1-2 - {0}.bmp", batch12, clutTables, batch12PaletteIndexes, batch12_Actions);
+            var batch212Images = Decode.CompiledSprite("batch 1-3 - {0}.bmp", batch12_Tiles, clutTables, batch212PaletteIndexes, batch212_Actions);
             var batch213Images = Decode.CompiledSprite("batch 2 - {0}.bmp", batch213, clutTables, batch213PaletteIndexes, batch213_Actions);
 
             
