@@ -67,15 +67,15 @@ namespace FileExtractor
 
 
 
-            IList<bool> clut_2 = new List<bool>();
+            IList<bool> batch2Flags = new List<bool>();
             for (int i = 0; i <= 75; i++)
             {
-                clut_2.Add(false);
+                batch2Flags.Add(false);
             }
 
             foreach (int i in new List<int> { 4, 16 })
             {
-                clut_2[i] = true;
+                batch2Flags[i] = true;
             }
 
 
@@ -89,14 +89,14 @@ namespace FileExtractor
                 batch1PaletteIndexes.Add(0);
             }
 
-            IList<int> profuData2 = new List<int>();
+            IList<int> batch2PaletteIndexes = new List<int>();
             for (int i = 0; i <= 2; i++)
             {
-                profuData2.Add(1);
+                batch2PaletteIndexes.Add(1);
             }
             for (int i = 3; i <= 14; i++)
             {
-                profuData2.Add(0);
+                batch2PaletteIndexes.Add(0);
             }
 
             IList<ImgResize> resizeImagesData1 = new List<ImgResize>();
@@ -164,11 +164,11 @@ namespace FileExtractor
 
 
             var optionalActions1 = new OptionalActions(batch1Flags, resizeImagesData1);
-            var optionalActions2 = new OptionalActions(clut_2, resizeImagesData2);
+            var optionalActions2 = new OptionalActions(batch2Flags, resizeImagesData2);
 
 
             var sprites1 = Decode.CompiledSprite("batch 1 - {0}.bmp", clutAndDataFile1, colorTableData, batch1PaletteIndexes, optionalActions1);
-            var sprites2 = Decode.CompiledSprite("batch 2 - {0}.bmp", clutAndDataFile2, colorTableData, profuData2, optionalActions2);
+            var sprites2 = Decode.CompiledSprite("batch 2 - {0}.bmp", clutAndDataFile2, colorTableData, batch2PaletteIndexes, optionalActions2);
 
 
             var sprite = Decode.CLUT(ClutFileData, 320, 191, colorTableData[1]);
@@ -249,15 +249,15 @@ namespace FileExtractor
 
 
 
-            IList<bool> clut_2 = new List<bool>();
+            IList<bool> batch2Flags = new List<bool>();
             for (int i = 0; i <= 10; i++)
             {
-                clut_2.Add(false);
+                batch2Flags.Add(false);
             }
 
             foreach (int i in new List<int> { 1, 3, 5 })
             {
-                clut_2[i] = true;
+                batch2Flags[i] = true;
             }
 
 
@@ -283,19 +283,19 @@ namespace FileExtractor
                 batch1PaletteIndexes.Add(0);
             }
 
-            IList<int> profuData2 = new List<int>();
+            IList<int> batch2PaletteIndexes = new List<int>();
             for (int i = 0; i <= 2; i++)
             {
-                profuData2.Add(0);
+                batch2PaletteIndexes.Add(0);
             }
 
 
             var optionalActions1 = new OptionalActions(batch1Flags);
-            var optionalActions2 = new OptionalActions(clut_2);
+            var optionalActions2 = new OptionalActions(batch2Flags);
 
 
             var sprites1 = Decode.CompiledSprite("batch 1 - {0}.bmp", clutAndDataFile1, colorTableData, batch1PaletteIndexes, optionalActions1);
-            var sprites2 = Decode.CompiledSprite("batch 2 - {0}.bmp", clutAndDataFile2, colorTableData, profuData2, optionalActions2);
+            var sprites2 = Decode.CompiledSprite("batch 2 - {0}.bmp", clutAndDataFile2, colorTableData, batch2PaletteIndexes, optionalActions2);
 
 
             var sprite1 = Decode.CLUT(ClutFileData1, 320, 191, colorTableData[1]);
@@ -384,15 +384,15 @@ namespace FileExtractor
 
 
 
-            IList<bool> clut_2 = new List<bool>();
+            IList<bool> batch2Flags = new List<bool>();
             for (int i = 0; i <= 50; i++)
             {
-                clut_2.Add(false);
+                batch2Flags.Add(false);
             }
 
             foreach (int i in new List<int> { 25, 32, 34 })
             {
-                clut_2[i] = true;
+                batch2Flags[i] = true;
             }
 
 
@@ -406,14 +406,14 @@ namespace FileExtractor
                 batch1PaletteIndexes.Add(1);
             }
 
-            IList<int> profuData2 = new List<int>();
+            IList<int> batch2PaletteIndexes = new List<int>();
             for (int i = 0; i <= 6; i++)
             {
-                profuData2.Add(3);
+                batch2PaletteIndexes.Add(3);
             }
             for (int i = 7; i <= 31; i++)
             {
-                profuData2.Add(1);
+                batch2PaletteIndexes.Add(1);
             }
 
             IList<ImgResize> resizeImagesData1 = new List<ImgResize>();
@@ -470,11 +470,11 @@ namespace FileExtractor
 
 
             var optionalActions1 = new OptionalActions(batch1Flags, resizeImagesData1);
-            var optionalActions2 = new OptionalActions(clut_2, resizeImagesData2);
+            var optionalActions2 = new OptionalActions(batch2Flags, resizeImagesData2);
 
 
             var sprites1 = Decode.CompiledSprite("batch 1 - {0}.bmp", clutAndDataFile1, colorTableData, batch1PaletteIndexes, optionalActions1);
-            var sprites2 = Decode.CompiledSprite("batch 2 - {0}.bmp", clutAndDataFile2, colorTableData, profuData2, optionalActions2);
+            var sprites2 = Decode.CompiledSprite("batch 2 - {0}.bmp", clutAndDataFile2, colorTableData, batch2PaletteIndexes, optionalActions2);
 
 
             var sprite1 = Decode.CLUT(ClutFileData1, 320, 191, colorTableData[0]);
