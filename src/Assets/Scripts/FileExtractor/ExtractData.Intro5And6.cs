@@ -54,10 +54,10 @@ namespace FileExtractor
 				batch1Flags[i] = true;
 			}
 
-			IList<bool> appliedPalet2 = new List<bool>();
+			IList<bool> batch2Flags = new List<bool>();
 			for (int i = 0; i <= 200; i++)
 			{
-				appliedPalet2.Add(false);
+				batch2Flags.Add(false);
 			}
 			IList<int> seq2 = new List<int>();
 			for(int i = 1; i <= 103; i += 2)
@@ -66,23 +66,23 @@ namespace FileExtractor
 			}
 			foreach (int i in seq2)
 			{
-				appliedPalet2[i] = true;
+				batch2Flags[i] = true;
 			}
 
-			IList<int> misc1_Palete_Index = new List<int>();
+			IList<int> batch1PaletteIndexes = new List<int>();
 			for (int i = 0; i <= 10; i++)
 			{
-				misc1_Palete_Index.Add(0);
+				batch1PaletteIndexes.Add(0);
 			}
 			for (int i = 11; i <= 13; i++)
 			{
-				misc1_Palete_Index.Add(2);
+				batch1PaletteIndexes.Add(2);
 			}
 
-			IList<int> misc3_Palete_Index = new List<int>();
+			IList<int> batch2PaletteIndexes = new List<int>();
 			for (int i = 0; i <= 51; i++)
 			{
-				misc3_Palete_Index.Add(2);
+				batch2PaletteIndexes.Add(2);
 			}
 
 			IList<ImgResize> ops1 = new List<ImgResize>();
@@ -156,10 +156,10 @@ namespace FileExtractor
 			ops2.Add(new ImgResize(0, 47, 1, 0));
 
 			OptionalActions options1 = new OptionalActions(batch1Flags, ops1);
-			OptionalActions options2 = new OptionalActions(appliedPalet2, ops2);
+			OptionalActions options2 = new OptionalActions(batch2Flags, ops2);
 
-			IList<Asset> assets = Decode.CompiledSprite("batch 1 - {0}.bmp", misc3, paletes, misc1_Palete_Index, options1);
-			IList<Asset> assets2 = Decode.CompiledSprite("batch 2 - {0}.bmp", titleCorto, paletes, misc3_Palete_Index, options2);
+			IList<Asset> assets = Decode.CompiledSprite("batch 1 - {0}.bmp", misc3, paletes, batch1PaletteIndexes, options1);
+			IList<Asset> assets2 = Decode.CompiledSprite("batch 2 - {0}.bmp", titleCorto, paletes, batch2PaletteIndexes, options2);
 
 			Sprite img1_1 = Decode.CLUT(misc1, 320, 191, paletes[1]);
 			Sprite img1_2 = Decode.CLUT(misc2, 320, 191, paletes[3]);
@@ -233,10 +233,10 @@ namespace FileExtractor
                 batch1Flags[i] = true;
 			}
 
-			IList<bool> appliedPalet2 = new List<bool>();
+			IList<bool> batch2Flags = new List<bool>();
 			for (int i = 0; i <= 120; i++)
 			{
-				appliedPalet2.Add(false);
+				batch2Flags.Add(false);
 			}
 			IList<int> seq2 = new List<int>(new int[] { 1,100 });
 			for (int i = 3; i <= 75; i += 2)
@@ -245,37 +245,37 @@ namespace FileExtractor
 			}
 			foreach (int i in seq2)
 			{
-				appliedPalet2[i] = true;
+				batch2Flags[i] = true;
 			}
 
-			IList<int> misc1_Palete_Index = new List<int>();
+			IList<int> batch1PaletteIndexes = new List<int>();
 			for (int i = 0; i <= 1; i++)
 			{
-				misc1_Palete_Index.Add(0);
+				batch1PaletteIndexes.Add(0);
 			}
 			for (int i = 2; i <= 8; i++)
 			{
-				misc1_Palete_Index.Add(1);
+				batch1PaletteIndexes.Add(1);
 			}
 			for (int i = 9; i <= 25; i++)
 			{
-				misc1_Palete_Index.Add(0);
+				batch1PaletteIndexes.Add(0);
 			}
 
-			IList<int> misc3_Palete_Index = new List<int>();
-			misc3_Palete_Index.Add(4);
-			misc3_Palete_Index.Add(3);
+			IList<int> batch2PaletteIndexes = new List<int>();
+			batch2PaletteIndexes.Add(4);
+			batch2PaletteIndexes.Add(3);
 			for (int i = 2; i <= 37; i++)
 			{
-				misc3_Palete_Index.Add(4);
+				batch2PaletteIndexes.Add(4);
 			}
 			for (int i = 38; i <= 44; i++)
 			{
-				misc3_Palete_Index.Add(5);
+				batch2PaletteIndexes.Add(5);
 			}
 			for (int i = 45; i <= 61; i++)
 			{
-				misc3_Palete_Index.Add(4);
+				batch2PaletteIndexes.Add(4);
 			}
 
 			IList<ImgResize> ops1 = new List<ImgResize>();
@@ -317,10 +317,10 @@ namespace FileExtractor
 			ops2.Add(new ImgResize(0, 5, 0, 0));
 
 			OptionalActions options1 = new OptionalActions(batch1Flags, ops1);
-			OptionalActions options2 = new OptionalActions(appliedPalet2, ops2);
+			OptionalActions options2 = new OptionalActions(batch2Flags, ops2);
 
-			IList<Asset> assets = Decode.CompiledSprite("batch 1 - {0}.bmp", title2, paletes, misc1_Palete_Index, options1);
-			IList<Asset> assets2 = Decode.CompiledSprite("batch 2 - {0}.bmp", misc3, paletes, misc3_Palete_Index, options2);
+			IList<Asset> assets = Decode.CompiledSprite("batch 1 - {0}.bmp", title2, paletes, batch1PaletteIndexes, options1);
+			IList<Asset> assets2 = Decode.CompiledSprite("batch 2 - {0}.bmp", misc3, paletes, batch2PaletteIndexes, options2);
 
 			Sprite img1_1 = Decode.CLUT(title1, 320, 191, paletes[1]);
 			Sprite img2_1 = Decode.CLUT(misc1, 320, 191, paletes[3]);
