@@ -173,8 +173,8 @@ namespace FileExtractor
 				IList<bool> batch1Flags = new List<bool>();
 				for (int i = 0; i <= 10; i++)
 					batch1Flags.Add(false);
-				IList<int> resize1Indexes = new List<int> { 7 };
-				foreach (int i in resize1Indexes)
+				IList<int> batch1FlagIndexes = new List<int> { 7 };
+				foreach (int i in batch1FlagIndexes)
 					batch1Flags[i] = true;
 
 				IList<ImgResize> postRes = new List<ImgResize>();
@@ -257,34 +257,34 @@ namespace FileExtractor
 			index = 0x1E8;
 			size = 0xEEC0;
 			byte[] img3 = Functions.GetNBytes(fileData, addresses[2][0] + index, size); index += size;
-			byte[] pal3 = Functions.GetNBytes(fileData, addresses[2][0] + index, addresses[2][1] - index);
+			byte[] batch2Code = Functions.GetNBytes(fileData, addresses[2][0] + index, addresses[2][1] - index);
 
 			IList<bool> batch1Flags = new List<bool>();
 			for (int i = 0; i <= 80; i++)
 				batch1Flags.Add(false);
-			IList<int> resize1Indexes = new List<int> { 13, 15, 17, 19, 21, 23, 25, 27, 29, 31, 33, 35, 37, 39, 41, 43, 45, 47, 49, 51, 53, 55, 57, 59, 61, 63, 65, 67, 69, 71, 73 };
-			foreach (int i in resize1Indexes)
+			IList<int> batch1FlagIndexes = new List<int> { 13, 15, 17, 19, 21, 23, 25, 27, 29, 31, 33, 35, 37, 39, 41, 43, 45, 47, 49, 51, 53, 55, 57, 59, 61, 63, 65, 67, 69, 71, 73 };
+			foreach (int i in batch1FlagIndexes)
 				batch1Flags[i] = true;
 
-			IList<bool> resizeConds2 = new List<bool>();
+			IList<bool> batch2Flags = new List<bool>();
 			for (int i = 0; i <= 80; i++)
-				resizeConds2.Add(false);
-			IList<int> resizeIndexes = new List<int> { 1, 5, 7, 9, 11, 13, 15, 17, 19, 21, 23, 25, 27, 29, 31, 33, 35, 37, 39, 41, 43, 45, 47, 49, 51, 53, 55, 57, 59, 61, 63, 65, 67, 69, 71, 73, 75 };
-			foreach (int i in resizeIndexes)
-				resizeConds2[i] = true;
+				batch2Flags.Add(false);
+			IList<int> batch2FlagIndexes = new List<int> { 1, 5, 7, 9, 11, 13, 15, 17, 19, 21, 23, 25, 27, 29, 31, 33, 35, 37, 39, 41, 43, 45, 47, 49, 51, 53, 55, 57, 59, 61, 63, 65, 67, 69, 71, 73, 75 };
+			foreach (int i in batch2FlagIndexes)
+				batch2Flags[i] = true;
 
 			IList<int> batch1PaletteIndexes = new List<int>();
 			for (int i = 0; i <= 11; i++)
 				batch1PaletteIndexes.Add(0x01);
 			for (int i = 12; i <= 42; i++)
 				batch1PaletteIndexes.Add(0x00);
-			IList<int> delays2 = new List<int>();
+			IList<int> batch2PaletteIndexes = new List<int>();
 			for (int i = 0; i <= 0; i++)
-				delays2.Add(0x00);
+				batch2PaletteIndexes.Add(0x00);
 			for (int i = 1; i <= 2; i++)
-				delays2.Add(0x03);
+				batch2PaletteIndexes.Add(0x03);
 			for (int i = 3; i <= 38; i++)
-				delays2.Add(0x02);
+				batch2PaletteIndexes.Add(0x02);
 
 			IList<ImgResize> postRes = new List<ImgResize>();
 			for (int i = 0; i < 14; i++) postRes.Add(new ImgResize());
@@ -304,9 +304,9 @@ namespace FileExtractor
 			for (int i = 1; i < 39; i++) postRes2.Add(new ImgResize());
 
 			OptionalActions resizer1 = new OptionalActions(batch1Flags, postRes);
-			OptionalActions resizer2 = new OptionalActions(resizeConds2, postRes2);
+			OptionalActions resizer2 = new OptionalActions(batch2Flags, postRes2);
 			IList<Asset> img2 = Decode.CompiledSprite("batch 1 - {0}.bmp", batch1Code, tables, batch1PaletteIndexes, resizer1);
-			IList<Asset> img4 = Decode.CompiledSprite("batch 2 - {0}.bmp", pal3, tables, delays2, resizer2);
+			IList<Asset> img4 = Decode.CompiledSprite("batch 2 - {0}.bmp", batch2Code, tables, batch2PaletteIndexes, resizer2);
 			Sprite sprite1 = Decode.CLUT(img1, 320, 191, tables[1]);
 			Sprite sprite2 = Decode.CLUT(img3, 320, 191, tables[3]);
 
