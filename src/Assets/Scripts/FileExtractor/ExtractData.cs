@@ -154,9 +154,9 @@ namespace FileExtractor
       byte[] compiledData = Functions.GetNBytes(fileData, data[1][0] + posn, data[1][1] - posn);
       IList<bool> batch1Flags = new List<bool>();
       for (int i = 0; i <= 120; i++) batch1Flags.Add(false);
-      IList<int> resizeAssets = new List<int>() { 87, 89, 92 };
-      for (int i = 0; i <= 86; i += 2) resizeAssets.Add(i);
-      foreach (int asset in resizeAssets)
+      IList<int> batch1FlagIndexes = new List<int>() { 87, 89, 92 };
+      for (int i = 0; i <= 86; i += 2) batch1FlagIndexes.Add(i);
+      foreach (int asset in batch1FlagIndexes)
         batch1Flags[asset] = true;
       IList<int> assetsClut = new List<int>();
       for (int i = 0; i <= 120; i++) assetsClut.Add(0);
@@ -218,10 +218,10 @@ namespace FileExtractor
       for (int i = 0; i <= 50; i++) batch1Flags.Add(false);
       foreach (int asset in new List<int>() { 33, 35 })
         batch1Flags[asset] = true;
-      IList<bool> needsOutTop = new List<bool>();
-      for (int i = 0; i <= 60; i++) needsOutTop.Add(false);
+      IList<bool> batch2Flags = new List<bool>();
+      for (int i = 0; i <= 60; i++) batch2Flags.Add(false);
       foreach (int asset in new List<int>() { 4, 7, 20, 22, 24, 26, 28, 30, 32, 39, 44 })
-        needsOutTop[asset] = true;
+        batch2Flags[asset] = true;
       IList<int> assetsClut = new List<int>();
       for (int i = 0; i <= 31; i++) assetsClut.Add(3);
       for (int i = 32; i <= 33; i++) assetsClut.Add(4);
@@ -252,7 +252,7 @@ namespace FileExtractor
       assetsResize.Add(new ImgResize(0, 0, 0, -45));
       assetsResize.Add(new ImgResize());
       OptionalActions actions = new OptionalActions(batch1Flags);
-      OptionalActions actions2 = new OptionalActions(needsOutTop, assetsResize);
+      OptionalActions actions2 = new OptionalActions(batch2Flags, assetsResize);
       IList<Asset> bmps = Decode.CompiledSprite("batch 1 - {0}.bmp", compiledData1, clut, assetsClut, actions);
       IList<Asset> bmps2 = Decode.CompiledSprite("batch 2 - {0}.bmp", compiledData2, clut, assetsClut2, actions2);
       UnityEngine.Sprite coverAImg = Decode.CLUT(coverA, 320, 220, clut[1]);
