@@ -56,17 +56,17 @@ namespace FileExtractor
             int bitStreamStart = 542; // Could (should) be calculated from the DataBlock of the RLE5 frames
             byte[] bitStream = Functions.GetNBytes(fileData, fileList[0][0] + bitStreamStart, fileList[0][1] - bitStreamStart);
 
-            IList<bool> cuts = new List<bool>();
-            for (int i = 0; i <= 135; i++) cuts.Add(false);
-            IList<int> counter = new List<int>();
-            for (int i = 1; i <= 135; i += 3) counter.Add(i);
-            for (int i = 2; i <= 135; i += 3) counter.Add(i);
-            foreach (int i in counter) cuts[i] = true;
-            IList<int> extraCuts = new List<int>();
-            for (int i = 0; i <= 44; i++) extraCuts.Add(0);
-            OptionalActions optionalParams = new OptionalActions(cuts);
+            IList<bool> batch0Flags = new List<bool>();
+            for (int i = 0; i <= 135; i++) batch0Flags.Add(false);
+            IList<int> batch0FlagIndexes = new List<int>();
+            for (int i = 1; i <= 135; i += 3) batch0FlagIndexes.Add(i);
+            for (int i = 2; i <= 135; i += 3) batch0FlagIndexes.Add(i);
+            foreach (int i in batch0FlagIndexes) batch0Flags[i] = true;
+            IList<int> batch0PaletteIndexes = new List<int>();
+            for (int i = 0; i <= 44; i++) batch0PaletteIndexes.Add(0);
+            OptionalActions optionalParams = new OptionalActions(batch0Flags);
 
-            IList<Asset> sprites = Decode.CompiledSprite("batch 0 - {0}.bmp", bitStream, colorTables, extraCuts, optionalParams);
+            IList<Asset> sprites = Decode.CompiledSprite("batch 0 - {0}.bmp", bitStream, colorTables, batch0PaletteIndexes, optionalParams);
             IList<Asset> assets = new List<Asset>();
             foreach (Asset sprite in sprites) assets.Add(sprite);
 
