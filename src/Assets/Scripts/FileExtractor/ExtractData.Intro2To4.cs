@@ -12,11 +12,11 @@ namespace FileExtractor
 
             fileData = Functions.GetSectorsData(fileData);
 
-            int headerData = Parser.ArrayToInt(Functions.GetNBytes(fileData, 0, 2));
+            int blockCount = Parser.ArrayToInt(Functions.GetNBytes(fileData, 0, 2));
             IList<IList<int>> headerBlock = new List<IList<int>>();
 
             int initPos = 2048;
-            for (int i = 0; i < headerData; i++)
+            for (int i = 0; i < blockCount; i++)
             {
 
                 int fileSize = Parser.ArrayToInt(Functions.GetNBytes(fileData, (i * 4) + 2, 4));
@@ -54,49 +54,49 @@ namespace FileExtractor
 
             // ------------------------------------------------------------------------------
 
-            IList<bool> clut_1 = new List<bool>();
+            IList<bool> batch1Flags = new List<bool>();
             for (int i = 0; i <= 73; i++)
             {
-                clut_1.Add(false);
+                batch1Flags.Add(false);
             }
 
             foreach (int i in new List<int> { 7, 9, 14, 19, 28, 32, 34, 44, 46, 48, 50, 52, 54, 56 })
             {
-                clut_1[i] = true;
+                batch1Flags[i] = true;
             }
 
 
 
-            IList<bool> clut_2 = new List<bool>();
+            IList<bool> batch2Flags = new List<bool>();
             for (int i = 0; i <= 75; i++)
             {
-                clut_2.Add(false);
+                batch2Flags.Add(false);
             }
 
             foreach (int i in new List<int> { 4, 16 })
             {
-                clut_2[i] = true;
+                batch2Flags[i] = true;
             }
 
 
-            IList<int> profuData1 = new List<int>();
+            IList<int> batch1PaletteIndexes = new List<int>();
             for (int i = 0; i <= 3; i++)
             {
-                profuData1.Add(1);
+                batch1PaletteIndexes.Add(1);
             }
             for (int i = 4; i <= 340; i++)
             {
-                profuData1.Add(0);
+                batch1PaletteIndexes.Add(0);
             }
 
-            IList<int> profuData2 = new List<int>();
+            IList<int> batch2PaletteIndexes = new List<int>();
             for (int i = 0; i <= 2; i++)
             {
-                profuData2.Add(1);
+                batch2PaletteIndexes.Add(1);
             }
             for (int i = 3; i <= 14; i++)
             {
-                profuData2.Add(0);
+                batch2PaletteIndexes.Add(0);
             }
 
             IList<ImgResize> resizeImagesData1 = new List<ImgResize>();
@@ -163,12 +163,12 @@ namespace FileExtractor
             }
 
 
-            var optionalActions1 = new OptionalActions(clut_1, resizeImagesData1);
-            var optionalActions2 = new OptionalActions(clut_2, resizeImagesData2);
+            var optionalActions1 = new OptionalActions(batch1Flags, resizeImagesData1);
+            var optionalActions2 = new OptionalActions(batch2Flags, resizeImagesData2);
 
 
-            var sprites1 = Decode.CompiledSprite("batch 1 - {0}.bmp", clutAndDataFile1, colorTableData, profuData1, optionalActions1);
-            var sprites2 = Decode.CompiledSprite("batch 2 - {0}.bmp", clutAndDataFile2, colorTableData, profuData2, optionalActions2);
+            var sprites1 = Decode.CompiledSprite("batch 1 - {0}.bmp", clutAndDataFile1, colorTableData, batch1PaletteIndexes, optionalActions1);
+            var sprites2 = Decode.CompiledSprite("batch 2 - {0}.bmp", clutAndDataFile2, colorTableData, batch2PaletteIndexes, optionalActions2);
 
 
             var sprite = Decode.CLUT(ClutFileData, 320, 191, colorTableData[1]);
@@ -192,11 +192,11 @@ namespace FileExtractor
 
             fileData = Functions.GetSectorsData(fileData);
 
-            int headerData = Parser.ArrayToInt(Functions.GetNBytes(fileData, 0, 2));
+            int blockCount = Parser.ArrayToInt(Functions.GetNBytes(fileData, 0, 2));
             IList<IList<int>> headerBlock = new List<IList<int>>();
 
             int initPos = 2048;
-            for (int i = 0; i < headerData; i++)
+            for (int i = 0; i < blockCount; i++)
             {
 
                 int fileSize = Parser.ArrayToInt(Functions.GetNBytes(fileData, (i * 4) + 2, 4));
@@ -236,66 +236,66 @@ namespace FileExtractor
 
             // ------------------------------------------------------------------------------
 
-            IList<bool> clut_1 = new List<bool>();
+            IList<bool> batch1Flags = new List<bool>();
             for (int i = 0; i <= 60; i++)
             {
-                clut_1.Add(false);
+                batch1Flags.Add(false);
             }
 
             foreach (int i in new List<int> { 1, 3, 5, 9, 11, 13, 15, 17, 19, 21, 30, 32, 34, 36, 38, 40, 42, 44, 46, 48 })
             {
-                clut_1[i] = true;
+                batch1Flags[i] = true;
             }
 
 
 
-            IList<bool> clut_2 = new List<bool>();
+            IList<bool> batch2Flags = new List<bool>();
             for (int i = 0; i <= 10; i++)
             {
-                clut_2.Add(false);
+                batch2Flags.Add(false);
             }
 
             foreach (int i in new List<int> { 1, 3, 5 })
             {
-                clut_2[i] = true;
+                batch2Flags[i] = true;
             }
 
 
-            IList<int> profuData1 = new List<int>();
+            IList<int> batch1PaletteIndexes = new List<int>();
             for (int i = 0; i <= 2; i++)
             {
-                profuData1.Add(0);
+                batch1PaletteIndexes.Add(0);
             }
             for (int i = 3; i <= 4; i++)
             {
-                profuData1.Add(1);
+                batch1PaletteIndexes.Add(1);
             }
             for (int i = 5; i <= 11; i++)
             {
-                profuData1.Add(0);
+                batch1PaletteIndexes.Add(0);
             }
             for (int i = 12; i <= 18; i++)
             {
-                profuData1.Add(3);
+                batch1PaletteIndexes.Add(3);
             }
             for (int i = 19; i <= 28; i++)
             {
-                profuData1.Add(0);
+                batch1PaletteIndexes.Add(0);
             }
 
-            IList<int> profuData2 = new List<int>();
+            IList<int> batch2PaletteIndexes = new List<int>();
             for (int i = 0; i <= 2; i++)
             {
-                profuData2.Add(0);
+                batch2PaletteIndexes.Add(0);
             }
 
 
-            var optionalActions1 = new OptionalActions(clut_1);
-            var optionalActions2 = new OptionalActions(clut_2);
+            var optionalActions1 = new OptionalActions(batch1Flags);
+            var optionalActions2 = new OptionalActions(batch2Flags);
 
 
-            var sprites1 = Decode.CompiledSprite("batch 1 - {0}.bmp", clutAndDataFile1, colorTableData, profuData1, optionalActions1);
-            var sprites2 = Decode.CompiledSprite("batch 2 - {0}.bmp", clutAndDataFile2, colorTableData, profuData2, optionalActions2);
+            var sprites1 = Decode.CompiledSprite("batch 1 - {0}.bmp", clutAndDataFile1, colorTableData, batch1PaletteIndexes, optionalActions1);
+            var sprites2 = Decode.CompiledSprite("batch 2 - {0}.bmp", clutAndDataFile2, colorTableData, batch2PaletteIndexes, optionalActions2);
 
 
             var sprite1 = Decode.CLUT(ClutFileData1, 320, 191, colorTableData[1]);
@@ -321,11 +321,11 @@ namespace FileExtractor
 
             fileData = Functions.GetSectorsData(fileData);
 
-            int headerData = Parser.ArrayToInt(Functions.GetNBytes(fileData, 0, 2));
+            int blockCount = Parser.ArrayToInt(Functions.GetNBytes(fileData, 0, 2));
             IList<IList<int>> headerBlock = new List<IList<int>>();
 
             int initPos = 2048;
-            for (int i = 0; i < headerData; i++)
+            for (int i = 0; i < blockCount; i++)
             {
 
                 int fileSize = Parser.ArrayToInt(Functions.GetNBytes(fileData, (i * 4) + 2, 4));
@@ -371,49 +371,49 @@ namespace FileExtractor
 
             // ------------------------------------------------------------------------------
 
-            IList<bool> clut_1 = new List<bool>();
+            IList<bool> batch1Flags = new List<bool>();
             for (int i = 0; i <= 80; i++)
             {
-                clut_1.Add(false);
+                batch1Flags.Add(false);
             }
 
             foreach (int i in new List<int> { 15, 17, 19, 21, 23, 25, 27, 29, 31, 33, 35, 37, 39, 41, 43, 45, 47, 48, 49, 52, 65, 68, 70, 72, 74, 76 })
             {
-                clut_1[i] = true;
+                batch1Flags[i] = true;
             }
 
 
 
-            IList<bool> clut_2 = new List<bool>();
+            IList<bool> batch2Flags = new List<bool>();
             for (int i = 0; i <= 50; i++)
             {
-                clut_2.Add(false);
+                batch2Flags.Add(false);
             }
 
             foreach (int i in new List<int> { 25, 32, 34 })
             {
-                clut_2[i] = true;
+                batch2Flags[i] = true;
             }
 
 
-            IList<int> profuData1 = new List<int>();
+            IList<int> batch1PaletteIndexes = new List<int>();
             for (int i = 0; i <= 13; i++)
             {
-                profuData1.Add(0);
+                batch1PaletteIndexes.Add(0);
             }
             for (int i = 14; i <= 50; i++)
             {
-                profuData1.Add(1);
+                batch1PaletteIndexes.Add(1);
             }
 
-            IList<int> profuData2 = new List<int>();
+            IList<int> batch2PaletteIndexes = new List<int>();
             for (int i = 0; i <= 6; i++)
             {
-                profuData2.Add(3);
+                batch2PaletteIndexes.Add(3);
             }
             for (int i = 7; i <= 31; i++)
             {
-                profuData2.Add(1);
+                batch2PaletteIndexes.Add(1);
             }
 
             IList<ImgResize> resizeImagesData1 = new List<ImgResize>();
@@ -469,12 +469,12 @@ namespace FileExtractor
             resizeImagesData2.Add(new ImgResize(0, 0, 0, 0));
 
 
-            var optionalActions1 = new OptionalActions(clut_1, resizeImagesData1);
-            var optionalActions2 = new OptionalActions(clut_2, resizeImagesData2);
+            var optionalActions1 = new OptionalActions(batch1Flags, resizeImagesData1);
+            var optionalActions2 = new OptionalActions(batch2Flags, resizeImagesData2);
 
 
-            var sprites1 = Decode.CompiledSprite("batch 1 - {0}.bmp", clutAndDataFile1, colorTableData, profuData1, optionalActions1);
-            var sprites2 = Decode.CompiledSprite("batch 2 - {0}.bmp", clutAndDataFile2, colorTableData, profuData2, optionalActions2);
+            var sprites1 = Decode.CompiledSprite("batch 1 - {0}.bmp", clutAndDataFile1, colorTableData, batch1PaletteIndexes, optionalActions1);
+            var sprites2 = Decode.CompiledSprite("batch 2 - {0}.bmp", clutAndDataFile2, colorTableData, batch2PaletteIndexes, optionalActions2);
 
 
             var sprite1 = Decode.CLUT(ClutFileData1, 320, 191, colorTableData[0]);

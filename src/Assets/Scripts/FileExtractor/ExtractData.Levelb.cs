@@ -14,12 +14,12 @@ public partial class ExtractData{
 		int numBytesBlock = 2048; //Block with block of size = 0 is the header
 
 		for(int i=0;i<numAssets;i++){
-			int numSectorsAsset = Parser.ArrayToInt(Functions.GetNBytes(fileData, (i*4)+2, 4));
-			dataBlocks.Add(new List<int>{numBytesBlock,numSectorsAsset});
-			if(numSectorsAsset%2048>0){
-				numSectorsAsset+= 2048-numSectorsAsset%2048;
+			int numBytesAsset = Parser.ArrayToInt(Functions.GetNBytes(fileData, (i*4)+2, 4));
+			dataBlocks.Add(new List<int>{numBytesBlock,numBytesAsset});
+			if(numBytesAsset%2048>0){
+				numBytesAsset+= 2048-numBytesAsset%2048;
 			}
-			numBytesBlock += numSectorsAsset;
+			numBytesBlock += numBytesAsset;
 		}
 
 		//Obtenemos todas las CLUT de la textura
@@ -220,7 +220,7 @@ public partial class ExtractData{
 		length = 49178;
 		byte[] letras = Functions.GetNBytes(fileData, dataBlocks[3][0]+index, length);
 		index += length;
-		byte[] paralax = Functions.GetNBytes(fileData, dataBlocks[3][0]+index, dataBlocks[3][1]-index);
+		byte[] parallax = Functions.GetNBytes(fileData, dataBlocks[3][0]+index, dataBlocks[3][1]-index);
 		
 		//Batch 4
 		//Index 4 Sonido
@@ -229,42 +229,42 @@ public partial class ExtractData{
 		//Lista resize para conseguir normalizar todos los sprites compilados
 		
 		//No resizing
-		IList<bool> requierenResizing = new List<bool>();
+		IList<bool> lstFlagsBatch2_4 = new List<bool>();
 		for(int i=0;i<=60;i++){
-			requierenResizing.Add(false);
+			lstFlagsBatch2_4.Add(false);
 		}
-		List<int> mustsResizing = new List<int>(){17,34,40,41,42};
-		mustsResizing.Add(5);
-		mustsResizing.Add(6);
-		mustsResizing.Add(7);
-		mustsResizing.Add(8);
+		List<int> lstFlagIndexesBatch2_4 = new List<int>(){17,34,40,41,42};
+		lstFlagIndexesBatch2_4.Add(5);
+		lstFlagIndexesBatch2_4.Add(6);
+		lstFlagIndexesBatch2_4.Add(7);
+		lstFlagIndexesBatch2_4.Add(8);
 		
 		for(int i=44;i<=60;i++){
-			mustsResizing.Add(i);
+			lstFlagIndexesBatch2_4.Add(i);
 		}
 		
-		foreach(int index_requier in mustsResizing){
-			requierenResizing[index_requier] = true;
+		foreach(int index_requier in lstFlagIndexesBatch2_4){
+			lstFlagsBatch2_4[index_requier] = true;
 		}
 		
-		IList<bool> onlyNotWidth = new List<bool>();
+		IList<bool> lstFlagsBatch3_1 = new List<bool>();
 		for(int i=0;i<=10;i++){
-			onlyNotWidth.Add(false);
+			lstFlagsBatch3_1.Add(false);
 		}
 		
-		List<int> mustsOnlyNotWidth = new List<int>(){1,3,5,7,8};
-		foreach(int index_requier in mustsOnlyNotWidth){
-			onlyNotWidth[index_requier] = true;
+		List<int> lstFlagIndexesBatch3_1 = new List<int>(){1,3,5,7,8};
+		foreach(int index_requier in lstFlagIndexesBatch3_1){
+			lstFlagsBatch3_1[index_requier] = true;
 		}
 		
-		IList<bool> requierePosX = new List<bool>();
+		IList<bool> lstFlagsBatch3_2 = new List<bool>();
 		for(int i=0;i<=70;i++){
-			requierePosX.Add(false);
+			lstFlagsBatch3_2.Add(false);
 		}
 		
-		List<int> mustsPosX = new List<int>(){14,23,40,41,43,45,47,49,51,53,55,57,59,61,63,65,67,69};
-		foreach(int index_requier in mustsPosX){
-			requierePosX[index_requier] = true;
+		List<int> lstFlagIndexesBatch3_2 = new List<int>(){14,23,40,41,43,45,47,49,51,53,55,57,59,61,63,65,67,69};
+		foreach(int index_requier in lstFlagIndexesBatch3_2){
+			lstFlagsBatch3_2[index_requier] = true;
 		}
 		
 		//Sideload for batch 2-1
@@ -277,35 +277,35 @@ public partial class ExtractData{
 		}
 		lstSCD.Add(scd);
 		
-		IList<int> lstResizesSprite = new List<int>();
+		IList<int> lstPaletteIndexesBatch2_1 = new List<int>();
 		for(int i = 0;i<=1300;i++){
-			lstResizesSprite.Add(0);
+			lstPaletteIndexesBatch2_1.Add(0);
 		}
 		
-		IList<int> lstResizesImagesBatch2_2 = new List<int>();
+		IList<int> lstPaletteIndexesBatch2_2 = new List<int>();
 		for(int i = 0;i<=30;i++){
-			lstResizesImagesBatch2_2.Add(0);
+			lstPaletteIndexesBatch2_2.Add(0);
 		}
 		
-		IList<int> lstResizesImagesBatch2_3 = new List<int>();
+		IList<int> lstPaletteIndexesBatch2_3 = new List<int>();
 		for(int i = 0;i<=30;i++){
-			lstResizesImagesBatch2_3.Add(0);
+			lstPaletteIndexesBatch2_3.Add(0);
 		}
 		
-		IList<int> lstResizesImagesBatch2_4 = new List<int>();
+		IList<int> lstPaletteIndexesBatch2_4 = new List<int>();
 		for(int i = 0;i<=60;i++){
-			lstResizesImagesBatch2_4.Add(0);
+			lstPaletteIndexesBatch2_4.Add(0);
 		}
 		
 		//Resizeplus batch3
-		IList<int> lstResizesImagesBatch3_1 = new List<int>();
+		IList<int> lstPaletteIndexesBatch3_1 = new List<int>();
 		for(int i = 0;i<=500;i++){
-			lstResizesImagesBatch3_1.Add(0);
+			lstPaletteIndexesBatch3_1.Add(0);
 		}
 		
-		IList<int> lstResizesImagesBatch3_2 = new List<int>();
+		IList<int> lstPaletteIndexesBatch3_2 = new List<int>();
 		for(int i = 0;i<=500;i++){
-			lstResizesImagesBatch3_2.Add(0);
+			lstPaletteIndexesBatch3_2.Add(0);
 		}
 		
 		//load the resize data
@@ -463,18 +463,18 @@ public partial class ExtractData{
 		OptionalActions opSpriteSideLoad = new OptionalActions(lstSCD);
 		OptionalActions opSpriteResize = new OptionalActions(lstResizes_Batch2_1);
 		OptionalActions opSpriteResize2 = new OptionalActions(lstResizes_Batch2_2);
-		OptionalActions opSpriteResize3 = new OptionalActions(requierenResizing, lstResizes_Batch2_3);
-		OptionalActions opSpriteResize4 = new OptionalActions(onlyNotWidth, lstResizes_Batch2_4);
-		OptionalActions opSpriteResize5 = new OptionalActions(requierePosX, lstResizes_Batch3_1);
+		OptionalActions opSpriteResize3 = new OptionalActions(lstFlagsBatch2_4, lstResizes_Batch2_3);
+		OptionalActions opSpriteResize4 = new OptionalActions(lstFlagsBatch3_1, lstResizes_Batch2_4);
+		OptionalActions opSpriteResize5 = new OptionalActions(lstFlagsBatch3_2, lstResizes_Batch3_1);
 
 		//Decode's and storage
-		IList<Asset> tortoiseMovingBox = Decode.CompiledSprite("batch 2-1 - {0}.bmp", tortoiseMovingBox_A, CLUTSelectWorld, lstResizesSprite, opSpriteSideLoad);
-		IList<Asset> rinoCorriendoAssets = Decode.CompiledSprite("batch 2-2 - {0}.bmp", rinoCorriendo, CLUTImages, lstResizesImagesBatch2_2, opSpriteResize);
-		IList<Asset> pajaroArribaDelRinoceronteAssets = Decode.CompiledSprite("batch 2-3 - {0}.bmp", pajaroArribaDelRinoceronte, CLUTImages, lstResizesImagesBatch2_3, opSpriteResize2);
-		IList<Asset> spriteRestanteAssets = Decode.CompiledSprite("batch 2-4 - {0}.bmp", spriteRestante, CLUTImages, lstResizesImagesBatch2_4, opSpriteResize3 );
+		IList<Asset> tortoiseMovingBox = Decode.CompiledSprite("batch 2-1 - {0}.bmp", tortoiseMovingBox_A, CLUTSelectWorld, lstPaletteIndexesBatch2_1, opSpriteSideLoad);
+		IList<Asset> rinoCorriendoAssets = Decode.CompiledSprite("batch 2-2 - {0}.bmp", rinoCorriendo, CLUTImages, lstPaletteIndexesBatch2_2, opSpriteResize);
+		IList<Asset> pajaroArribaDelRinoceronteAssets = Decode.CompiledSprite("batch 2-3 - {0}.bmp", pajaroArribaDelRinoceronte, CLUTImages, lstPaletteIndexesBatch2_3, opSpriteResize2);
+		IList<Asset> spriteRestanteAssets = Decode.CompiledSprite("batch 2-4 - {0}.bmp", spriteRestante, CLUTImages, lstPaletteIndexesBatch2_4, opSpriteResize3 );
 		
-		IList<Asset> lavaCorriendoAssets = Decode.CompiledSprite("batch 3-1 - {0}.bmp", lavaCorriendo_A, CLUTImages, lstResizesImagesBatch3_1, opSpriteResize4);
-		IList<Asset> letrasAssets = Decode.CompiledSprite("batch 3-2 - {0}.bmp", letras, CLUTImages, lstResizesImagesBatch3_2, opSpriteResize5);
+		IList<Asset> lavaCorriendoAssets = Decode.CompiledSprite("batch 3-1 - {0}.bmp", lavaCorriendo_A, CLUTImages, lstPaletteIndexesBatch3_1, opSpriteResize4);
+		IList<Asset> letrasAssets = Decode.CompiledSprite("batch 3-2 - {0}.bmp", letras, CLUTImages, lstPaletteIndexesBatch3_2, opSpriteResize5);
 		
 		//Backgrounds
 		Sprite img1_1 = Decode.CLUT(backGround, 320, 21, CLUTSprite[0]);
@@ -556,7 +556,7 @@ public partial class ExtractData{
 		Sprite img3_53 = Decode.CLUT(gatoDeCuerda_Q, 20, 0, CLUTSprite[1]);
 		Sprite img3_54 = Decode.CLUT(gatoDeCuerda_R, 20, 0, CLUTSprite[1]);
 		
-		Sprite img3_55 = Decode.CLUT(paralax, 360, 0, CLUTImages[1]);
+		Sprite img3_55 = Decode.CLUT(parallax, 360, 0, CLUTImages[1]);
 		
 		//Sound0
 		IList<Asset> soundL = Decode.CompressedSound(soundData, "sfx4 - {0}.wav");
