@@ -56,12 +56,12 @@ namespace FileExtractor
             IList<Dictionary<int, byte[]>> clut2 = Parser.DataBlockToColorTables(Functions.GetNBytes(fileData2, innerFileInfo2[0][0] + 120, 768), 128, false);
 
 
-            int headerImageStart, WinLenB3i0;
+            int headerImageStart, headerImageLen;
             headerImageStart = 0;
-            WinLenB3i0 = 320*21;
+            headerImageLen = 320*21;
 
-            byte[] headerImageData = Functions.GetNBytes(fileData, innerFileInfo[1][0] + headerImageStart, WinLenB3i0);
-            headerImageStart += WinLenB3i0;
+            byte[] headerImageData = Functions.GetNBytes(fileData, innerFileInfo[1][0] + headerImageStart, headerImageLen);
+            headerImageStart += headerImageLen;
 
             int dataStart, dataLen;
             dataStart = 3812;
