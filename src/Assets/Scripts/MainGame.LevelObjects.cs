@@ -462,9 +462,12 @@ public partial class MainGame : MonoBehaviour
 					{
 						int tmpW1X = 9 + tmpx;
 						int tmpW1Y = 54 + tmpy;
+						int tmpW2X = tmpW1X + 11;
+						int tmpW2Y = tmpW1Y;
+						int tmpDir = 0;
 						platformList.Add(new List<int>
 						{
-						tmpW1X, tmpW1Y, tmpW1X + 11, tmpW1Y, 0
+						tmpW1X, tmpW1Y, tmpW2X, tmpW2Y, tmpDir
 						});
 					}
 				}
